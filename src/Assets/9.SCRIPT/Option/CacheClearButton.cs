@@ -1,0 +1,49 @@
+using UnityEngine;
+
+public class CacheClearButton : MonoBehaviour {
+	private const float ignoreTime = 0.5f;
+
+	private float pressTime = 0f;
+	private bool isButtonPressed = false;
+
+	void OnPress(bool isPressed) {
+		isButtonPressed = isPressed;
+
+		if (!isPressed) {
+			if (pressTime > ignoreTime) {
+				OpenConfirmDialog();
+			}
+			pressTime = 0f;
+		}
+	}
+
+	void Update () {
+		if (isButtonPressed) {
+			pressTime += Time.deltaTime;
+		}
+	}
+
+	void OpenConfirmDialog() {
+		Transform parent = transform.root.GetComponentInChildren<UICamera>().transform;
+		var dialog = YesNoDialogPanel.CreateDialog(parent, TextManager.GetString("CLEAR_CACHE_DIALOG_CONFIRM"), TextManager.GetString("CLEAR_CACHE_DIALOG_TITLE"), YesNoDialogPanel.DIALOG_TYPE.YES_NO);
+		dialog.onYesClick += OnYesButtonClick;
+		dialog.LeftButtonText = TextManager.GetString("CLEAR_CACHE_DIALOG_CLOSE");
+		dialog.RightButtonText = TextManager.GetString("CLEAR_CACHE_DIALOG_EXECUTE");
+	}
+
+	void OnYesButtonClick() {
+		Caching.CleanCache();
+		LoadingIndicator.Create(string.Empty);
+		LoadingIndicator.Show();
+		MasterDataManager.Instance.UpdateMasterData(() => {
+			PlayerParamMaster.Instance.UpdatePlayerParamMaster(() => {
+				ShotDistanceInfoManager.Instance.UpdateShotDistanceInfo(() => {
+					LoadingIndicator.Hide();
+
+					Transform parent = transform.root.GetComponentInChildren<UICamera>().transform;
+					YesNoDialogPanel.CreateDialog(parent, TextManager.GetString("CLEAR_CACHE_DIALOG_RESULT"), TextManager.GetString("CLEAR_CACHE_DIALOG_TITLE"), YesNoDialogPanel.DIALOG_TYPE.YES_ONLY);
+				});
+			});
+		});
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ShowAchievementsButton : MonoBehaviour {
+	void OnClick() {
+		GooglePlayGameServices.Instance.ShowAchievements();
+	}
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class ReplayDataAsset : ScriptableObject {
+	public string info;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class TrialMapStage : MonoBehaviour
+{
+	public TrialMapStage()
+	{
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class EncountButton : MonoBehaviour
+{	
+	private void OnShowEncountDialog()
+	{
+		ChallengerEncount.Instance.ShowEncountDialog();
+	}
+}

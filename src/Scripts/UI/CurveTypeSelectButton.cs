@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class CurveTypeSelectButton : MonoBehaviour {
+	
+	//------------------------------------------------------------------------------
+	private void OnPress(bool isPressed) {
+		if (!isPressed) {
+			return;
+		}
+		SendMessageUpwards("ShowCurveTypeTable");
+	}
+}
