@@ -1,0 +1,269 @@
+// Stand-in for Unity's serialized content (Unity engine): filling scene roots and prefab placeholders, Instantiate's copy, fields from JSON.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using Newtonsoft.Json.Serialization;
+
+namespace UnityEngine
+{
+	internal static class Filler
+	{
+		const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+		const int MaxObjects = 5000;
+
+		// Fields Unity would serialize (public or [SerializeField]) declared by the game's classes, not by the stand-ins.
+		internal static IEnumerable<FieldInfo> SerializedFields(Type type)
+		{
+			var list = new List<FieldInfo>();
+			for (Type t = type; t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(Flags))
+					if (!f.IsInitOnly && !f.IsNotSerialized && !f.IsLiteral && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)))
+						list.Add(f);
+			return list;
+		}
+
+		// What the prefab would have held: a filled T added to a placeholder that lacks it.
+		internal static Component AddFilled(GameObject go, Type type)
+		{
+			if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type.ContainsGenericParameters) return null;
+			Engine.Suspend();
+			try {
+				Component c = go.AddComponentOfType(type);
+				Fill(go);
+				return c;
+			} finally {
+				Engine.Resume();
+			}
+		}
+
+		// Fills the null Component and GameObject fields of the object's components, one level at a time: a GameObject field gets a blank
+		// placeholder child, a component field the component already on the object or above it, else a new child carrying a filled one
+		// (never of a type already on the object or above it: such a field stays null).
+		internal static void Fill(GameObject go)
+		{
+			var queue = new Queue<Component>(go.components.Where(c => !(c is Transform)));
+			int made = 0;
+			while (queue.Count > 0) {
+				Component owner = queue.Dequeue();
+				foreach (FieldInfo f in SerializedFields(owner.GetType())) {
+					Type ft = f.FieldType;
+					if (!ReferenceEquals(f.GetValue(owner), null)) continue;
+					bool isGo = ft == typeof(GameObject);
+					if (!isGo && (!typeof(Component).IsAssignableFrom(ft) || ft.IsAbstract || ft.ContainsGenericParameters)) continue;
+					if (!isGo && ft != typeof(Transform)) {
+						Component near = Above(owner).FirstOrDefault(c => c != owner && ft.IsInstanceOfType(c));
+						if (near != null) {
+							f.SetValue(owner, near);
+							continue;
+						}
+						if (ft == typeof(Component) || ft == typeof(Behaviour) || ft == typeof(MonoBehaviour) || Above(owner).Any(c => c.GetType() == ft)) continue;
+					}
+					if (++made > MaxObjects) {
+						Debug.LogWarning("Filling " + go.name + ": more than " + MaxObjects + " objects, the rest stay null.");
+						return;
+					}
+					GameObject child = NewChild(owner.gameObject, f.Name);
+					if (isGo) {
+						f.SetValue(owner, child);
+					} else if (ft == typeof(Transform)) {
+						f.SetValue(owner, child.transform);
+					} else {
+						f.SetValue(owner, child.AddComponentOfType(ft));
+						foreach (Component c in child.components)
+							if (!(c is Transform)) queue.Enqueue(c);
+					}
+				}
+			}
+		}
+
+		// The components of the owner's object and of its parents, nearest first.
+		static IEnumerable<Component> Above(Component owner)
+		{
+			for (Transform x = owner.transform; x != null; x = x.parentValue)
+				foreach (Component c in x.gameObjectValue.components)
+					if (!(c is Transform)) yield return c;
+		}
+
+		static GameObject NewChild(GameObject parent, string name)
+		{
+			GameObject child = parent.isAsset ? Resources.NewAsset(name) : new GameObject(name);
+			child.placeholder = true;
+			child.layer = parent.layer;
+			child.transform.parentValue = parent.transform;
+			parent.transform.children.Add(child.transform);
+			return child;
+		}
+	}
+
+	internal static class Cloner
+	{
+		const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+
+		internal static Object Instantiate(Object original, (Vector3, Quaternion)? at)
+		{
+			if (ReferenceEquals(original, null) || original.destroyed) throw new ArgumentException("The Object you want to instantiate is null.");
+			GameObject source = original as GameObject ?? (original as Component)?.gameObject;
+			if (source == null) {
+				Object copy = original.ShallowCopy();
+				copy.name = original.name + "(Clone)";
+				return copy;
+			}
+			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
+			Engine.Suspend();
+			try {
+				GameObject root = Copy(source, null, map);
+				root.name = source.name + "(Clone)";
+				root.transform.localPosition = at.HasValue ? at.Value.Item1 : source.transform.position;
+				root.transform.localRotation = at.HasValue ? at.Value.Item2 : source.transform.rotation;
+				foreach (object o in map.Values.ToArray())
+					if (o is Component && !(o is Transform)) Repoint(o, map);
+				return (Object)map[original];
+			} finally {
+				Engine.Resume();
+			}
+		}
+
+		static GameObject Copy(GameObject src, Transform parent, Dictionary<object, object> map)
+		{
+			var go = new GameObject(src.name) { placeholder = src.placeholder, layer = src.layer, tag = src.tag };
+			go.activeSelfValue = src.activeSelfValue;
+			map[src] = go;
+			map[src.transform] = go.transform;
+			if (parent != null) {
+				go.transform.parentValue = parent;
+				parent.children.Add(go.transform);
+			}
+			go.transform.localPosition = src.transform.localPosition;
+			go.transform.localRotation = src.transform.localRotation;
+			go.transform.localScale = src.transform.localScale;
+			foreach (Component c in src.components) {
+				if (c is Transform) continue;
+				var copy = (Component)c.ShallowCopy();
+				copy.gameObjectValue = go;
+				go.components.Add(copy);
+				map[c] = copy;
+				var mb = copy as MonoBehaviour;
+				if (mb != null) {
+					mb.awoken = mb.started = mb.live = false;
+					Engine.behaviours.Add(mb);
+					Engine.Activate(mb);
+				}
+			}
+			foreach (Transform child in src.transform.children) Copy(child.gameObjectValue, go.transform, map);
+			return go;
+		}
+
+		// References to objects of the copied tree are re-pointed to their copies; arrays and lists are new containers.
+		static void Repoint(object target, Dictionary<object, object> map)
+		{
+			for (Type t = target.GetType(); t != null && t != typeof(Component); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(Flags)) {
+					if (f.IsInitOnly || f.FieldType.IsValueType || f.FieldType == typeof(string)) continue;
+					object v = f.GetValue(target);
+					if (v == null) continue;
+					object mapped;
+					if (map.TryGetValue(v, out mapped)) {
+						f.SetValue(target, mapped);
+					} else if (v is Array) {
+						var a = (Array)((Array)v).Clone();
+						for (int i = 0; i < a.Length; i++) {
+							object e = a.GetValue(i);
+							if (e != null && map.TryGetValue(e, out mapped)) a.SetValue(mapped, i);
+						}
+						f.SetValue(target, a);
+					} else if (v is IList && v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>)) {
+						var list = (IList)Activator.CreateInstance(v.GetType(), v);
+						for (int i = 0; i < list.Count; i++) {
+							object e = list[i];
+							if (e != null && map.TryGetValue(e, out mapped)) list[i] = mapped;
+						}
+						f.SetValue(target, list);
+					}
+				}
+		}
+	}
+
+	// Game objects from JSON, with the fields Unity would serialize: {"$type": "Full.Type.Name", "field": value, ...}.
+	internal static class UnityJson
+	{
+		sealed class Resolver : DefaultContractResolver
+		{
+			protected override List<MemberInfo> GetSerializableMembers(Type objectType)
+			{
+				if (typeof(Object).IsAssignableFrom(objectType)) return Filler.SerializedFields(objectType).Cast<MemberInfo>().ToList();
+				return base.GetSerializableMembers(objectType);
+			}
+
+			protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
+			{
+				JsonProperty p = base.CreateProperty(member, memberSerialization);
+				if (member is FieldInfo) p.Readable = p.Writable = true;
+				return p;
+			}
+		}
+
+		static readonly JsonSerializer serializer = JsonSerializer.Create(new JsonSerializerSettings {
+			ContractResolver = new Resolver(),
+			ObjectCreationHandling = ObjectCreationHandling.Replace,
+		});
+
+		internal static bool TryParse(string text, out JObject obj)
+		{
+			obj = null;
+			if (text == null || !text.TrimStart().StartsWith("{")) return false;
+			try {
+				obj = JObject.Parse(text);
+			} catch (JsonException) {
+				return false;
+			}
+			return obj["$type"] != null;
+		}
+
+		internal static Type FindType(string name)
+		{
+			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies()) {
+				Type t = a.GetType(name, false);
+				if (t != null) return t;
+			}
+			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies()) {
+				Type[] types;
+				try { types = a.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types.Where(x => x != null).ToArray(); }
+				Type t = types.FirstOrDefault(x => x.Name == name || x.FullName == name);
+				if (t != null) return t;
+			}
+			return null;
+		}
+
+		// A ScriptableObject, or a prefab placeholder carrying the component, of the JSON's $type, filled from the JSON.
+		internal static Object Create(JObject obj, string name)
+		{
+			string typeName = (string)obj["$type"];
+			Type type = FindType(typeName);
+			if (type == null) {
+				Debug.LogError("Unknown $type " + typeName + " in asset " + name);
+				return null;
+			}
+			obj = (JObject)obj.DeepClone();
+			obj.Remove("$type");
+			if (typeof(Component).IsAssignableFrom(type)) {
+				GameObject go = Resources.NewAsset(name);
+				Component c = go.AddComponentOfType(type);
+				serializer.Populate(obj.CreateReader(), c);
+				Filler.Fill(go);
+				return go;
+			}
+			if (!typeof(ScriptableObject).IsAssignableFrom(type)) {
+				Debug.LogError("$type " + typeName + " of asset " + name + " is no ScriptableObject or component");
+				return null;
+			}
+			ScriptableObject so = ScriptableObject.CreateInstance(type);
+			serializer.Populate(obj.CreateReader(), so);
+			so.name = name;
+			return so;
+		}
+	}
+}
