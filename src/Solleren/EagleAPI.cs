@@ -6,13 +6,6 @@ namespace Solleren.Eagle.Network
 {
 	public partial class APIDummyServer : APIInterface
 	{
-		public class ConfirmHoleRequest
-		{
-			public int CharacterId ;
-			public int MasterHoleCode ;
-			public System.Action<Solleren.Eagle.Network.ConfirmHoleResponse> Success ;
-			public Solleren.Eagle.Network.RpcErrorHandler Error ;
-		}
 		public System.Collections.IEnumerator ConfirmHole(int characterId, int masterHoleCode, System.Action<Solleren.Eagle.Network.ConfirmHoleResponse> success)
 		{
 			return ConfirmHole(characterId, masterHoleCode, success, null, null, null);
@@ -33,14 +26,6 @@ namespace Solleren.Eagle.Network
 			{
 				return _api.ConfirmHole(characterId, masterHoleCode, success, error != null ? error : ErrorHandler, throwIfCancelRequested, reportProgress);
 			}
-		}
-		public class ConfirmTrialEventStageRequest
-		{
-			public int CharacterId ;
-			public int TrialEventCode ;
-			public int TrialEventStageNumber ;
-			public System.Action<Solleren.Eagle.Network.ConfirmTrialEventStageResponse> Success ;
-			public Solleren.Eagle.Network.RpcErrorHandler Error ;
 		}
 		public System.Func<ConfirmTrialEventStageRequest, System.Collections.IEnumerator> ConfirmTrialEventStageLogic { get; set; }
 		public System.Collections.IEnumerator ConfirmTrialEventStage(int characterId, int trialEventCode, int trialEventStageNumber, System.Action<Solleren.Eagle.Network.ConfirmTrialEventStageResponse> success)
@@ -65,13 +50,6 @@ namespace Solleren.Eagle.Network
 				return _api.ConfirmTrialEventStage(characterId, trialEventCode, trialEventStageNumber, success, error != null ? error : ErrorHandler, throwIfCancelRequested, reportProgress);
 			}
 		}
-		public class ConfirmTrialStageRequest
-		{
-			public int CharacterId ;
-			public int TrialStageNumber ;
-			public System.Action<Solleren.Eagle.Network.ConfirmTrialStageResponse> Success ;
-			public Solleren.Eagle.Network.RpcErrorHandler Error ;
-		}
 		public System.Func<ConfirmTrialStageRequest, System.Collections.IEnumerator> ConfirmTrialStageLogic { get; set; }
 		public System.Collections.IEnumerator ConfirmTrialStage(int characterId, int trialStageNumber, System.Action<Solleren.Eagle.Network.ConfirmTrialStageResponse> success)
 		{
@@ -94,11 +72,6 @@ namespace Solleren.Eagle.Network
 				return _api.ConfirmTrialStage(characterId, trialStageNumber, success, error != null ? error : ErrorHandler, throwIfCancelRequested, reportProgress);
 			}
 		}
-		public class ConfirmUserAppRewardRequest
-		{
-			public System.Action<Solleren.Eagle.Network.ConfirmUserAppRewardResponse> Success ;
-			public Solleren.Eagle.Network.RpcErrorHandler Error ;
-		}
 		public System.Func<ConfirmUserAppRewardRequest, System.Collections.IEnumerator> ConfirmUserAppRewardLogic { get; set; }
 		public System.Collections.IEnumerator ConfirmUserAppReward(System.Action<Solleren.Eagle.Network.ConfirmUserAppRewardResponse> success)
 		{
@@ -118,14 +91,6 @@ namespace Solleren.Eagle.Network
 			{
 				return _api.ConfirmUserAppReward(success, error != null ? error : ErrorHandler, throwIfCancelRequested, reportProgress);
 			}
-		}
-		public class ConsumeAndroidReceiptRequest
-		{
-			public int CharacterId ;
-			public string PurchaseData ;
-			public string Signature ;
-			public System.Action<Solleren.Eagle.Network.ConsumeAndroidReceiptResponse> Success ;
-			public Solleren.Eagle.Network.RpcErrorHandler Error ;
 		}
 		public System.Func<ConsumeAndroidReceiptRequest, System.Collections.IEnumerator> ConsumeAndroidReceiptLogic { get; set; }
 		public System.Collections.IEnumerator ConsumeAndroidReceipt(int characterId, string purchaseData, string signature, System.Action<Solleren.Eagle.Network.ConsumeAndroidReceiptResponse> success)
@@ -150,13 +115,6 @@ namespace Solleren.Eagle.Network
 				return _api.ConsumeAndroidReceipt(characterId, purchaseData, signature, success, error != null ? error : ErrorHandler, throwIfCancelRequested, reportProgress);
 			}
 		}
-		public class ConsumeIosReceiptRequest
-		{
-			public int CharacterId ;
-			public string Receipt ;
-			public System.Action<Solleren.Eagle.Network.ConsumeIosReceiptResponse> Success ;
-			public Solleren.Eagle.Network.RpcErrorHandler Error ;
-		}
 		public System.Func<ConsumeIosReceiptRequest, System.Collections.IEnumerator> ConsumeIosReceiptLogic { get; set; }
 		public System.Collections.IEnumerator ConsumeIosReceipt(int characterId, string receipt, System.Action<Solleren.Eagle.Network.ConsumeIosReceiptResponse> success)
 		{
@@ -178,13 +136,6 @@ namespace Solleren.Eagle.Network
 			{
 				return _api.ConsumeIosReceipt(characterId, receipt, success, error != null ? error : ErrorHandler, throwIfCancelRequested, reportProgress);
 			}
-		}
-		public class CreateCharacterRequest
-		{
-			public string Name ;
-			public int MasterCharacterCode ;
-			public System.Action<Solleren.Eagle.Network.CreateCharacterResponse> Success ;
-			public Solleren.Eagle.Network.RpcErrorHandler Error ;
 		}
 		public System.Func<CreateCharacterRequest, System.Collections.IEnumerator> CreateCharacterLogic { get; set; }
 		public System.Collections.IEnumerator CreateCharacter(string name, int masterCharacterCode, System.Action<Solleren.Eagle.Network.CreateCharacterResponse> success)
@@ -208,14 +159,6 @@ namespace Solleren.Eagle.Network
 				return _api.CreateCharacter(name, masterCharacterCode, success, error != null ? error : ErrorHandler, throwIfCancelRequested, reportProgress);
 			}
 		}
-		public class CreateEncountReplayBattleRequest
-		{
-			public int CharacterId ;
-			public System.Collections.Generic.List<int?> ExclusiveCharacterIds ;
-			public int? MasterHoleSetCode ;
-			public System.Action<Solleren.Eagle.Network.CreateEncountReplayBattleResponse> Success ;
-			public Solleren.Eagle.Network.RpcErrorHandler Error ;
-		}
 		public System.Func<CreateEncountReplayBattleRequest, System.Collections.IEnumerator> CreateEncountReplayBattleLogic { get; set; }
 		public System.Collections.IEnumerator CreateEncountReplayBattle(int characterId, System.Collections.Generic.List<int?> exclusiveCharacterIds, System.Nullable<int> masterHoleSetCode, System.Action<Solleren.Eagle.Network.CreateEncountReplayBattleResponse> success)
 		{
@@ -238,16 +181,6 @@ namespace Solleren.Eagle.Network
 			{
 				return _api.CreateEncountReplayBattle(characterId, exclusiveCharacterIds, masterHoleSetCode, success, error != null ? error : ErrorHandler, throwIfCancelRequested, reportProgress);
 			}
-		}
-		public class CreateGuildRequest
-		{
-			public int CharacterId ;
-			public string Name ;
-			public string Comment ;
-			public bool? Recommended ;
-			public bool? AutoApproval ;
-			public System.Action<Solleren.Eagle.Network.CreateGuildResponse> Success ;
-			public Solleren.Eagle.Network.RpcErrorHandler Error ;
 		}
 		public System.Func<CreateGuildRequest, System.Collections.IEnumerator> CreateGuildLogic { get; set; }
 		public System.Collections.IEnumerator CreateGuild(int characterId, string name, string comment, bool? recommended, bool? autoApproval, System.Action<Solleren.Eagle.Network.CreateGuildResponse> success)
@@ -274,14 +207,6 @@ namespace Solleren.Eagle.Network
 				return _api.CreateGuild(characterId, name, comment, recommended, autoApproval, success, error != null ? error : ErrorHandler, throwIfCancelRequested, reportProgress);
 			}
 		}
-		public class CreateGuildMessageRequest
-		{
-			public int GuildId ;
-			public int CharacterId ;
-			public string Message ;
-			public System.Action<Solleren.Eagle.Network.CreateGuildMessageResponse> Success ;
-			public Solleren.Eagle.Network.RpcErrorHandler Error ;
-		}
 		public System.Func<CreateGuildMessageRequest, System.Collections.IEnumerator> CreateGuildMessageLogic { get; set; }
 		public System.Collections.IEnumerator CreateGuildMessage(int guildId, int characterId, string message, System.Action<Solleren.Eagle.Network.CreateGuildMessageResponse> success)
 		{
@@ -305,13 +230,6 @@ namespace Solleren.Eagle.Network
 				return _api.CreateGuildMessage(guildId, characterId, message, success, error != null ? error : ErrorHandler, throwIfCancelRequested, reportProgress);
 			}
 		}
-		public class CreateGuildRequestApplyRequest
-		{
-			public int GuildId ;
-			public int CharacterId ;
-			public System.Action<Solleren.Eagle.Network.CreateGuildRequestApplyResponse> Success ;
-			public Solleren.Eagle.Network.RpcErrorHandler Error ;
-		}
 		public System.Func<CreateGuildRequestApplyRequest, System.Collections.IEnumerator> CreateGuildRequestApplyLogic { get; set; }
 		public System.Collections.IEnumerator CreateGuildRequestApply(int guildId, int characterId, System.Action<Solleren.Eagle.Network.CreateGuildRequestApplyResponse> success)
 		{
@@ -333,14 +251,6 @@ namespace Solleren.Eagle.Network
 			{
 				return _api.CreateGuildRequestApply(guildId, characterId, success, error != null ? error : ErrorHandler, throwIfCancelRequested, reportProgress);
 			}
-		}
-		public class CreateGuildRequestInviteRequest
-		{
-			public int GuildId ;
-			public int CharacterId ;
-			public int InvitedCharacterId ;
-			public System.Action<Solleren.Eagle.Network.CreateGuildRequestInviteResponse> Success ;
-			public Solleren.Eagle.Network.RpcErrorHandler Error ;
 		}
 		public System.Func<CreateGuildRequestInviteRequest, System.Collections.IEnumerator> CreateGuildRequestInviteLogic { get; set; }
 		public System.Collections.IEnumerator CreateGuildRequestInvite(int guildId, int characterId, int invitedCharacterId, System.Action<Solleren.Eagle.Network.CreateGuildRequestInviteResponse> success)
@@ -365,13 +275,6 @@ namespace Solleren.Eagle.Network
 				return _api.CreateGuildRequestInvite(guildId, characterId, invitedCharacterId, success, error != null ? error : ErrorHandler, throwIfCancelRequested, reportProgress);
 			}
 		}
-		public class CreateReplayBattleRequest
-		{
-			public int CharacterId ;
-			public int MasterHoleSetCode ;
-			public System.Action<Solleren.Eagle.Network.CreateReplayBattleResponse> Success ;
-			public Solleren.Eagle.Network.RpcErrorHandler Error ;
-		}
 		public System.Func<CreateReplayBattleRequest, System.Collections.IEnumerator> CreateReplayBattleLogic { get; set; }
 		public System.Collections.IEnumerator CreateReplayBattle(int characterId, int masterHoleSetCode, System.Action<Solleren.Eagle.Network.CreateReplayBattleResponse> success)
 		{
@@ -393,13 +296,6 @@ namespace Solleren.Eagle.Network
 			{
 				return _api.CreateReplayBattle(characterId, masterHoleSetCode, success, error != null ? error : ErrorHandler, throwIfCancelRequested, reportProgress);
 			}
-		}
-		public class DebugRegisterUserRequest
-		{
-			public string LoginId ;
-			public string Nickname ;
-			public System.Action<Solleren.Eagle.Network.DebugRegisterUserResponse> Success ;
-			public Solleren.Eagle.Network.RpcErrorHandler Error ;
 		}
 		public System.Func<DebugRegisterUserRequest, System.Collections.IEnumerator> DebugRegisterUserLogic { get; set; }
 		public System.Collections.IEnumerator DebugRegisterUser(string loginId, string nickname, System.Action<Solleren.Eagle.Network.DebugRegisterUserResponse> success)
@@ -423,12 +319,6 @@ namespace Solleren.Eagle.Network
 				return _api.DebugRegisterUser(loginId, nickname, success, error != null ? error : ErrorHandler, throwIfCancelRequested, reportProgress);
 			}
 		}
-		public class DebugRemoveUserRequest
-		{
-			public string LoginId ;
-			public System.Action<Solleren.Eagle.Network.DebugRemoveUserResponse> Success ;
-			public Solleren.Eagle.Network.RpcErrorHandler Error ;
-		}
 		public System.Func<DebugRemoveUserRequest, System.Collections.IEnumerator> DebugRemoveUserLogic { get; set; }
 		public System.Collections.IEnumerator DebugRemoveUser(string loginId, System.Action<Solleren.Eagle.Network.DebugRemoveUserResponse> success)
 		{
@@ -449,14 +339,6 @@ namespace Solleren.Eagle.Network
 			{
 				return _api.DebugRemoveUser(loginId, success, error != null ? error : ErrorHandler, throwIfCancelRequested, reportProgress);
 			}
-		}
-		public class DecideReplayBattleHoleRequest
-		{
-			public int CharacterId ;
-			public int ReplayBattleId ;
-			public int MasterHoleCode ;
-			public System.Action<Solleren.Eagle.Network.DecideReplayBattleHoleResponse> Success ;
-			public Solleren.Eagle.Network.RpcErrorHandler Error ;
 		}
 		public System.Func<DecideReplayBattleHoleRequest, System.Collections.IEnumerator> DecideReplayBattleHoleLogic { get; set; }
 		public System.Collections.IEnumerator DecideReplayBattleHole(int characterId, int replayBattleId, int masterHoleCode, System.Action<Solleren.Eagle.Network.DecideReplayBattleHoleResponse> success)
@@ -481,15 +363,6 @@ namespace Solleren.Eagle.Network
 				return _api.DecideReplayBattleHole(characterId, replayBattleId, masterHoleCode, success, error != null ? error : ErrorHandler, throwIfCancelRequested, reportProgress);
 			}
 		}
-		public class EditCharacterItemRequest
-		{
-			public int CharacterId ;
-			public int CharacterItemId ;
-			public int Level ;
-			public int SkillLevel ;
-			public System.Action<Solleren.Eagle.Network.EditCharacterItemResponse> Success ;
-			public Solleren.Eagle.Network.RpcErrorHandler Error ;
-		}
 		public System.Func<EditCharacterItemRequest, System.Collections.IEnumerator> EditCharacterItemLogic { get; set; }
 		public System.Collections.IEnumerator EditCharacterItem(int characterId, int characterItemId, int level, int skillLevel, System.Action<Solleren.Eagle.Network.EditCharacterItemResponse> success)
 		{
@@ -513,18 +386,6 @@ namespace Solleren.Eagle.Network
 			{
 				return _api.EditCharacterItem(characterId, characterItemId, level, skillLevel, success, error != null ? error : ErrorHandler, throwIfCancelRequested, reportProgress);
 			}
-		}
-		public class EditGuildRequest
-		{
-			public int GuildId ;
-			public int CharacterId ;
-			public string Name ;
-			public string Comment ;
-			public bool? AutoApproval ;
-			public bool? AutoKick ;
-			public bool? Recommended ;
-			public System.Action<Solleren.Eagle.Network.EditGuildResponse> Success ;
-			public Solleren.Eagle.Network.RpcErrorHandler Error ;
 		}
 		public System.Func<EditGuildRequest, System.Collections.IEnumerator> EditGuildLogic { get; set; }
 		public System.Collections.IEnumerator EditGuild(int guildId, int characterId, string name, string comment, bool? autoApproval, bool? autoKick, bool? recommended, System.Action<Solleren.Eagle.Network.EditGuildResponse> success)
@@ -553,14 +414,6 @@ namespace Solleren.Eagle.Network
 				return _api.EditGuild(guildId, characterId, name, comment, autoApproval, autoKick, recommended, success, error != null ? error : ErrorHandler, throwIfCancelRequested, reportProgress);
 			}
 		}
-		public class EnchantEquipmentRequest
-		{
-			public int CharacterId ;
-			public int BaseCharacterItemId ;
-			public int MergeCharacterItemId ;
-			public System.Action<Solleren.Eagle.Network.EnchantEquipmentResponse> Success ;
-			public Solleren.Eagle.Network.RpcErrorHandler Error ;
-		}
 		public System.Func<EnchantEquipmentRequest, System.Collections.IEnumerator> EnchantEquipmentLogic { get; set; }
 		public System.Collections.IEnumerator EnchantEquipment(int characterId, int baseCharacterItemId, int mergeCharacterItemId, System.Action<Solleren.Eagle.Network.EnchantEquipmentResponse> success)
 		{
@@ -583,16 +436,6 @@ namespace Solleren.Eagle.Network
 			{
 				return _api.EnchantEquipment(characterId, baseCharacterItemId, mergeCharacterItemId, success, error != null ? error : ErrorHandler, throwIfCancelRequested, reportProgress);
 			}
-		}
-		public class ErrorReportRequest
-		{
-			public string Message ;
-			public string Version ;
-			public int? CharacterId ;
-			public double ClientTime ;
-			public string ErrorType ;
-			public System.Action<Solleren.Eagle.Network.ErrorReportResponse> Success ;
-			public Solleren.Eagle.Network.RpcErrorHandler Error ;
 		}
 		public System.Func<ErrorReportRequest, System.Collections.IEnumerator> ErrorReportLogic { get; set; }
 		public System.Collections.IEnumerator ErrorReport(string message, string version, int? characterId, double clientTime, string errorType, System.Action<Solleren.Eagle.Network.ErrorReportResponse> success)
@@ -619,15 +462,6 @@ namespace Solleren.Eagle.Network
 				return _api.ErrorReport(message, version, characterId, clientTime, errorType, success, error != null ? error : ErrorHandler, throwIfCancelRequested, reportProgress);
 			}
 		}
-		public class FinishHoleRequest
-		{
-			public int CharacterId ;
-			public string SessionKey ;
-			public int StrokeCount ;
-			public int PlayPoints ;
-			public System.Action<Solleren.Eagle.Network.FinishHoleResponse> Success ;
-			public Solleren.Eagle.Network.RpcErrorHandler Error ;
-		}
 		public System.Func<FinishHoleRequest, System.Collections.IEnumerator> FinishHoleLogic { get; set; }
 		public System.Collections.IEnumerator FinishHole(int characterId, string sessionKey, int strokeCount, int playPoints, System.Action<Solleren.Eagle.Network.FinishHoleResponse> success)
 		{
@@ -651,16 +485,6 @@ namespace Solleren.Eagle.Network
 			{
 				return _api.FinishHole(characterId, sessionKey, strokeCount, playPoints, success, error != null ? error : ErrorHandler, throwIfCancelRequested, reportProgress);
 			}
-		}
-		public class FinishNightmareStageRequest
-		{
-			public int CharacterId ;
-			public string SessionKey ;
-			public int StrokeCount ;
-			public int PlayPoint ;
-			public string HoleRecords ;
-			public System.Action<Solleren.Eagle.Network.FinishNightmareStageResponse> Success ;
-			public Solleren.Eagle.Network.RpcErrorHandler Error ;
 		}
 		public System.Func<FinishNightmareStageRequest, System.Collections.IEnumerator> FinishNightmareStageLogic { get; set; }
 		public System.Collections.IEnumerator FinishNightmareStage(int characterId, string sessionKey, int strokeCount, int playPoint, string holeRecords, System.Action<Solleren.Eagle.Network.FinishNightmareStageResponse> success)
@@ -686,18 +510,6 @@ namespace Solleren.Eagle.Network
 			{
 				return _api.FinishNightmareStage(characterId, sessionKey, strokeCount, playPoint, holeRecords, success, error != null ? error : ErrorHandler, throwIfCancelRequested, reportProgress);
 			}
-		}
-		public class FinishTrialEventStageRequest
-		{
-			public int CharacterId ;
-			public int TrialEventCode ;
-			public string SessionKey ;
-			public bool Result ;
-			public int TrophyCount ;
-			public int PlayPoint ;
-			public int ClearTime ;
-			public System.Action<Solleren.Eagle.Network.FinishTrialEventStageResponse> Success ;
-			public Solleren.Eagle.Network.RpcErrorHandler Error ;
 		}
 		public System.Func<FinishTrialEventStageRequest, System.Collections.IEnumerator> FinishTrialEventStageLogic { get; set; }
 		public System.Collections.IEnumerator FinishTrialEventStage(int characterId, int trialEventCode, string sessionKey, bool result, int trophyCount, int playPoint, int clearTime, System.Action<Solleren.Eagle.Network.FinishTrialEventStageResponse> success)
@@ -726,17 +538,6 @@ namespace Solleren.Eagle.Network
 				return _api.FinishTrialEventStage(characterId, trialEventCode, sessionKey, result, trophyCount, playPoint, clearTime, success, error != null ? error : ErrorHandler, throwIfCancelRequested, reportProgress);
 			}
 		}
-		public class FinishTrialStageRequest
-		{
-			public int CharacterId ;
-			public string SessionKey ;
-			public bool Result ;
-			public int TrophyCount ;
-			public int PlayPoint ;
-			public int ClearTime ;
-			public System.Action<Solleren.Eagle.Network.FinishTrialStageResponse> Success ;
-			public Solleren.Eagle.Network.RpcErrorHandler Error ;
-		}
 		public System.Func<FinishTrialStageRequest, System.Collections.IEnumerator> FinishTrialStageLogic { get; set; }
 		public System.Collections.IEnumerator FinishTrialStage(int characterId, string sessionKey, bool result, int trophyCount, int playPoint, int clearTime, System.Action<Solleren.Eagle.Network.FinishTrialStageResponse> success)
 		{
@@ -763,14 +564,6 @@ namespace Solleren.Eagle.Network
 				return _api.FinishTrialStage(characterId, sessionKey, result, trophyCount, playPoint, clearTime, success, error != null ? error : ErrorHandler, throwIfCancelRequested, reportProgress);
 			}
 		}
-		public class GachaExecuteRequest
-		{
-			public int CharacterId ;
-			public int GachaCode ;
-			public int GachaDrawTypeCode ;
-			public System.Action<Solleren.Eagle.Network.GachaExecuteResponse> Success ;
-			public Solleren.Eagle.Network.RpcErrorHandler Error ;
-		}
 		public System.Func<GachaExecuteRequest, System.Collections.IEnumerator> GachaExecuteLogic { get; set; }
 		public System.Collections.IEnumerator GachaExecute(int characterId, int gachaCode, int gachaDrawTypeCode, System.Action<Solleren.Eagle.Network.GachaExecuteResponse> success)
 		{
@@ -792,13 +585,6 @@ namespace Solleren.Eagle.Network
 			{
 				return _api.GachaExecute(characterId, gachaCode, gachaDrawTypeCode, success, error != null ? error : ErrorHandler, throwIfCancelRequested, reportProgress);
 			}
-		}
-		public class GameLoginRequest
-		{
-			public string DeviceUniqueId ;
-			public string SnsId ;
-			public System.Action<Solleren.Eagle.Network.GameLoginResponse> Success ;
-			public Solleren.Eagle.Network.RpcErrorHandler Error ;
 		}
 		public System.Func<GameLoginRequest, System.Collections.IEnumerator> GameLoginLogic { get; set; }
 		public System.Collections.IEnumerator GameLogin(string deviceUniqueId, string snsId, System.Action<Solleren.Eagle.Network.GameLoginResponse> success)

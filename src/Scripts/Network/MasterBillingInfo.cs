@@ -5,7 +5,6 @@ using System.Globalization;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using LitJson;
-using GooglePlayBilling;
 namespace Solleren.Eagle.Network
 {
 	/// <summary>

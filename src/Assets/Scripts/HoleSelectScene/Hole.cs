@@ -3,6 +3,7 @@ using System.Collections;
 using Solleren.Eagle.Network;
 using System.Collections.Generic;
 using System.Linq;
+using Eagle;
 
 public class Hole : MonoBehaviour
 {

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using LitJson;
 using UnityEngine;
-using UnityEngine.Networking;
 
 namespace Solleren.Eagle.Network
 {

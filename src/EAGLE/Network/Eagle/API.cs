@@ -688,7 +688,7 @@ namespace Solleren.Eagle.Network
 		
 		public IEnumerator ReceiveAllPresentItem(int characterId, int receiveTypeCode, Action<ReceiveAllPresentItemResponse> success)
 		{
-			return ReceiveAllPresentItem(characterId, receiveTypeCode, success, null);
+			return ReceiveAllPresentItem(characterId, receiveTypeCode, success, null, null, null);
 		}
 		
 		#endregion ReceiveAllPresentItem

@@ -7,15 +7,6 @@ namespace Solleren.Eagle.Network
 
 	partial class API
 	{
-		#region Request and Response classes
-
-		public partial class InsertAchievementResponse
-		{
-			public string Status { get; set; }
-		}
-
-		#endregion
-
 		public IEnumerator InsertAchievement(int userId, int characterId, string googleAchievementKey, string googleAchievementId, Action<InsertAchievementResponse> success)
 		{
 			return InsertAchievement(userId, characterId, googleAchievementKey, googleAchievementId, success, null, null, null);

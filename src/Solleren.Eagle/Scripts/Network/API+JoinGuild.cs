@@ -7,15 +7,6 @@ namespace Solleren.Eagle.Network
 
 	partial class API
 	{
-		#region Request and Response classes
-
-		public partial class JoinGuildResponse
-		{
-			public bool IsSuccess { get; set; }
-		}
-
-		#endregion
-
 		public IEnumerator JoinGuild(int characterId, int guildId, Action<JoinGuildResponse> success)
 		{
 			return JoinGuild(characterId, guildId, success, null, null, null);

@@ -7,15 +7,6 @@ namespace Solleren.Eagle.Network
 
 	partial class API
 	{
-		#region Request and Response classes
-
-		public partial class KickMemberResponse
-		{
-			public bool Success { get; set; }
-		}
-
-		#endregion
-
 		public IEnumerator KickMember(int guildId, int characterId, int kickedCharacterId, Action<KickMemberResponse> success)
 		{
 			return KickMember(guildId, characterId, kickedCharacterId, success, null, null, null);

@@ -7,15 +7,6 @@ namespace Solleren.Eagle.Network
 
 	partial class API
 	{
-		#region Request and Response classes
-
-		public partial class LastEnabledCourseResponse
-		{
-			public int LastEnabledCourseCode { get; set; }
-		}
-
-		#endregion
-
 		public IEnumerator LastEnabledCourse(int characterId, Action<LastEnabledCourseResponse> success)
 		{
 			return LastEnabledCourse(characterId, success, null, null, null);

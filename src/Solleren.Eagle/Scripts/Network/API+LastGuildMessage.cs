@@ -7,16 +7,6 @@ namespace Solleren.Eagle.Network
 
 	partial class API
 	{
-		#region Request and Response classes
-
-		public partial class LastGuildMessageResponse
-		{
-			public string LastMessageTime { get; set; }
-			public Network.GuildMessageInfo LastMessage { get; set; }
-		}
-
-		#endregion
-
 		public IEnumerator LastGuildMessage(int guildId, int characterId, Action<LastGuildMessageResponse> success)
 		{
 			return LastGuildMessage(guildId, characterId, success, null, null, null);

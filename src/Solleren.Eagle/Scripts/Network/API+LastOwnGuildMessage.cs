@@ -7,17 +7,6 @@ namespace Solleren.Eagle.Network
 
 	partial class API
 	{
-		#region Request and Response classes
-
-		public partial class LastOwnGuildMessageResponse
-		{
-			public System.Nullable<int> GuildId { get; set; }
-			public string LastMessageTime { get; set; }
-			public Network.GuildMessageInfo LastMessage { get; set; }
-		}
-
-		#endregion
-
 		public IEnumerator LastOwnGuildMessage(int characterId, Action<LastOwnGuildMessageResponse> success)
 		{
 			return LastOwnGuildMessage(characterId, success, null, null, null);

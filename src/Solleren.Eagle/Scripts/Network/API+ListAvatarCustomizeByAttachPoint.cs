@@ -7,15 +7,6 @@ namespace Solleren.Eagle.Network
 
 	partial class API
 	{
-		#region Request and Response classes
-
-		public partial class ListAvatarCustomizeByAttachPointResponse
-		{
-			public System.Collections.Generic.List<Network.CharacterItemInfo> CharacterItems { get; set; }
-		}
-
-		#endregion
-
 		public IEnumerator ListAvatarCustomizeByAttachPoint(int characterId, int attachPoint, Action<ListAvatarCustomizeByAttachPointResponse> success)
 		{
 			return ListAvatarCustomizeByAttachPoint(characterId, attachPoint, success, null, null, null);

@@ -7,15 +7,6 @@ namespace Solleren.Eagle.Network
 
 	partial class API
 	{
-		#region Request and Response classes
-
-		public partial class ListBillingsResponse
-		{
-			public System.Collections.Generic.List<Network.MasterBillingInfo> Billings { get; set; }
-		}
-
-		#endregion
-
 		public IEnumerator ListBillings(int characterId, int storeType, Action<ListBillingsResponse> success)
 		{
 			return ListBillings(characterId, storeType, success, null, null, null);

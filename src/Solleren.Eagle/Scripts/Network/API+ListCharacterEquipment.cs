@@ -7,15 +7,6 @@ namespace Solleren.Eagle.Network
 
 	partial class API
 	{
-		#region Request and Response classes
-
-		public partial class ListCharacterEquipmentResponse
-		{
-			public Network.CharacterEquipmentInfo CharacterEquipmentInfo { get; set; }
-		}
-
-		#endregion
-
 		public IEnumerator ListCharacterEquipment(int characterId, Action<ListCharacterEquipmentResponse> success)
 		{
 			return ListCharacterEquipment(characterId, success, null, null, null);

@@ -7,15 +7,6 @@ namespace Solleren.Eagle.Network
 
 	partial class API
 	{
-		#region Request and Response classes
-
-		public partial class ListCharacterItemsResponse
-		{
-			public System.Collections.Generic.List<Network.CharacterItemInfo> Items { get; set; }
-		}
-
-		#endregion
-
 		public IEnumerator ListCharacterItems(int characterId, Action<ListCharacterItemsResponse> success)
 		{
 			return ListCharacterItems(characterId, success, null, null, null);

@@ -7,15 +7,6 @@ namespace Solleren.Eagle.Network
 
 	partial class API
 	{
-		#region Request and Response classes
-
-		public partial class ListEnabledFeaturesResponse
-		{
-			public System.Collections.Generic.List<Network.FeatureFlagInfo> Features { get; set; }
-		}
-
-		#endregion
-
 		public IEnumerator ListEnabledFeatures(Action<ListEnabledFeaturesResponse> success)
 		{
 			return ListEnabledFeatures(success, null, null, null);

@@ -7,15 +7,6 @@ namespace Solleren.Eagle.Network
 
 	partial class API
 	{
-		#region Request and Response classes
-
-		public partial class ListEquipmentByAttachPointResponse
-		{
-			public System.Collections.Generic.List<Network.CharacterItemInfo> CharacterItems { get; set; }
-		}
-
-		#endregion
-
 		public IEnumerator ListEquipmentByAttachPoint(int characterId, int attachPoint, Action<ListEquipmentByAttachPointResponse> success)
 		{
 			return ListEquipmentByAttachPoint(characterId, attachPoint, success, null, null, null);

@@ -7,16 +7,6 @@ namespace Solleren.Eagle.Network
 
 	partial class API
 	{
-		#region Request and Response classes
-
-		public partial class ListGachaLogResponse
-		{
-			public System.Collections.Generic.List<Network.GachaLogInfo> GachaLog { get; set; }
-			public int Pages { get; set; }
-		}
-
-		#endregion
-
 		public IEnumerator ListGachaLog(int characterId, int page, Action<ListGachaLogResponse> success)
 		{
 			return ListGachaLog(characterId, page, success, null, null, null);

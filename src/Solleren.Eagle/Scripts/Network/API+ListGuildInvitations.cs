@@ -7,15 +7,6 @@ namespace Solleren.Eagle.Network
 
 	partial class API
 	{
-		#region Request and Response classes
-
-		public partial class ListGuildInvitationsResponse
-		{
-			public System.Collections.Generic.List<Network.GuildRequestInfo> InviteList { get; set; }
-		}
-
-		#endregion
-
 		public IEnumerator ListGuildInvitations(int characterId, Action<ListGuildInvitationsResponse> success)
 		{
 			return ListGuildInvitations(characterId, success, null, null, null);

@@ -7,16 +7,6 @@ namespace Solleren.Eagle.Network
 
 	partial class API
 	{
-		#region Request and Response classes
-
-		public partial class ListGuildMembersResponse
-		{
-			public System.Collections.Generic.List<Network.CharacterInfo> GuildMembers { get; set; }
-			public int SpecialInvitationsCount { get; set; }
-		}
-
-		#endregion
-
 		public IEnumerator ListGuildMembers(int guildId, Action<ListGuildMembersResponse> success)
 		{
 			return ListGuildMembers(guildId, success, null, null, null);

@@ -7,16 +7,6 @@ namespace Solleren.Eagle.Network
 
 	partial class API
 	{
-		#region Request and Response classes
-
-		public partial class ListGuildMessagesResponse
-		{
-			public System.Collections.Generic.List<Network.GuildMessageInfo> GuildMessages { get; set; }
-			public int Pages { get; set; }
-		}
-
-		#endregion
-
 		public IEnumerator ListGuildMessages(int guildId, int characterId, System.Nullable<int> page, Action<ListGuildMessagesResponse> success)
 		{
 			return ListGuildMessages(guildId, characterId, page, success, null, null, null);

@@ -7,16 +7,6 @@ namespace Solleren.Eagle.Network
 
 	partial class API
 	{
-		#region Request and Response classes
-
-		public partial class ListGuildRequestsResponse
-		{
-			public System.Collections.Generic.List<Network.GuildRequestInfo> InviteList { get; set; }
-			public System.Collections.Generic.List<Network.GuildRequestInfo> ApplyList { get; set; }
-		}
-
-		#endregion
-
 		public IEnumerator ListGuildRequests(int guildId, int characterId, Action<ListGuildRequestsResponse> success)
 		{
 			return ListGuildRequests(guildId, characterId, success, null, null, null);

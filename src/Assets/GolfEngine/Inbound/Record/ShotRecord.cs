@@ -1,5 +1,4 @@
 using Solleren.Eagle.Network;
-using GolfEngine;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -110,7 +109,7 @@ public class ShotRecord {
     /// <summary>
     /// Gets or sets the ground effect.
     /// </summary>
-    public GroundEffect GroundEffect { get; set; }
+    public GolfEngine.GroundEffect GroundEffect { get; set; }
 
     /// <summary>
     /// Gets or sets the power the player have had with this shot.
@@ -177,13 +176,13 @@ public class ShotRecord {
     public static ShotRecordInfo ToInfo(ShotRecord record)
     {
         return new ShotRecordInfo(
-            id: 0,
+            holePlayRecordId: 0,
             shotNumber: record.StrokeNumber,
             shotDirection: record.ShotAngle,
             clubType: (int)record.GolfClub,
             curveType: (int)record.ShotCurveType,
             curveLevel: record.ShotCurveLevel,
-            skillCode: record.SkillInfo == null ? null : (int?)record.SkillInfo.Code,
+            skill: record.SkillInfo == null ? null : (int?)record.SkillInfo.Code,
             skillLevel: record.SkillInfo == null ? null : (int?)record.SkillInfo.Level,
             shotPower: record.ShotPower,
             shotImpact: record.ShotImpactPoint,

@@ -1,6 +1,4 @@
 using Solleren.Eagle.Network;
-using Solleren.Hedgehog.App;
-using Solleren.Hedgehog.Debugging;
 using System;
 using System.Collections;
 using System.Collections.Generic;

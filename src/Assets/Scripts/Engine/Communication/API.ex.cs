@@ -4,7 +4,6 @@ using LitJson;
 using System.Collections.Generic;
 using Solleren.Eagle;
 using System;
-using Solleren.Eagle.Entity;
 
 namespace Solleren.Eagle.Network
 {

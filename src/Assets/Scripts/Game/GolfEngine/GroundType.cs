@@ -9,7 +9,7 @@ public static class GroundTypeHelper
 		throw new System.Exception("GroundType [" + name + "] not found");
 	}
 
-	public static bool IsFairwayGround(GroundType type)
+	public static bool IsFairwayGround(this GroundType type)
 	{
 		return type == GroundType.Tee ||
 				type == GroundType.Fairway ||
@@ -17,7 +17,7 @@ public static class GroundTypeHelper
 		        type == GroundType.Collar;
 	}
 	
-	public static bool IsBunkerGround(GroundType type)
+	public static bool IsBunkerGround(this GroundType type)
 	{
 		return type == GroundType.Bunker ||
 				type == GroundType.WaterBunker ||

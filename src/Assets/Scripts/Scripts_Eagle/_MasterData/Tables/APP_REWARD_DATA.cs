@@ -38,7 +38,7 @@ public class APP_REWARD_DATA : DATA {
 
   private DateTime now {
       get {
-          return Solleren.Eagle.Network.WebAPIManager.GetInstance().WebAPI.ServerTime;
+          return WebAPIManager.GetInstance().WebAPI.ServerTime;
       }
   }
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Solleren.Eagle.Network;
-using Solleren.Eagle.Tournament;
 
 [System.Serializable]
 public class COURSE_EFFECT_DATA : DATA {

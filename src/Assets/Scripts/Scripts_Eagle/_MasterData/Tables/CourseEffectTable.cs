@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Solleren.Eagle.Network;
-using Solleren.Eagle.Tournament;
 
 public class CourseEffectTable : TableBase<CourseEffectTable, COURSE_EFFECT_DATA> {
 

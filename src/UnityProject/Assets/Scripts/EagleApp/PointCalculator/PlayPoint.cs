@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using PlayerParam;
 using Solleren.Eagle.Network;
 using Eagle;
 using UnityEngine;
-using EagleApp.Battle;
 
 
 public class PlayPoint

@@ -1,0 +1,92 @@
+using UnityEngine;
+using Solleren.Eagle.Network;
+
+namespace Eagle
+{
+	/// <summary>
+	/// シーンの切り替え
+	/// 読み込みを始めると「ロード中」になり、読み込んだシーンの準備ができたら CloseNowLoading で閉じる
+	/// ゴルフコースと対戦のシーンはホール情報を SharedObjectManager に登録し、GameMode を切り替えてから読み込む
+	/// </summary>
+	public static class SceneSelector
+	{
+		private const string MAIN_MENU = "MainMenu";
+		private const string HOLE_SELECT = "HoleSelect";
+		private const string REPLAY_HOLE_SET_SELECT = "ReplayHoleSetSelect";
+		private const string GOLF_COURSE = "GolfCourse";
+		private const string REPLAY_BATTLE_MATCHING = "ReplayBattleMatching";
+
+		// LoadReplayBattleMatching の種類
+		private const int MATCHING_TRIAL_STAGE = 2;
+
+		private static bool nowLoading;
+
+		private static void Load(string sceneName)
+		{
+			nowLoading = true;
+			Application.LoadLevel(sceneName);
+		}
+
+		public static bool NowLoading()
+		{
+			return nowLoading;
+		}
+
+		public static void CloseNowLoading()
+		{
+			nowLoading = false;
+		}
+
+		public static bool IsGolfCourse()
+		{
+			return Application.loadedLevelName == GOLF_COURSE;
+		}
+
+		public static void LoadMainMenu()
+		{
+			Load(MAIN_MENU);
+		}
+
+		public static void LoadHoleSelect()
+		{
+			Load(HOLE_SELECT);
+		}
+
+		public static void LoadReplayHoleSetSelect()
+		{
+			Load(REPLAY_HOLE_SET_SELECT);
+		}
+
+		private static void LoadGolfCourse(CharacterHoleInfo holeInfo, GameMode.Mode mode)
+		{
+			SharedObjectManager.Register(holeInfo);
+			GameMode.Current = mode;
+			Load(GOLF_COURSE);
+		}
+
+		public static void LoadSinglePlayGolfCourse(CharacterHoleInfo holeInfo)
+		{
+			LoadGolfCourse(holeInfo, GameMode.Mode.SinglePlay);
+		}
+
+		public static void LoadReplayBattleGolfCourse(CharacterHoleInfo holeInfo)
+		{
+			LoadGolfCourse(holeInfo, GameMode.Mode.ReplayBattle);
+		}
+
+		public static void LoadTrialStageGolfCourse(CharacterHoleInfo holeInfo)
+		{
+			LoadGolfCourse(holeInfo, GameMode.Mode.TrialStage);
+		}
+
+		/// <summary>
+		/// 対戦相手の紹介。matchingType 1: リプレイ対戦、2: トライアルステージのボス戦
+		/// ホール情報は呼ぶ側が SharedObjectManager に登録しておく
+		/// </summary>
+		public static void LoadReplayBattleMatching(int matchingType)
+		{
+			GameMode.Current = matchingType == MATCHING_TRIAL_STAGE ? GameMode.Mode.TrialStage : GameMode.Mode.ReplayBattle;
+			Load(REPLAY_BATTLE_MATCHING);
+		}
+	}
+}

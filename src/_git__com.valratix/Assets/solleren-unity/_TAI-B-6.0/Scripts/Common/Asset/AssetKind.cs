@@ -1,0 +1,11 @@
+/// <summary>
+/// アセットバンドルの種類
+/// </summary>
+public enum AssetKind
+{
+	MasterData,
+	ReplayData,
+	Images,
+	AvatarParts,
+	UIs,
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// プレイヤーパラメータ演出のグループ（マスターデータの group 列の値）
+/// </summary>
+public enum PlayerParameterEffectGroup
+{
+}
