@@ -15,4 +15,17 @@ public class MasterDataTests : GameFixture
 		Assert.Equal("Forest Hills", table.Get(2).name);
 		Assert.Equal(-24, table.Get(1).holeLabelOffsetY);
 	}
+
+	[Fact]
+	public void TheMasterDataAssetsListsBecomeTheTablesTheManagerAnswers()
+	{
+		var asset = ScriptableObject.CreateInstance<MasterDataAsset>();
+		asset.ReadCourseTable();
+		MasterDataManager.Instance.SetMasterData(asset);
+
+		var table = MasterDataManager.Instance.Get<CourseTable>();
+		Assert.Equal(new[] { "Seaside Links", "Forest Hills" }, table.All().Select(c => c.name));
+		Assert.Equal(12, table.Get(1).holeMedalOffsetX);
+		Assert.Empty(MasterDataManager.Instance.Get<ItemTable>().All());
+	}
 }
