@@ -149,7 +149,8 @@ namespace GameServer
 			string file = LocalPath(path.TrimEnd('/') + ".json");
 			string body;
 			if (file != null && File.Exists(file)) {
-				body = File.ReadAllText(file, Encoding.UTF8);
+				// A data file names this server as {BASE_URL}: its port is known only now.
+				body = File.ReadAllText(file, Encoding.UTF8).Replace("{BASE_URL}", BaseUrl);
 			} else {
 				body = JsonConvert.SerializeObject(new {
 					rpcError = new { errorType = "RETENTION", code = 404, message = "No data for " + path },

@@ -29,15 +29,18 @@ namespace Player
 			Engine.ProjectRoot = FindSource();
 			Engine.PersistentDataPath = Path.Combine(Path.GetTempPath(), "eagle-player-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(Engine.PersistentDataPath);
+			// The game's settings name the server on 127.0.0.1:8080: point them at this server's port.
+			var urls = UrlManager.Instance.textDictionary;
+			foreach (var key in urls.Keys.ToList())
+			{
+				urls[key] = urls[key].Replace("http://127.0.0.1:8080", Server.BaseUrl);
+			}
 			var game = typeof(Eagle.SharedObjectManager).Assembly;
 			Engine.Scenes.Clear();
 			foreach (var scene in SceneRoots)
 			{
-				var types = scene.Value.Select(name => game.GetType(name)).Where(t => t != null).ToArray();
-				if (types.Length > 0)
-				{
-					Engine.Scenes[scene.Key] = types;
-				}
+				// A scene whose root class is not in the build yet opens empty.
+				Engine.Scenes[scene.Key] = scene.Value.Select(name => game.GetType(name)).Where(t => t != null).ToArray();
 			}
 		}
 

@@ -15,7 +15,6 @@ public class NetworkTests : GameFixture
 	{
 		Answer("sessions/checkversion", "{\"apiUrl\":\"http://api.test\",\"assetUrl\":\"http://assets.test\"}");
 		var manager = WebAPIManager.GetInstance();
-		manager.OnAPIEndpointChanged(Host.Server.BaseUrl);
 		CheckVersionResponse response = null;
 		manager.WebAPI.StartTask(manager.WebAPI.Interface.CheckVersionAsync(1, 7).OnComplete(t => response = t.Result));
 		Engine.RunUntilIdle(600);

@@ -5,7 +5,6 @@ using System.Linq;
 using Eagle;
 using Eagle.UI;
 using Solleren.Eagle.Network;
-using AssemblyCSharp;
 
 public class ShopHUD : UIBehaviour
 {

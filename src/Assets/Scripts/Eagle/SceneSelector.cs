@@ -15,6 +15,13 @@ namespace Eagle
 		private const string REPLAY_HOLE_SET_SELECT = "ReplayHoleSetSelect";
 		private const string GOLF_COURSE = "GolfCourse";
 		private const string REPLAY_BATTLE_MATCHING = "ReplayBattleMatching";
+		private const string TITLE = "Title";
+		private const string CHARACTER_SELECT = "CharacterSelect";
+		private const string NIGHTMARE_BREAK = "NightmareBreak";
+		private const string LOCKER_ROOM = "LockerRoom";
+		private const string COURSE_SELECT = "CourseSelect";
+		private const string GACHA = "Gacha";
+		private const string GACHA_RESULT = "GachaResult";
 
 		// LoadReplayBattleMatching の種類
 		private const int MATCHING_TRIAL_STAGE = 2;
@@ -42,6 +49,56 @@ namespace Eagle
 			return Application.loadedLevelName == GOLF_COURSE;
 		}
 
+		public static bool IsMainMenu()
+		{
+			return Application.loadedLevelName == MAIN_MENU;
+		}
+
+		public static bool IsCourseSelect()
+		{
+			return Application.loadedLevelName == COURSE_SELECT;
+		}
+
+		public static bool IsHoleSelect()
+		{
+			return Application.loadedLevelName == HOLE_SELECT;
+		}
+
+		public static bool IsGacha()
+		{
+			return Application.loadedLevelName == GACHA;
+		}
+
+		public static bool IsGachaResult()
+		{
+			return Application.loadedLevelName == GACHA_RESULT;
+		}
+
+		public static void LoadTitle()
+		{
+			Load(TITLE);
+		}
+
+		public static void LoadCharacterSelect()
+		{
+			Load(CHARACTER_SELECT);
+		}
+
+		public static void LoadNightmareBreak()
+		{
+			Load(NIGHTMARE_BREAK);
+		}
+
+		public static void LoadLockerRoom()
+		{
+			Load(LOCKER_ROOM);
+		}
+
+		public static void LoadCourseSelect()
+		{
+			Load(COURSE_SELECT);
+		}
+
 		public static void LoadMainMenu()
 		{
 			Load(MAIN_MENU);
@@ -55,6 +112,16 @@ namespace Eagle
 		public static void LoadReplayHoleSetSelect()
 		{
 			Load(REPLAY_HOLE_SET_SELECT);
+		}
+
+		public static void LoadTournamentReplayHoleSetSelect()
+		{
+			Load("TournamentReplayHoleSetSelect");
+		}
+
+		public static void LoadEventRankingScene()
+		{
+			Load("EventRanking");
 		}
 
 		private static void LoadGolfCourse(CharacterHoleInfo holeInfo, GameMode.Mode mode)
@@ -87,6 +154,45 @@ namespace Eagle
 		{
 			GameMode.Current = matchingType == MATCHING_TRIAL_STAGE ? GameMode.Mode.TrialStage : GameMode.Mode.ReplayBattle;
 			Load(REPLAY_BATTLE_MATCHING);
+		}
+
+		public static void LoadComposition()
+		{
+			Load("Composition");
+		}
+
+		public static void LoadGuild()
+		{
+			Load("Guild");
+		}
+
+		public static void LoadPresentBox()
+		{
+			Load("PresentBox");
+		}
+
+		public static void LoadCloset()
+		{
+			Load("Closet");
+		}
+
+		public static void LoadEvent()
+		{
+			Load("Event");
+		}
+
+		/// <summary>ガチャ。gachaCode が 0 でなければそのガチャを最初に表示する</summary>
+		public static void LoadGacha(int gachaCode)
+		{
+			if (gachaCode != 0)
+			{
+				SharedObjectManager.Register("DefaultGachaCode", gachaCode);
+			}
+			else
+			{
+				SharedObjectManager.Unregister("DefaultGachaCode");
+			}
+			Load("Gacha");
 		}
 	}
 }

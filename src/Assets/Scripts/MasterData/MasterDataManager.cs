@@ -26,6 +26,32 @@ public class MasterDataManager
 	// テーブルの型 → テーブル
 	private Dictionary<Type, object> tables = new Dictionary<Type, object>();
 
+	private const string masterName = "MasterData";
+
+	/// <summary>
+	/// マスターデータアセットをアセットサーバーから読み込み直す
+	/// </summary>
+	public void UpdateMasterData(Action onComplete = null)
+	{
+		AssetLoader.LoadAsync(
+			masterName: masterName,
+			kind: AssetKind.MasterData,
+			onLoaded: (load) =>
+			{
+				if (!string.IsNullOrEmpty(load.ErrorMsg))
+				{
+					throw new Exception(string.Format("[MASTER] {0}", load.ErrorMsg));
+				}
+
+				SetMasterData(load.GetMainAsset() as ScriptableObject);
+
+				if (onComplete != null)
+				{
+					onComplete();
+				}
+			});
+	}
+
 	/// <summary>
 	/// マスターデータアセット(MasterDataAsset)の GetXxxTable() で全テーブルを作り、型ごとに登録する
 	/// </summary>

@@ -3,9 +3,6 @@
 
 using System.Collections.Generic;
 using UnityEngine;
-using Eagle.WebView;
-using Solleren.Eagle.WebView;
-using FacebookHelper;
 using Eagle;
 
 public class SubMenuUI : MonoBehaviour

@@ -25,6 +25,22 @@ public class ShotDistanceInfoManager
     private Dictionary<GolfClubEnum, ShotDistanceClubInfo> clubInfos = new Dictionary<GolfClubEnum, ShotDistanceClubInfo>();
 
     /// <summary>
+    /// 読み込んだ飛距離情報を捨てて、全クラブ分を読み込み直す
+    /// </summary>
+    public void UpdateShotDistanceInfo(System.Action onComplete = null)
+    {
+        clubInfos.Clear();
+        foreach (GolfClubEnum club in System.Enum.GetValues(typeof(GolfClubEnum)))
+        {
+            GetInfoByClub(club);
+        }
+        if (onComplete != null)
+        {
+            onComplete();
+        }
+    }
+
+    /// <summary>
     /// クラブ別飛距離情報取得（なければ null）
     /// </summary>
     public ShotDistanceClubInfo GetInfoByClub(GolfClubEnum club)

@@ -29,6 +29,14 @@ public class AssetLoader : MonoBehaviour
 		}
 	}
 
+	/// <summary>アセットバンドルのキャッシュに使うディスクの上限 (バイト)</summary>
+	public static long MaxCacheBytes { get; private set; }
+
+	public static void SetMaxCacheSize(int megaBytes)
+	{
+		MaxCacheBytes = (long)megaBytes * 1024 * 1024;
+	}
+
 	public static AssetLoader LoadAsync(string masterName, AssetKind kind, Action<LoadObject> onLoaded)
 	{
 		return Create(new[] { masterName }, kind.ToString(), loadObjects => onLoaded(loadObjects[0]));
