@@ -18,8 +18,14 @@ public class UIGrid : UIWidgetContainer
 
 	public List<Transform> GetChildList()
 	{
+		return ChildList(transform, hideInactive, sorted);
+	}
+
+	// The children a grid or table lays out: the active ones unless hideInactive is off, by name when sorted.
+	internal static List<Transform> ChildList(Transform parent, bool hideInactive, bool sorted)
+	{
 		var list = new List<Transform>();
-		foreach (Transform t in transform)
+		foreach (Transform t in parent)
 			if (!hideInactive || t.gameObject.activeSelf) list.Add(t);
 		if (sorted) list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
 		return list;
@@ -55,11 +61,7 @@ public class UITable : UIWidgetContainer
 
 	public List<Transform> GetChildList()
 	{
-		var list = new List<Transform>();
-		foreach (Transform t in transform)
-			if (!hideInactive || t.gameObject.activeSelf) list.Add(t);
-		if (sorted) list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
-		return list;
+		return UIGrid.ChildList(transform, hideInactive, sorted);
 	}
 
 	// Children in rows of `columns` (one row when 0), each cell as wide and high as the largest widget bounds of its column and row.
