@@ -45,11 +45,6 @@ namespace Solleren.IteratorTasks
 			return this;
 		}
 
-		protected void AddCompletion(Action<Task> callback)
-		{
-			completions.Add(callback);
-		}
-
 		/// <summary>Runs this task, then, if it succeeded, the task that next gives.</summary>
 		public Task<U> ContinueWithTask<U>(Func<Task<U>> next)
 		{

@@ -19,7 +19,7 @@ namespace Solleren.IteratorTasks
 
 		public Task<T> OnComplete(Action<Task<T>> callback)
 		{
-			AddCompletion(t => callback(this));
+			base.OnComplete(t => callback(this));
 			return this;
 		}
 
