@@ -24,6 +24,32 @@ public class GameFixture : IDisposable
 		File.WriteAllText(file, json);
 	}
 
+	/// <summary>The server's answers for the title's login; masterData is the master data asset's JSON.</summary>
+	public void AnswerLogin(string masterData = "{\"$type\":\"MasterDataAsset\"}")
+	{
+		Answer("sessions/checkversion", "{\"apiUrl\":\"{BASE_URL}\",\"assetUrl\":\"{BASE_URL}/assets\"}");
+		Answer("login/login", "{\"token\":\"t1\",\"userInfo\":{\"id\":1,\"selectedCharacterId\":2,\"tutorialStep\":700},\"characterInfo\":{\"id\":2,\"name\":\"Golfer\"}}");
+		Answer("sns/gamelogin", "{\"loginId\":\"0\"}");
+		Answer("features/enabled", "{\"features\":[]}");
+		Answer("sessions/gamestart", "{}");
+		Answer("assets/AssetVersions", "{\"$type\":\"AssetVersions\",\"versions\":[]}");
+		Answer("assets/TextData", "{\"$type\":\"TextDataAsset\",\"textDataList\":[{\"key\":\"ERROR_DIALOG_TITLE\",\"value\":\"Error\"}]}");
+		Answer("assets/MasterData", masterData);
+		Answer("assets/PlayerParamMaster", "{\"$type\":\"PlayerParamMasterAsset\",\"powerParamList\":[{\"level\":1}],\"spinParamList\":[{\"level\":1}],\"stabilityParamList\":[{\"level\":1}],\"skillParamList\":[{\"level\":1}]}");
+		foreach (var asset in Directory.GetFiles(Path.Combine(Data, "assets")))
+		{
+			File.Move(asset, Path.ChangeExtension(asset, null));
+		}
+	}
+
+	/// <summary>Logs in on the title, as the player does, then opens a scene.</summary>
+	public void StartAt(string scene)
+	{
+		Host.LoadScene("Title");
+		Host.Server.ClearRequests();
+		Host.LoadScene(scene);
+	}
+
 	public void Run(IEnumerator routine)
 	{
 		new GameObject("runner").AddComponent<Runner>().StartCoroutine(routine);

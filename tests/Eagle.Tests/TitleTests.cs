@@ -6,23 +6,6 @@ using Xunit;
 [Collection("engine")]
 public class TitleTests : GameFixture
 {
-	private void AnswerLogin()
-	{
-		Answer("sessions/checkversion", "{\"apiUrl\":\"{BASE_URL}\",\"assetUrl\":\"{BASE_URL}/assets\"}");
-		Answer("login/login", "{\"token\":\"t1\",\"userInfo\":{\"id\":1,\"selectedCharacterId\":2,\"tutorialStep\":700},\"characterInfo\":{\"id\":2,\"name\":\"Golfer\"}}");
-		Answer("sns/gamelogin", "{\"loginId\":\"0\"}");
-		Answer("features/enabled", "{\"features\":[]}");
-		Answer("sessions/gamestart", "{}");
-		Answer("assets/AssetVersions", "{\"$type\":\"AssetVersions\",\"versions\":[]}");
-		Answer("assets/TextData", "{\"$type\":\"TextDataAsset\",\"textDataList\":[{\"key\":\"ERROR_DIALOG_TITLE\",\"value\":\"Error\"}]}");
-		Answer("assets/MasterData", "{\"$type\":\"MasterDataAsset\"}");
-		Answer("assets/PlayerParamMaster", "{\"$type\":\"PlayerParamMasterAsset\",\"powerParamList\":[{\"level\":1}],\"spinParamList\":[{\"level\":1}],\"stabilityParamList\":[{\"level\":1}],\"skillParamList\":[{\"level\":1}]}");
-		foreach (var asset in Directory.GetFiles(Path.Combine(Data, "assets")))
-		{
-			File.Move(asset, Path.ChangeExtension(asset, null));
-		}
-	}
-
 	private string[] Sent()
 	{
 		return Host.Server.Requests.Select(r => r.Path).ToArray();

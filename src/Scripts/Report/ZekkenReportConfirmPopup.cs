@@ -1,5 +1,5 @@
 using UnityEngine;
-using WebAPI;
+using static WebAPI;
 using Solleren.IteratorTasks;
 using Solleren.Eagle.Network;
 using Generate;

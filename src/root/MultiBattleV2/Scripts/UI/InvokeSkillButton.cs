@@ -1,5 +1,5 @@
 using UnityEngine;
-using SkillInfo;
+using static SkillInfo;
 
 public class InvokeSkillButton : MonoBehaviour {
 

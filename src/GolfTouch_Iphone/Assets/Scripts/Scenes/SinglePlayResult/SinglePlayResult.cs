@@ -4,10 +4,10 @@ using Solleren.Eagle.Network;
 using HutongGames.PlayMaker;
 using UnityEngine;
 
-using Tutorial.StepChecker;
+using static Tutorial.StepChecker;
 using Eagle;
 using Eagle.UI;
-using Balloon;
+using static Balloon;
 
 /// <summary>
 /// Result scene.
