@@ -1,4 +1,3 @@
-using Solleren.EnumerableExtensions;
 using System.Collections;
 using UnityEngine;
 

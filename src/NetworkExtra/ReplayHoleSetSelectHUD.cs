@@ -1,11 +1,8 @@
 using Solleren.IteratorTasks;
-using Solleren.Linq;
-using Eagle.Network;
 using UnityEngine;
 using System.Linq;
 using System.Collections.Generic;
 using Solleren.Eagle.Network;
-using Solleren.EnumerableExtensions;
 using Eagle.UI;
 
 public class ReplayHoleSetSelectHUD : UIBehaviour

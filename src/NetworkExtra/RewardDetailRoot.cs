@@ -1,4 +1,3 @@
-using Solleren.EnumerableExtensions;
 using Solleren.Eagle.Network;
 using System.Collections.Generic;
 using UnityEngine;

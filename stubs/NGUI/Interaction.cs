@@ -335,4 +335,11 @@ public class UICamera : MonoBehaviour
 		currentTouch = null;
 		hoveredObject = null;
 	}
+
+	// The game's UI cameras draw its "2D UI" layer: a camera whose mask the scene would have set gets that mask.
+	void Awake()
+	{
+		Camera c = GetComponent<Camera>();
+		if (c != null && c.cullingMask == -1) c.cullingMask = 1 << LayerMask.NameToLayer("2D UI");
+	}
 }

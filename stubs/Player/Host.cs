@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using UnityEngine;
 
@@ -15,8 +16,62 @@ namespace Player
 		// Each scene that SceneSelector loads, with the first commit's root class of that scene, by name.
 		public static readonly Dictionary<string, string[]> SceneRoots = new Dictionary<string, string[]> {
 			{ "Title", new[] { "TitleController" } },
-			{ "MainMenu", new[] { "MainMenuHUD" } },
+			{ "MainMenu", new[] { "MainMenuHUD", "MainMenuController", "CarouselBanner" } },
 			{ "Error", new[] { "ErrorController" } },
+			{ "GolfCourse", new[] { "GolfCourseController" } },
+			{ "Gacha", new[] { "GachaHUD" } },
+			{ "GachaResult", new[] { "GachaPerformanceController", "GachaResultHUD" } },
+			{ "PresentBox", new[] { "PresentBoxHUD" } },
+			{ "CourseSelect", new[] { "CourseSelectHUD" } },
+			{ "HoleSelect", new[] { "HoleSelectHUD" } },
+			{ "SinglePlayResult", new[] { "SinglePlayResult", "SinglePlayResultController" } },
+			{ "LockerRoom", new[] { "NewLockerHUD" } },
+			{ "VisualLockerRoom", new[] { "VisualLockerHUD" } },
+			{ "Closet", new[] { "ClosetHUD" } },
+			{ "TradeShop", new[] { "TradeShopHUD" } },
+			{ "Guild", new[] { "TeamHUD" } },
+			{ "TeamEvent", new[] { "TeamEventHUD" } },
+			{ "Trial", new[] { "TrialHUD" } },
+			{ "TrialEvent", new string[0] },
+			{ "Event", new[] { "EventHUDRoot" } },
+			{ "Nightmare", new[] { "NightmareHUD" } },
+			{ "NightmareBreak", new[] { "NightmareHUD" } },
+			{ "ReplayHoleSetSelect", new[] { "ReplayHoleSetSelectHUD(Clone)" } },
+			{ "ReplayBattleMatching", new[] { "ReplayBattleMatchingHUD" } },
+			{ "ReplayBattleSeason2", new[] { "ReplayBattleMatchingSeason2HUD" } },
+			{ "Option", new[] { "ActivationController" } },
+			{ "Activation", new[] { "ActivationController" } },
+			{ "Contact", new[] { "ContactHUD" } },
+			{ "Composition", new[] { "Composition2HUD", "Composition2ItemLoader" } },
+			{ "Ranking", new[] { "RankingHUD" } },
+			{ "RankingDetails", new string[0] },
+		};
+
+		// What a scene holds besides its roots' serialized fields, as "PARENT_PATH<RESOURCE": the Resources prefab (a JSON
+		// {"$type": ...}) instantiated under the scene object at PARENT_PATH, e.g. the gacha machines placed in GachaHUD's grid;
+		// a list field of the parent's components that holds such components (as BoxGachaDetail's rarityList) lists it, and a field
+		// of the prefab that its filling gave a child of its own takes the component of that type above, as the scene's reference.
+		public static readonly Dictionary<string, string[]> SceneContent = new Dictionary<string, string[]> {
+			{ "Gacha", new[] { "GachaHUD/gachaPanel<Scenes/Gacha/NormalGacha", "GachaHUD/gachaPanel<Scenes/Gacha/RareGacha",
+				"GachaHUD/gachaPanel<Scenes/Gacha/BoxGacha", "BoxGacha<Scenes/Gacha/BoxRarity5", "BoxGacha<Scenes/Gacha/BoxRarity3",
+				"BoxGacha/boxGachaDetail<Scenes/Gacha/BoxSeries5", "BoxGacha/boxGachaDetail<Scenes/Gacha/BoxSeries3",
+				"BoxGacha/boxGachaDetail<Scenes/Gacha/BoxGachaResetButton" } },
+			{ "CourseSelect", new[] { "CourseSelectHUD<Scenes/CourseSelect/Course1", "CourseSelectHUD/Course1<Scenes/CourseSelect/HoleLockButton",
+				"CourseSelectHUD<Scenes/CourseSelect/Course2", "CourseSelectHUD/Course2<Scenes/CourseSelect/HoleLockButton" } },
+			{ "HoleSelect", new[] { "HoleSelectHUD/normalHoleRoot<Scenes/HoleSelect/HoleIconRoot",
+				"HoleSelectHUD/normalHoleRoot/HoleIconRoot<Scenes/HoleSelect/Hole1", "HoleSelectHUD/normalHoleRoot/HoleIconRoot/Hole1<Scenes/CourseSelect/HoleLockButton",
+				"HoleSelectHUD/normalHoleRoot/HoleIconRoot<Scenes/HoleSelect/Hole2", "HoleSelectHUD/normalHoleRoot/HoleIconRoot/Hole2<Scenes/CourseSelect/HoleLockButton" } },
+			{ "SinglePlayResult", new[] { "SinglePlayResult/menuUIGroup/dialogWithNpcUI<Scenes/SinglePlayResult/CaddieDialogMenu" } },
+			{ "Ranking", new[] { "RankingHUD/camera2D<Scenes/Ranking/RankingTop" } },
+			{ "RankingDetails", new[] { "<Scenes/RankingDetails/RankingDetailsHUD" } },
+			{ "Guild", new[] { "TeamHUD/teamMainPanel/teamInfoPanel<Scenes/Guild/TeamInformationPanel" } },
+			{ "TrialEvent", new[] { "<Scenes/TrialEvent/TrialHUD" } },
+			{ "Title", new[] { "TitleController/versionLabel<Scenes/Title/VersionLabel" } },
+			{ "TeamEvent", new[] { "TeamEventHUD<Scenes/TeamEvent/UI Camera", "TeamEventHUD/UI Camera<Scenes/TeamEvent/TeamEventMemberRanking" } },
+			{ "Nightmare", new[] { "NightmareHUD/topRoot<Scenes/Nightmare/Stage1Button", "NightmareHUD/topRoot<Scenes/Nightmare/Stage2Button" } },
+			{ "ReplayBattleMatching", new[] { "^<Scenes/ReplayBattleMatching/Avatar", "^Avatar<Scenes/ReplayBattleMatching/Player",
+				"^Avatar<Scenes/ReplayBattleMatching/Enemy", "^Avatar/Player<Scenes/ReplayBattleMatching/Avatar Model",
+				"^Avatar/Enemy<Scenes/ReplayBattleMatching/Avatar Model" } },
 		};
 
 		public GameServer.Server Server { get; private set; }
@@ -40,7 +95,14 @@ namespace Player
 			foreach (var scene in SceneRoots)
 			{
 				// A scene whose root class is not in the build yet opens empty.
-				Engine.Scenes[scene.Key] = scene.Value.Select(name => game.GetType(name)).Where(t => t != null).ToArray();
+				// A root named "X(Clone)" is the instance of the prefab X that the scene holds: class X, named so.
+				// Content marked "^" is placed before the roots wake (the roots' Awake looks for it): EarlyContentBuilder is built first.
+				string[] placed;
+				bool early = SceneContent.TryGetValue(scene.Key, out placed) && placed.Any(entry => entry.StartsWith("^"));
+				Engine.Scenes[scene.Key] = (early ? new[] { typeof(EarlyContentBuilder) } : new Type[0])
+					.Concat(scene.Value.Select(name => game.GetType(name.Replace("(Clone)", "")))).Where(t => t != null)
+					.Concat(SceneContent.ContainsKey(scene.Key) || scene.Value.Any(name => name.EndsWith("(Clone)"))
+						? new[] { typeof(ContentBuilder) } : new Type[0]).ToArray();
 			}
 		}
 
@@ -168,6 +230,70 @@ namespace Player
 			}
 			Server.ClearRequests();
 			return text.ToString();
+		}
+
+		// Built last in a scene: places the scene's content (SceneContent) before the roots start, then goes.
+		private class ContentBuilder : MonoBehaviour
+		{
+			protected virtual bool Early { get { return false; } }
+
+			private void Awake()
+			{
+				// Every object of the scene is there before any of them wakes.
+				Engine.Suspend();
+				foreach (string root in SceneRoots[Application.loadedLevelName].Where(name => name.EndsWith("(Clone)") && !Early))
+				{
+					GameObject.Find(root.Replace("(Clone)", "")).name = root;
+				}
+				string[] content;
+				foreach (string entry in (SceneContent.TryGetValue(Application.loadedLevelName, out content) ? content : new string[0])
+					.Where(entry => entry.StartsWith("^") == Early))
+				{
+					string[] part = entry.TrimStart('^').Split('<');
+					var prefab = (GameObject)Resources.Load(part[1]);
+					var go = (GameObject)UnityEngine.Object.Instantiate(prefab);
+					go.name = prefab.name;
+					// An empty PARENT_PATH: the prefab is a root of the scene.
+					if (part[0].Length > 0) go.transform.parent = GameObject.Find(part[0]).transform;
+					foreach (var own in go.GetComponents<MonoBehaviour>())
+					{
+						foreach (var field in own.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+						{
+							var filled = field.GetValue(own) as Component;
+							if (filled == null || filled.transform.parent != go.transform || filled.name != field.Name) continue;
+							for (var x = go.transform.parent; x != null; x = x.parent)
+							{
+								var scene = x.GetComponents<Component>().FirstOrDefault(c => field.FieldType.IsInstanceOfType(c));
+								if (scene == null) continue;
+								field.SetValue(own, scene);
+								Destroy(filled.gameObject);
+								break;
+							}
+						}
+					}
+					foreach (var owner in go.transform.parent == null ? new MonoBehaviour[0] : go.transform.parent.GetComponents<MonoBehaviour>())
+					{
+						foreach (var field in owner.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+						{
+							var list = field.GetValue(owner) as System.Collections.IList;
+							var held = list != null && field.FieldType.IsGenericType ? go.GetComponents<Component>()
+								.FirstOrDefault(c => field.FieldType.GetGenericArguments()[0] == c.GetType()) : null;
+							if (held != null)
+							{
+								list.Add(held);
+							}
+						}
+					}
+				}
+				Engine.Resume();
+				Destroy(gameObject);
+			}
+		}
+
+		// Built first in a scene: places the content marked "^" before the roots wake, then goes.
+		private class EarlyContentBuilder : ContentBuilder
+		{
+			protected override bool Early { get { return true; } }
 		}
 
 		public void Dispose()

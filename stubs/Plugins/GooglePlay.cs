@@ -1,4 +1,4 @@
-// Stand-in for the platform SDKs: GooglePlayGames.PlayGamesPlatform and Unity's GameCenterPlatform (no one signs in), Prime31 GoogleIAB billing (billing is not available: nothing can be bought).
+// Stand-in for the platform SDKs: GooglePlayGames.PlayGamesPlatform and Unity's GameCenterPlatform (no one signs in), Prime31 GoogleIAB billing (purchases are not paid unless a test pays one).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -49,32 +49,60 @@ public class GoogleSkuInfo
 	public string description;
 }
 
-// Prime31's billing calls. The billing service never connects: each request is answered, a frame later, with a failure.
+// Prime31's billing calls. The service connects and lists the products asked for, but no one pays: a purchase is answered,
+// a frame later, as cancelled, unless a test has called PayNextPurchase; that purchase succeeds and can then be consumed.
 public static class GoogleIAB
 {
-	const string NotAvailable = "Billing is not available";
-	const int BillingUnavailable = 3;
+	const string Unpaid = "Purchase was not paid";
+	const int UserCancelled = 1;
+	static bool payNext;
+	static readonly List<GooglePurchase> paid = new List<GooglePurchase>();
 
-	public static void init(string publicKey) { GoogleIABManager.Post(() => GoogleIABManager.Raise(GoogleIABManager.billingNotSupportedEvent, NotAvailable)); }
+	/// <summary>For a test: the next purchase is paid.</summary>
+	public static void PayNextPurchase() { payNext = true; }
+
+	public static void init(string publicKey) { GoogleIABManager.Post(() => GoogleIABManager.Raise(GoogleIABManager.billingSupportedEvent, e => e())); }
 	public static void unbindService() { }
 	public static void setAutoVerifySignatures(bool shouldVerify) { }
-	public static void queryInventory(string[] skus) { GoogleIABManager.Post(() => GoogleIABManager.Raise(GoogleIABManager.queryInventoryFailedEvent, NotAvailable)); }
+
+	public static void queryInventory(string[] skus)
+	{
+		var products = new List<GoogleSkuInfo>();
+		foreach (string sku in skus) products.Add(new GoogleSkuInfo { productId = sku, title = sku, price = "", description = "" });
+		var unconsumed = new List<GooglePurchase>(paid);
+		GoogleIABManager.Post(() => GoogleIABManager.Raise(GoogleIABManager.queryInventorySucceededEvent, e => e(unconsumed, products)));
+	}
 
 	public static void purchaseProduct(string sku)
 	{
-		GoogleIABManager.Post(() => {
-			if (GoogleIABManager.purchaseFailedEvent != null) GoogleIABManager.purchaseFailedEvent(NotAvailable, BillingUnavailable);
-		});
+		if (!payNext) {
+			GoogleIABManager.Post(() => GoogleIABManager.Raise(GoogleIABManager.purchaseFailedEvent, e => e(Unpaid, UserCancelled)));
+			return;
+		}
+		payNext = false;
+		string order = "order-" + (paid.Count + 1);
+		var purchase = new GooglePurchase { productId = sku, orderId = order, signature = "signature-" + order,
+			originalJson = "{\"orderId\":\"" + order + "\",\"productId\":\"" + sku + "\"}" };
+		paid.Add(purchase);
+		GoogleIABManager.Post(() => GoogleIABManager.Raise(GoogleIABManager.purchaseSucceededEvent, e => e(purchase)));
 	}
 
-	public static void consumeProduct(string sku) { GoogleIABManager.Post(() => GoogleIABManager.Raise(GoogleIABManager.consumePurchaseFailedEvent, NotAvailable)); }
+	public static void consumeProduct(string sku)
+	{
+		GooglePurchase purchase = paid.Find(p => p.productId == sku);
+		if (purchase == null) {
+			GoogleIABManager.Post(() => GoogleIABManager.Raise(GoogleIABManager.consumePurchaseFailedEvent, e => e("Nothing to consume")));
+			return;
+		}
+		paid.Remove(purchase);
+		GoogleIABManager.Post(() => GoogleIABManager.Raise(GoogleIABManager.consumePurchaseSucceededEvent, e => e(purchase)));
+	}
 }
 
 // Prime31's event hub: a hidden object that delivers the billing answers on its Update.
 public class GoogleIABManager : MonoBehaviour
 {
 	public static Action billingSupportedEvent;
-	public static Action<string> billingNotSupportedEvent;
 	public static Action<List<GooglePurchase>, List<GoogleSkuInfo>> queryInventorySucceededEvent;
 	public static Action<string> queryInventoryFailedEvent;
 	public static Action<GooglePurchase> purchaseSucceededEvent;
@@ -95,7 +123,16 @@ public class GoogleIABManager : MonoBehaviour
 		hub.pending.Enqueue(answer);
 	}
 
-	internal static void Raise(Action<string> ev, string message) { if (ev != null) ev(message); }
+	// Calls the listeners, except those of objects already destroyed (a PurchaseManager of an earlier test's engine).
+	internal static void Raise<T>(T ev, Action<T> call) where T : Delegate
+	{
+		if (ev == null) return;
+		foreach (Delegate d in ev.GetInvocationList()) {
+			var owner = d.Target as UnityEngine.Object;
+			if (!ReferenceEquals(owner, null) && owner.destroyed) continue;
+			call((T)d);
+		}
+	}
 
 	void Update()
 	{

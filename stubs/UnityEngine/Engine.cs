@@ -132,9 +132,10 @@ namespace UnityEngine
 			if (objectInactive) StopCoroutines(b, null, null);
 		}
 
-		internal static void Suspend() { suspended++; }
+		// Between Suspend and Resume, objects that are added or instantiated wait to be awoken (the host builds a scene's content so).
+		public static void Suspend() { suspended++; }
 
-		internal static void Resume()
+		public static void Resume()
 		{
 			if (--suspended > 0) return;
 			MonoBehaviour[] list = pendingAwake.ToArray();
@@ -332,6 +333,11 @@ namespace UnityEngine
 			} finally {
 				Resume();
 			}
+			// After the scene's Awake, before Start: every active script, kept ones too, hears OnLevelWasLoaded(level).
+			int level = Scenes.Keys.ToList().IndexOf(name);
+			foreach (GameObject root in RootObjects())
+				foreach (Transform x in root.transform.Subtree(false))
+					Messages.Deliver(x.gameObjectValue, "OnLevelWasLoaded", level, true);
 		}
 	}
 }

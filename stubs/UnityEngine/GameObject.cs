@@ -123,6 +123,11 @@ namespace UnityEngine
 			if (!includeInactive && !activeInHierarchy) return list.ToArray();
 			foreach (Transform x in t.Subtree(includeInactive))
 				list.AddRange(x.gameObjectValue.components.OfType<T>());
+			// A placeholder holds what its code looks for, as GetComponent does.
+			if (list.Count == 0 && placeholder && !destroyed) {
+				T held = GetComponent<T>();
+				if (held != null) list.Add(held);
+			}
 			return list.ToArray();
 		}
 

@@ -85,7 +85,8 @@ namespace UnityEngine
 			string dir = Path.GetDirectoryName(pathWithoutExtension);
 			string name = Path.GetFileName(pathWithoutExtension);
 			if (!Directory.Exists(dir)) return null;
-			return Directory.GetFiles(dir, name + ".*").Where(f => !f.EndsWith(".meta") && Path.GetFileNameWithoutExtension(f) == name)
+			// Scripts beside the assets (a .cs file) are no assets.
+			return Directory.GetFiles(dir, name + ".*").Where(f => !f.EndsWith(".meta") && !f.EndsWith(".cs") && Path.GetFileNameWithoutExtension(f) == name)
 				.OrderBy(f => f, StringComparer.Ordinal).FirstOrDefault();
 		}
 

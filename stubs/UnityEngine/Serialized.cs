@@ -29,6 +29,10 @@ namespace UnityEngine
 		// What the prefab would have held: a filled T added to a placeholder that lacks it.
 		internal static Component AddFilled(GameObject go, Type type)
 		{
+			// A prefab's clickable object holds a collider: a box one when the game asks for any Collider.
+			if (type == typeof(Collider)) type = typeof(BoxCollider);
+			// A tweened object holds some tween: an alpha one when the game asks for any UITweener.
+			if (type == typeof(global::UITweener)) type = typeof(global::TweenAlpha);
 			if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type.ContainsGenericParameters) return null;
 			Engine.Suspend();
 			try {
@@ -50,8 +54,18 @@ namespace UnityEngine
 			while (queue.Count > 0) {
 				Component owner = queue.Dequeue();
 				foreach (FieldInfo f in SerializedFields(owner.GetType())) {
-					Type ft = f.FieldType;
+					// A prefab's UITweener field holds some concrete tween: a TweenScale here.
+					Type ft = f.FieldType == typeof(UITweener) ? typeof(TweenScale) : f.FieldType;
 					if (!ReferenceEquals(f.GetValue(owner), null)) continue;
+					// A serialized array or list is never null in Unity: an empty one.
+					if (ft.IsArray || (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))) {
+						f.SetValue(owner, ft.IsArray ? Array.CreateInstance(ft.GetElementType(), 0) : Activator.CreateInstance(ft));
+						continue;
+					}
+					if (IsPlainSerializable(ft)) {
+						f.SetValue(owner, NewPlain(ft, owner.gameObject, f.Name, queue, 0));
+						continue;
+					}
 					bool isGo = ft == typeof(GameObject);
 					if (!isGo && (!typeof(Component).IsAssignableFrom(ft) || ft.IsAbstract || ft.ContainsGenericParameters)) continue;
 					if (!isGo && ft != typeof(Transform)) {
@@ -80,6 +94,44 @@ namespace UnityEngine
 			}
 		}
 
+		// A [Serializable] class of the game: Unity always creates it, with "" for its strings and its own fields serialized.
+		internal static bool IsPlainSerializable(Type t)
+		{
+			return t.IsClass && !t.IsAbstract && !t.ContainsGenericParameters && !typeof(Object).IsAssignableFrom(t)
+				&& t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly.GetName().Name == "Assembly-CSharp";
+		}
+
+		// Its GameObject and component fields become children of a holder named after the field (made when it has such a field).
+		static object NewPlain(Type type, GameObject parent, string name, Queue<Component> queue, int depth)
+		{
+			object o = Activator.CreateInstance(type, true);
+			GameObject holder = null;
+			foreach (FieldInfo f in SerializedFields(type)) {
+				Type ft = f.FieldType;
+				if (!ReferenceEquals(f.GetValue(o), null)) continue;
+				if (ft == typeof(string)) {
+					f.SetValue(o, string.Empty);
+					continue;
+				}
+				bool isComponent = typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && !ft.ContainsGenericParameters;
+				bool isPlain = IsPlainSerializable(ft) && depth < 4;
+				if (ft != typeof(GameObject) && !isComponent && !isPlain) continue;
+				if (holder == null) holder = NewChild(parent, name);
+				if (ft == typeof(GameObject)) {
+					f.SetValue(o, NewChild(holder, f.Name));
+				} else if (ft == typeof(Transform)) {
+					f.SetValue(o, NewChild(holder, f.Name).transform);
+				} else if (isComponent) {
+					Component c = NewChild(holder, f.Name).AddComponentOfType(ft);
+					f.SetValue(o, c);
+					queue.Enqueue(c);
+				} else {
+					f.SetValue(o, NewPlain(ft, holder, f.Name, queue, depth + 1));
+				}
+			}
+			return o;
+		}
+
 		// The components of the owner's object and of its parents, nearest first.
 		static IEnumerable<Component> Above(Component owner)
 		{
@@ -88,7 +140,7 @@ namespace UnityEngine
 					if (!(c is Transform)) yield return c;
 		}
 
-		static GameObject NewChild(GameObject parent, string name)
+		internal static GameObject NewChild(GameObject parent, string name)
 		{
 			GameObject child = parent.isAsset ? Resources.NewAsset(name) : new GameObject(name);
 			child.placeholder = true;
@@ -157,7 +209,9 @@ namespace UnityEngine
 			return go;
 		}
 
-		// References to objects of the copied tree are re-pointed to their copies; arrays and lists are new containers.
+		static readonly MethodInfo memberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
+
+		// References to objects of the copied tree are re-pointed to their copies; arrays, lists and [Serializable] classes are new ones.
 		static void Repoint(object target, Dictionary<object, object> map)
 		{
 			for (Type t = target.GetType(); t != null && t != typeof(Component); t = t.BaseType)
@@ -168,6 +222,10 @@ namespace UnityEngine
 					object mapped;
 					if (map.TryGetValue(v, out mapped)) {
 						f.SetValue(target, mapped);
+					} else if (Filler.IsPlainSerializable(v.GetType())) {
+						object copy = memberwiseClone.Invoke(v, null);
+						Repoint(copy, map);
+						f.SetValue(target, copy);
 					} else if (v is Array) {
 						var a = (Array)((Array)v).Clone();
 						for (int i = 0; i < a.Length; i++) {
@@ -194,8 +252,14 @@ namespace UnityEngine
 		{
 			protected override List<MemberInfo> GetSerializableMembers(Type objectType)
 			{
-				if (typeof(Object).IsAssignableFrom(objectType)) return Filler.SerializedFields(objectType).Cast<MemberInfo>().ToList();
+				if (typeof(Object).IsAssignableFrom(objectType) || InspectorClass(objectType)) return Filler.SerializedFields(objectType).Cast<MemberInfo>().ToList();
 				return base.GetSerializableMembers(objectType);
+			}
+
+			// A [Serializable] class of the game with [SerializeField] private fields: made for the inspector, serialized as Unity does.
+			static bool InspectorClass(Type t)
+			{
+				return Filler.IsPlainSerializable(t) && Filler.SerializedFields(t).Any(f => !f.IsPublic);
 			}
 
 			protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
@@ -206,7 +270,43 @@ namespace UnityEngine
 			}
 		}
 
+		// The prefab being read from JSON.
+		static GameObject owner;
+
+		// A reference to an asset is its Resources path: "field": "Effects/Par" is Resources.Load("Effects/Par").
+		sealed class AssetReference : JsonConverter
+		{
+			public override bool CanWrite { get { return false; } }
+			public override bool CanConvert(Type t) { return typeof(Object).IsAssignableFrom(t); }
+			public override void WriteJson(JsonWriter writer, object value, JsonSerializer s) { throw new NotSupportedException(); }
+
+			public override object ReadJson(JsonReader reader, Type t, object existing, JsonSerializer s)
+			{
+				if (reader.TokenType == JsonToken.Null) return null;
+				if (reader.TokenType == JsonToken.String) return Resources.Load((string)reader.Value, t);
+				// An object for a GameObject or component field of a prefab is its child named after the field, carrying that component
+				// filled from the object: "table": {"entries": [{}, {}]} makes the children table, table/entries[0], table/entries[1].
+				if (existing == null && owner != null && (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))) {
+					GameObject child = Filler.NewChild(owner, reader.Path.Substring(reader.Path.LastIndexOf('.') + 1));
+					if (t == typeof(GameObject)) {
+						reader.Skip();
+						return child;
+					}
+					Component c = child.AddComponentOfType(t);
+					GameObject parent = owner;
+					owner = child;
+					try { s.Populate(reader, c); } finally { owner = parent; }
+					Filler.Fill(child);
+					return c;
+				}
+				object o = existing ?? Activator.CreateInstance(t, true);
+				s.Populate(reader, o);
+				return o;
+			}
+		}
+
 		static readonly JsonSerializer serializer = JsonSerializer.Create(new JsonSerializerSettings {
+			Converters = { new AssetReference() },
 			ContractResolver = new Resolver(),
 			ObjectCreationHandling = ObjectCreationHandling.Replace,
 		});
@@ -251,10 +351,31 @@ namespace UnityEngine
 			obj.Remove("$type");
 			if (typeof(Component).IsAssignableFrom(type)) {
 				GameObject go = Resources.NewAsset(name);
+				JToken more = obj["$components"];
+				obj.Remove("$components");
+				JToken placeholder = obj["$placeholder"];
+				obj.Remove("$placeholder");
 				Component c = go.AddComponentOfType(type);
-				serializer.Populate(obj.CreateReader(), c);
+				owner = go;
+				try { serializer.Populate(obj.CreateReader(), c); } finally { owner = null; }
+				// The prefab's other components: "$components": [{"$type": "SphereCollider", "radius": 0.02}, ...] (the stand-ins' properties).
+				foreach (JObject m in more ?? new JArray()) {
+					var p = (JObject)m.DeepClone();
+					Type t = FindType((string)p["$type"]);
+					p.Remove("$type");
+					JsonSerializer.CreateDefault().Populate(p.CreateReader(), go.AddComponentOfType(t));
+				}
 				Filler.Fill(go);
+				// "$placeholder": false: the prefab is written whole; it holds only the components the JSON names.
+				if (placeholder != null && !(bool)placeholder) go.placeholder = false;
 				return go;
+			}
+			if (!typeof(ScriptableObject).IsAssignableFrom(type) && typeof(Object).IsAssignableFrom(type) && type.Assembly == typeof(Object).Assembly) {
+				// An asset of the engine's own (a PhysicMaterial, ...): its properties.
+				var asset = (Object)Activator.CreateInstance(type, true);
+				JsonSerializer.CreateDefault().Populate(obj.CreateReader(), asset);
+				asset.name = name;
+				return asset;
 			}
 			if (!typeof(ScriptableObject).IsAssignableFrom(type)) {
 				Debug.LogError("$type " + typeName + " of asset " + name + " is no ScriptableObject or component");

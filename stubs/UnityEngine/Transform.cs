@@ -118,8 +118,9 @@ namespace UnityEngine
 				Transform next = null;
 				foreach (Transform c in x.children)
 					if (c.name == part) { next = c; break; }
-				if (next == null) return null;
-				x = next;
+				// A placeholder (a scene or prefab we do not have) holds the child its code looks for.
+				if (next == null && !x.gameObjectValue.placeholder) return null;
+				x = next ?? Filler.NewChild(x.gameObjectValue, part).transform;
 			}
 			return x;
 		}

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Solleren.IteratorTasks;
-using Solleren.Pref;
 using System;
 using Solleren.Eagle.Network;
 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Eagle;
+using Solleren.Eagle.Network;
 using UnityEngine;
 using System.Linq;
 

@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using Solleren.Eagle.Master;
 using Solleren.Eagle.Network;
-using Eagle.Metrics;
-using Eagle.Network;
 using Eagle.UI;
 
 public class TrialStageResultHUD : UIBehaviour {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 using Solleren.Eagle.Network;
 
 /// <summary>
@@ -8,6 +9,8 @@ public class GolfPlayer : MonoBehaviour
 {
   public event System.Action<GolfPlayer> onChangeGolfClub;
   public event System.Action<GolfPlayer> onChangeShotAngle;
+  public event System.Action<GolfPlayer> onUpdateEstimatedLandingPoint;
+  public event System.Action<GolfPlayer> onUseSkillCount;
 
   public CharacterInfo CharacterInfo { get; set; }
 
@@ -45,9 +48,34 @@ public class GolfPlayer : MonoBehaviour
 
   public float AdditionalPowerTorque { get { return PlayerParamMaster.Instance.GetAdditionalShotPowerTorque(Stability); } }
 
+  public float MaxAdditionalPowerTorque { get { return PlayerParamMaster.Instance.GetMaxAdditionalShotPowerTorque(); } }
+
+  public int NecessaryStabilityToAddShotPowerTorque(float powerTorqueDifference)
+  {
+    return PlayerParamMaster.Instance.GetNecessaryStabilityToAddShotPowerTorque(powerTorqueDifference);
+  }
+
+  public int MaxMp { get { return PlayerParamMaster.Instance.GetMaxMp(SkillPower); } }
+
   #endregion
 
   #region shot
+
+  public ClubSet ClubSet { get; set; }
+
+  // 一番飛ぶクラブ（パターを除く）
+  public GolfClub MaxDistanceGolfClub
+  {
+    get {
+      GolfClub max = null;
+      foreach (GolfClub club in ClubSet) {
+        if (!club.IsPutter() && (max == null || club.Distance > max.Distance)) {
+          max = club;
+        }
+      }
+      return max;
+    }
+  }
 
   private GolfClub currentClub;
   public GolfClub CurrentClub
@@ -67,6 +95,33 @@ public class GolfPlayer : MonoBehaviour
   // ゲージで合わせたショットの強さ（0〜1）
   public float AssistedShotPower { get; set; }
 
+  // 推定落下地点（ショットの向きと強さ）から狙うパワーを求める
+  public void UpdateShotAssist()
+  {
+    Vector3 diff = EstimatedLandingPoint - BallPosition;
+    diff.y = 0f;
+    AssistedShotPower = CurrentClub.GetShotPower(diff.magnitude);
+  }
+
+  // ショットの向きと狙うパワーから推定落下地点を求める
+  public void UpdateEstimatedLandingPoint()
+  {
+    Vector3 distance = CurrentClub.GetShotDistance(Mathf.Clamp01(AssistedShotPower), ShotCurveType.code);
+    EstimatedLandingPoint = BallPosition + GolfBall.ShotRotation * distance;
+    if (onUpdateEstimatedLandingPoint != null) {
+      onUpdateEstimatedLandingPoint(this);
+    }
+  }
+
+  public void RotateShotAngle(float angle)
+  {
+    GolfBall.ShotAngle += angle;
+    UpdateEstimatedLandingPoint();
+    if (onChangeShotAngle != null) {
+      onChangeShotAngle(this);
+    }
+  }
+
   #endregion
 
   #region skill
@@ -75,6 +130,23 @@ public class GolfPlayer : MonoBehaviour
   public SkillInfo UseSkill { get; set; }
 
   public int SkillCountRemain { get; set; }
+
+  // 装備で使えるスキル
+  public List<SkillInfo> UseableSkillList { get; set; }
+
+  public bool CanUseSkill(SkillInfo skill)
+  {
+    return skill == null || skill.GetCost() <= BeforeMp;
+  }
+
+  // 発動スキルを1回使う
+  public void UseSkillCount()
+  {
+    SkillCountRemain--;
+    if (onUseSkillCount != null) {
+      onUseSkillCount(this);
+    }
+  }
 
   public int Mp { get; set; }
 

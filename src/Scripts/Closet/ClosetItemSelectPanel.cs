@@ -161,7 +161,7 @@ public class ClosetItemSelectPanel : MonoBehaviour
         int before = selectedItemList.Count;
 		DeselectAllSell();
 
-        if (before > 0 && sort.SelectType != CharacterItemInfo.SortType.Basic)
+        if (before > 0 && sort.SelectType != CharacterItemInfo.SortType.None)
         {
         	RecreateCharacterItemList();
         }

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using Solleren.Eagle.Network;
+using Eagle;
 
 /// <summary>
 /// チャレンジャー (リプレイ対戦の挑戦者) との遭遇
@@ -34,6 +35,9 @@ public class ChallengerEncount
 			return instance;
 		}
 	}
+
+	// 遭遇した挑戦者をあとで受けることにしたか
+	private bool reserved;
 
 	private bool HasChallenger
 	{
@@ -76,6 +80,67 @@ public class ChallengerEncount
 				}
 				Finish(onFinished);
 			}));
+	}
+
+	/// <summary>
+	/// 挑戦者を保留中か (保留中はリザルトなどで自動で遭遇ダイアログを出さない)
+	/// </summary>
+	public bool IsReserve()
+	{
+		return HasChallenger && reserved;
+	}
+
+	/// <summary>
+	/// 挑戦者がいれば遭遇のカットインとダイアログを出す (保留したあとはダイアログだけ)
+	/// </summary>
+	public void ShowEncountDialog()
+	{
+		if (!HasChallenger)
+		{
+			return;
+		}
+		var manager = WebAPIManager.GetInstance();
+		int characterId = manager.CharacterInfo.Id;
+		int battleId = PlayerPrefsManager.GetInt(PlayerPrefsManager.CharacterKey.ChallengerEncountReserve);
+		var ownBattle = manager.WebAPI.Interface.GetReplayBattleAsync(characterId, battleId);
+		manager.WebAPI.StartTask(ownBattle
+			.ContinueWithTask(() => manager.WebAPI.Interface.GetReplayBattleAsync(characterId, ownBattle.Result.ReplayBattleInfo.ParentBattleId.Value))
+			.OnComplete(t =>
+			{
+				if (!t.IsCompleted)
+				{
+					return;
+				}
+				var opponent = t.Result.ReplayBattleInfo;
+				var ui = (UnityEngine.Object.Instantiate(Resources.Load(EncountUI.prefabPath)) as GameObject).GetComponent<EncountUI>();
+				Action onReceive = () => StartBattle(battleId, opponent);
+				Action onReserve = () => { reserved = true; };
+				if (reserved)
+				{
+					ui.ShowDialog(opponent, PlayerPrefsManager.GetString(PlayerPrefsManager.CharacterKey.ChallengerEncountOpponentName), onReceive, onReserve);
+				}
+				else
+				{
+					ui.ShowCutInDialog(opponent, onReceive, onReserve);
+				}
+			}));
+	}
+
+	/// <summary>
+	/// 挑戦を受ける: 遭遇の記録を消して、対戦相手の紹介へ
+	/// </summary>
+	private void StartBattle(int battleId, ReplayBattleInfo opponent)
+	{
+		reserved = false;
+		PlayerPrefsManager.SetInt(PlayerPrefsManager.CharacterKey.ChallengerEncountReserve, 0);
+		EventMode.Current = EventMode.Mode.EncountBattle;
+		HoleResultInfo.Clear();
+		var holeInfo = new CharacterHoleInfo();
+		holeInfo.ReplayBattleId = battleId;
+		holeInfo.ParentBattleId = opponent.Id;
+		holeInfo.HoleSetCode = opponent.MasterHoleSetCode;
+		SharedObjectManager.Register(holeInfo);
+		SceneSelector.LoadReplayBattleMatching(1);
 	}
 
 	private static void Finish(Action onFinished)

@@ -2,8 +2,6 @@ using UnityEngine;
 using static WebAPI;
 using Solleren.IteratorTasks;
 using Solleren.Eagle.Network;
-using Generate;
-using Helper;
 using HutongGames.PlayMaker;
 using System;
 using System.Collections.Generic; 

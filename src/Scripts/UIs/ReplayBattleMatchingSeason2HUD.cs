@@ -63,7 +63,7 @@ public class ReplayBattleMatchingSeason2HUD : Eagle.UI.UIBehaviour
 	private List<ReplayBattleRankingInfo> rankingDataList;
 	private CharacterHoleInfo holeInfo = new CharacterHoleInfo();
 	private List<ReplayBattleRankingInfo> currentRankingsCache;
-	private RankingCard currentRankingCard;
+	private ReplayBattleMatchingSeason2.RankingCard currentRankingCard;
 
 	private HeaderUI headerUI;
 	private GameObject header;
@@ -137,12 +137,12 @@ public class ReplayBattleMatchingSeason2HUD : Eagle.UI.UIBehaviour
 		GetRankingData();
 	}
 
-	private void OnClickRankingCard(RankingCard card)
+	private void OnClickRankingCard(ReplayBattleMatchingSeason2.RankingCard card)
 	{
 		SelectCurrentRankingCard(card);
 	}
 
-	private void OnLogTapRankingCard(RankingCard card)
+	private void OnLogTapRankingCard(ReplayBattleMatchingSeason2.RankingCard card)
 	{
 		ProfileHUDManager.ShowPanel(card.GetInfo().CharacterId, false);
 	}
@@ -203,8 +203,8 @@ public class ReplayBattleMatchingSeason2HUD : Eagle.UI.UIBehaviour
 			holeInfo.MasterHoleCode = masterHoleCode;
 			holeInfo.PlayRecordInfo = playRecordInfo;
 			holeInfo.GreenType = playRecordInfo.CupPosition;
-			holeInfo.WindAngle = playRecordInfo.WindDirection;
-			holeInfo.WindVelocity = playRecordInfo.WindForce;
+			holeInfo.WindAngle = (float)playRecordInfo.WindDirection;
+			holeInfo.WindVelocity = (float)playRecordInfo.WindForce;
 			Eagle.SceneSelector.LoadReplayBattleGolfCourse(holeInfo);
 		});
 		webAPIManager.WebAPI.StartTask(task, () => StartSingleBattle(characterId, battleId, masterHoleCode));
@@ -351,7 +351,7 @@ public class ReplayBattleMatchingSeason2HUD : Eagle.UI.UIBehaviour
 		currentRankingCard = null;
 	}
 
-	private void SelectCurrentRankingCard(RankingCard card)
+	private void SelectCurrentRankingCard(ReplayBattleMatchingSeason2.RankingCard card)
 	{
 		UnselectCurrentRankingCard();
 
@@ -390,7 +390,7 @@ public class ReplayBattleMatchingSeason2HUD : Eagle.UI.UIBehaviour
 			ReplayBattleRankingInfo rankingInfo = rankingDataList[i];
 			bool isMyCard = rankingInfo.CharacterId == myCharacterID;
 			GameObject cardPrefab = isMyCard ? myRankingCardPrefab : normalRankingCardPrefab;
-			RankingCard card = NGUITools.AddChild(rankingTable.gameObject, cardPrefab).GetComponent<RankingCard>();
+			ReplayBattleMatchingSeason2.RankingCard card = NGUITools.AddChild(rankingTable.gameObject, cardPrefab).GetComponent<ReplayBattleMatchingSeason2.RankingCard>();
 			card.SetInfo(rankingInfo);
 			card.onClick += OnClickRankingCard;
 			card.onLongTap += OnLogTapRankingCard;

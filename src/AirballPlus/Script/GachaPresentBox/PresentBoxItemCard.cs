@@ -105,7 +105,7 @@ public class PresentBoxItemCard : MonoBehaviour
 
     void SetItemIcon(PresentItemInfo present)
     {
-        var item = MasterDataManager.Instance.GetItemData(present.MasterItemCode.Value);
+        var item = present.MasterItemCode.HasValue ? MasterDataManager.Instance.GetItemData(present.MasterItemCode.Value) : null;
         string itemIconPath = string.Empty;
         switch ((PRESENT_TYPE)present.PresentType)
         {
@@ -144,7 +144,8 @@ public class PresentBoxItemCard : MonoBehaviour
                 break;
         }
 
-        this.itemIconBackground.spriteName = CharacterItemInfo.GetIconBackgroundSpriteName(item, false);
+        if (item != null)
+            this.itemIconBackground.spriteName = CharacterItemInfo.GetIconBackgroundSpriteName(item, false);
         ImageLoader.LoadItemIcon(itemIconPath, this.itemIcon);
     }
 

@@ -37,4 +37,16 @@ public class NoahHandler
 	{
 		IsConnected = true;
 	}
+
+	public bool IsOfferEnabled
+	{
+		get { return IsConnected; }
+	}
+
+	public bool IsOfferShown { get; private set; }
+
+	public void ShowOffer()
+	{
+		IsOfferShown = true;
+	}
 }

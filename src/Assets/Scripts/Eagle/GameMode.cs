@@ -29,5 +29,10 @@ namespace Eagle
 		{
 			get { return Current == Mode.Nightmare; }
 		}
+
+		public static bool IsTrialStage
+		{
+			get { return Current == Mode.TrialStage; }
+		}
 	}
 }

@@ -64,6 +64,11 @@ namespace Eagle
 			return Application.loadedLevelName == HOLE_SELECT;
 		}
 
+		public static bool IsLockerRoom()
+		{
+			return Application.loadedLevelName == LOCKER_ROOM;
+		}
+
 		public static bool IsGacha()
 		{
 			return Application.loadedLevelName == GACHA;
@@ -72,6 +77,11 @@ namespace Eagle
 		public static bool IsGachaResult()
 		{
 			return Application.loadedLevelName == GACHA_RESULT;
+		}
+
+		public static void LoadGachaResult()
+		{
+			Load(GACHA_RESULT);
 		}
 
 		public static void LoadTitle()
@@ -111,11 +121,13 @@ namespace Eagle
 
 		public static void LoadReplayHoleSetSelect()
 		{
+			EventMode.Current = EventMode.Mode.Normal;
 			Load(REPLAY_HOLE_SET_SELECT);
 		}
 
 		public static void LoadTournamentReplayHoleSetSelect()
 		{
+			EventMode.Current = EventMode.Mode.Tournament;
 			Load("TournamentReplayHoleSetSelect");
 		}
 
@@ -161,9 +173,28 @@ namespace Eagle
 			Load("Composition");
 		}
 
-		public static void LoadGuild()
+		/// <summary>チーム。guildId が 0 でなければそのチームを表示する</summary>
+		public static void LoadGuild(int guildId = 0)
 		{
+			if (guildId != 0)
+			{
+				SharedObjectManager.Register("GuildId", guildId);
+			}
+			else
+			{
+				SharedObjectManager.Unregister("GuildId");
+			}
 			Load("Guild");
+		}
+
+		public static void LoadRanking()
+		{
+			Load("Ranking");
+		}
+
+		public static void LoadRankingDetails()
+		{
+			Load("RankingDetails");
 		}
 
 		public static void LoadPresentBox()
@@ -193,6 +224,165 @@ namespace Eagle
 				SharedObjectManager.Unregister("DefaultGachaCode");
 			}
 			Load("Gacha");
+		}
+
+		public static void LoadNightmare()
+		{
+			Load("Nightmare");
+		}
+
+		public static void LoadNightmareGolfCourse(CharacterHoleInfo holeInfo)
+		{
+			LoadGolfCourse(holeInfo, GameMode.Mode.Nightmare);
+		}
+
+		public static void LoadReplayBattleSeason2()
+		{
+			Load("ReplayBattleSeason2");
+		}
+
+		public static bool IsReplayBattleSeason2()
+		{
+			return Application.loadedLevelName == "ReplayBattleSeason2";
+		}
+
+		public static void LoadConfig()
+		{
+			Load("Option");
+		}
+
+		public static bool IsConfig()
+		{
+			return Application.loadedLevelName == "Option";
+		}
+
+		public static void LoadActivation()
+		{
+			Load("Activation");
+		}
+
+		public static void LoadCodeInput()
+		{
+			Load("CodeInput");
+		}
+
+		public static bool IsCodeInput()
+		{
+			return Application.loadedLevelName == "CodeInput";
+		}
+
+		public static bool IsGuild()
+		{
+			return Application.loadedLevelName == "Guild";
+		}
+
+		/// <summary>チーム画面を他のチームの一覧から開く (TeamHUD が STATE_OF_START を見る)</summary>
+		public static void LoadGuildWithOtherTeam()
+		{
+			SharedObjectManager.Register("STATE_OF_START", true);
+			Load("Guild");
+		}
+
+		public static void LoadTeamEvent()
+		{
+			Load("TeamEvent");
+		}
+
+		public static bool IsTrial()
+		{
+			return Application.loadedLevelName == "Trial" || Application.loadedLevelName == "TrialEvent";
+		}
+
+		public static void LoadTrial()
+		{
+			Load("Trial");
+		}
+
+		public static void LoadTrialEvent()
+		{
+			Load("TrialEvent");
+		}
+
+		public static bool IsReplayHoleSetSelect()
+		{
+			return Application.loadedLevelName == REPLAY_HOLE_SET_SELECT;
+		}
+
+		public static bool IsComposition()
+		{
+			return Application.loadedLevelName == "Composition";
+		}
+
+		public static bool IsVisualLockerRoom()
+		{
+			return Application.loadedLevelName == "VisualLockerRoom";
+		}
+
+		public static void LoadVisualLockerRoom()
+		{
+			Load("VisualLockerRoom");
+		}
+
+		public static bool IsCloset()
+		{
+			return Application.loadedLevelName == "Closet";
+		}
+
+		public static bool IsPresentBox()
+		{
+			return Application.loadedLevelName == "PresentBox";
+		}
+
+		public static bool IsRanking()
+		{
+			return Application.loadedLevelName == "Ranking";
+		}
+
+		public static bool IsAvatarCustomize()
+		{
+			return Application.loadedLevelName == "AvatarCustomize";
+		}
+
+		public static void LoadAvatarCustomize()
+		{
+			Load("AvatarCustomize");
+		}
+
+		public static bool IsTradeShop()
+		{
+			return Application.loadedLevelName == "TradeShop";
+		}
+
+		public static void LoadTradeShop()
+		{
+			Load("TradeShop");
+		}
+
+		public static bool IsItemShop()
+		{
+			return ShopHUD.Opened;
+		}
+
+		/// <summary>ショップ。開くモードと重なり方は ShopHUD が SharedObjectManager から受け取る</summary>
+		public static void LoadItemShop(ShopHUD.Mode mode, System.Action onDestroy = null, ShopHUD.DepthMode depthMode = ShopHUD.DepthMode.None)
+		{
+			SharedObjectManager.Register("ShopDefaultMode", mode);
+			SharedObjectManager.Register("ShopDepthMode", depthMode);
+			// ショップは今のシーンの上に開くプレハブ (ProfileHUD は "ShopHUD(Clone)" を探す)。戻るボタンで自身を破棄する
+			var shop = (Object.Instantiate(Resources.Load("UIs/Shop/ShopHUD")) as GameObject).GetComponent<ShopHUD>();
+			shop.onDestroy = onDestroy;
+		}
+
+		/// <summary>登録済みのホール情報で、今のモードのままゴルフコースをやり直す</summary>
+		public static void LoadGolfCourseScene()
+		{
+			Load(GOLF_COURSE);
+		}
+
+		/// <summary>個人プレイのリザルト。ホール情報・記録 (HoleRecord)・FinishHole の結果は SharedObjectManager に登録しておく</summary>
+		public static void LoadSinglePlayResult()
+		{
+			Load("SinglePlayResult");
 		}
 	}
 }

@@ -17,13 +17,13 @@ public class ReplayBattlePrize : MonoBehaviour
     private bool isResultAnimationFinished = false;
     private List<PresentItemInfo> presentItems;
     private PLAYER_RANK_DATA rankData;
+    [SerializeField]
     private UILabel PlayerExperienceLabel;
     void Awake()
     {
         GameObject pps = transform.Find("Anchor - Bottom/Prize Result Panel/Prize Result").gameObject;
         GameObject pp = pps.transform.Find("pp").gameObject;
         pp.SetActive(true);
-        PlayerExperienceLabel = playerPlayPointLabel;
     }
 
     void OnClick()

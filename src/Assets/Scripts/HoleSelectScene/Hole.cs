@@ -196,5 +196,7 @@ public class Hole : MonoBehaviour
 
 	public void SetAtlas(UIAtlas atlas)
 	{
+		board.atlas = atlas;
+		UpdateBoard();
 	}
 }

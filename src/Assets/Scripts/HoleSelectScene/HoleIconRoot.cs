@@ -1,6 +1,7 @@
 using UnityEngine;
 using Solleren.Eagle.Network;
 using System.Collections.Generic;
+using Eagle;
 
 public class HoleIconRoot : MonoBehaviour
 {

@@ -66,4 +66,15 @@ public class WebAPIManager : MonoBehaviour {
     {
         this.WebAPI.SetupInterFace( apiEndpointURL );
     }
+
+    // ロッカーが OnDestroy で登録した装備を、次のシーンが読み込まれたらサーバーへ保存する
+    private void OnLevelWasLoaded(int level)
+    {
+        var registered = CharacterEquipmentInfo.GetRegisteredEquipmentInfo();
+        if (registered != null)
+        {
+            CharacterEquipmentInfo.UnregisterEquipmentInfo();
+            registered.WriteCharacterEquipmentInfo(null);
+        }
+    }
 }

@@ -14,9 +14,23 @@ namespace Sounds
 			Name = name;
 		}
 
+		/// <summary>SE の音量で鳴らしたときの音量</summary>
+		public float Volume { get; private set; }
+
 		public void Play()
 		{
+			Play(1f);
+		}
+
+		public void Play(float volume)
+		{
 			IsPlaying = true;
+			Volume = volume * SoundManager.Instance.SEVolume;
+		}
+
+		public void Stop()
+		{
+			IsPlaying = false;
 		}
 	}
 }

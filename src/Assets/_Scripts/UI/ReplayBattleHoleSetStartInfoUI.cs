@@ -1,5 +1,4 @@
 using UnityEngine;
-using Extensions;
 using Solleren.Eagle.Network;
 using System.Collections.Generic;
 using System;

@@ -9,7 +9,8 @@ public class GachaSisters : MonoBehaviour {
 	public void UpdateGachaData(GACHA_DATA data)
 	{
 		message.text = data != null? data.sister_message : string.Empty;
-		ShowSister(data.sister_atlas);
+		if (data != null)
+			ShowSister(data.sister_atlas);
 	}
 
 	public void HideSister()

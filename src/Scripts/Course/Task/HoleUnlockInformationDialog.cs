@@ -3,9 +3,23 @@ using System.Collections.Generic;
 /// <summary>
 /// まだ解放されていないホールの解放条件を知らせるダイアログ
 /// 共通の YesNoDialogPanel (OK のみ) に、ホールマスターの解放条件を 1 行ずつ並べて出す
+/// 開いている間は IsOpened、戻るボタンでは Close で閉じる
 /// </summary>
 public class HoleUnlockInformationDialog
 {
+	private static YesNoDialogPanel dialog;
+
+	public static bool IsOpened
+	{
+		get { return dialog != null; }
+	}
+
+	public static void Close()
+	{
+		NGUITools.Destroy(dialog.gameObject);
+		dialog = null;
+	}
+
 	public static void Open(int holeId)
 	{
 		var holeTable = MasterDataManager.Instance.Get<HoleTable>();
@@ -25,6 +39,6 @@ public class HoleUnlockInformationDialog
 		if (hole.unlock_battle_count > 0)
 			conditions.Add(TextManager.Format("HOLE_UNLOCK_CONDITION_BATTLE", hole.unlock_battle_count));
 
-		YesNoDialogPanel.Open(TextManager.GetString("HOLE_UNLOCK_INFORMATION_TITLE"), string.Join("\n", conditions.ToArray()));
+		dialog = YesNoDialogPanel.Open(TextManager.GetString("HOLE_UNLOCK_INFORMATION_TITLE"), string.Join("\n", conditions.ToArray()));
 	}
 }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Eagle.UI;
-using Eagle.WebAPI.BasicInfo;
 
 /// <summary>
 /// コースセレクト画面に使用するHUD

@@ -64,4 +64,11 @@ public class NumberAnimation : MonoBehaviour
         }
         Label.text = Mathf.RoundToInt(Mathf.Lerp(from, to, elapsed / duration)).ToString();
     }
+
+    /// <summary> 数え上げをやめて、入れた数値をそのまま出す </summary>
+    public void Reset()
+    {
+        playing = false;
+        Label.text = target;
+    }
 }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using GooglePlayGames;
+using Eagle;
 
 public class DeviceIdDialog
 {

@@ -67,7 +67,7 @@ public class MiniProfileWindow : MonoBehaviour {
 	}
 
 	private void UpdateRanking(CharacterInfo characterInfo) {
-		var mainMenuRankingTransform = transform.FindChild("MainMenuRanking(clone)");
+		var mainMenuRankingTransform = transform.FindChild("Mini Profile Root/MainMenuRanking(Clone)");
 		MainMenuRanking mainMenuRanking = null;
 
 		if(mainMenuRankingTransform == null) {

@@ -1,9 +1,12 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using Solleren.Eagle.Network;
 
 /// <summary>
 /// 新しく解放されたホールを知らせる NPC ウインドウ
-/// 解放されたホールはまだ知らせていない一覧 (キャラクターごとの PlayerPrefs、カンマ区切り) に貯めておく
+/// 解放されたホールはまだ知らせていない一覧 (キャラクターごとの PlayerPrefs、カンマ区切り) に貯めておき、
+/// ShowWindow でそのホールの解放 NPC ウインドウ (HOLE_DATA.unlock_npc_window) を 1 つずつ出す
 /// </summary>
 public class UnlockedHoleNPCWindow
 {
@@ -28,6 +31,47 @@ public class UnlockedHoleNPCWindow
 			return;
 		}
 		ids.Add(holeId);
+		SaveUnlockedHoleIds(ids);
+	}
+
+	private static void SaveUnlockedHoleIds(List<int> ids)
+	{
 		PlayerPrefsManager.SetString(PlayerPrefsManager.CharacterKey.NewUnlockedHoleList, string.Join(",", ids.Select(id => id.ToString()).ToArray()));
+	}
+
+	/// <summary>
+	/// まだ知らせていない解放ホールを、通常・ハードの順にすべて知らせる
+	/// </summary>
+	public static void ShowWindow()
+	{
+		ShowWindow(HOLE_CATEGORY.NORMAL, () => ShowWindow(HOLE_CATEGORY.HARD, null));
+	}
+
+	/// <summary>
+	/// まだ知らせていない解放ホールのうち category のものを 1 つずつ知らせ、知らせ終わったら next を呼ぶ
+	/// </summary>
+	public static void ShowWindow(HOLE_CATEGORY category, Action next)
+	{
+		var table = MasterDataManager.Instance.Get<HoleTable>();
+		var ids = LoadUnlockedHoleIds();
+		int holeId = ids.FirstOrDefault(id => table.Get(id).category == category);
+		if (holeId == 0)
+		{
+			if (next != null)
+			{
+				next();
+			}
+			return;
+		}
+		ids.Remove(holeId);
+		SaveUnlockedHoleIds(ids);
+
+		int windowId = table.Get(holeId).unlock_npc_window;
+		if (windowId == 0)
+		{
+			ShowWindow(category, next);
+			return;
+		}
+		CommonNPCWindow.Open(windowId).OnClose += () => ShowWindow(category, next);
 	}
 }

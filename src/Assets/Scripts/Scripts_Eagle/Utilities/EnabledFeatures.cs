@@ -55,4 +55,25 @@ public class EnabledFeatures
 		}
 		return features.FirstOrDefault(f => f != null && f.Key == key);
 	}
+
+	/// <summary>
+	/// 有効な機能の付加情報 (Extra, カンマ区切りの数値)。無効なら空
+	/// </summary>
+	public int[] GetFeatureFlagsInfo(string key)
+	{
+		var info = GetFlagInfo(key);
+		if (info == null || string.IsNullOrEmpty(info.Extra))
+		{
+			return new int[0];
+		}
+		return info.Extra.Split(',').Select(int.Parse).ToArray();
+	}
+
+	/// <summary>
+	/// 有効な機能の一覧を読み込み済みか
+	/// </summary>
+	public bool IsLoaded()
+	{
+		return features != null;
+	}
 }

@@ -1,9 +1,7 @@
 using Solleren.Eagle.Network;
 using Eagle.UI;
 using System;
-using TakaTakaCommon.Enum;
 using UnityEngine;
-using UnityEngine.Assertions;
 
 /// <summary>
 /// エンチャント画面のロジック

@@ -130,7 +130,7 @@ public class RankingDetailsContents : MonoBehaviour
             var isSelf = rankingInfo.EntityId == characterId;
             var rankEntity = NGUITools.AddChild(rankingTable.gameObject, GetRankingCardPrefab(isSelf)) 
                 as GameObject;
-            rankEntity.name = string.Format("{0:4} - Ranking Entity Card", rank);
+            rankEntity.name = string.Format("{0:D4} - Ranking Entity Card", rank);
 
             var card = rankEntity.GetComponent<RankingCard>();
             card.Setup(rankingInfo, rankingType, RANKING_GROUP_TYPE.INDIVIDUAL);

@@ -50,7 +50,7 @@ public class InformationBanner : MonoBehaviour {
   }
 
   void Start() {
-    bannerType = Eagle.SceneSelector.IsMainMenu() ? INFORMATION_BANNER_DATA.BannerType.Home : INFORMATION_BANNER_DATA.BannerType.Trade;
+    bannerType = Eagle.SceneSelector.IsMainMenu() ? INFORMATION_BANNER_DATA.BannerType.Home : INFORMATION_BANNER_DATA.BannerType.TradeShop;
 
     bannerDataList = GetInformationBannerDataList();
     currentDataIndex = 0;

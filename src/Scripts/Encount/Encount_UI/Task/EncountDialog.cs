@@ -50,7 +50,7 @@ public class EncountDialog : MonoBehaviour
     {
         if ( WebAPIManager.GetInstance().CharacterInfo.ExpectedStamina < holeSetData.stamina_cost)
         {
-            RecoverStaminaDialog.Open(holeSetData.stamina_cost);
+            RecoverStaminaDialog.Open(holeSetData.stamina_cost, null);
             return;
         }
         if (onReceive != null)

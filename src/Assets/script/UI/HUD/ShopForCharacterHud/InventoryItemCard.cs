@@ -1,4 +1,5 @@
 using UnityEngine;
+using Eagle.UI;
 using Solleren.Eagle.Network;
 
 public class InventoryItemCard : MonoBehaviour {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Eagle.UI;
 
 public class ShopItemCard : MonoBehaviour
 {

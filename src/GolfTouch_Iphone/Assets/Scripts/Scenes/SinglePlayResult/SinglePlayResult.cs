@@ -4,10 +4,8 @@ using Solleren.Eagle.Network;
 using HutongGames.PlayMaker;
 using UnityEngine;
 
-using static Tutorial.StepChecker;
 using Eagle;
 using Eagle.UI;
-using static Balloon;
 
 /// <summary>
 /// Result scene.
@@ -364,7 +362,7 @@ public class SinglePlayResult : MonoBehaviour
 
     private void ShowTeamEventResult(Action next)
     {
-        if (!TutorialManager.Instance.IsTutorialAchieved(Tutorial.TutorialStepID.GuideToTheHole3))
+        if (!TutorialManager.Instance.IsTutorialAchieved(TutorialStepID.GuideToTheHole3))
         {
             next();
             return;
@@ -426,7 +424,7 @@ public class SinglePlayResult : MonoBehaviour
         if (!touchToNextEnabled) return;
         if (onChangeState == null) return;
 
-        if (TutorialManager.Instance.TutorialStep == Tutorial.TutorialStepID.SingleGolfPlay)
+        if (TutorialManager.Instance.TutorialStep == TutorialStepID.SingleGolfPlay)
         {
             if (currentUIGroup is FirstStepResultUIGroup &&
                 (onChangeState == AfterFirstUIEvent || onChangeState == ShowStorageExtensionDialog))

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Solleren.Eagle.Network;
+using Eagle;
 
 /// <summary>
 /// Single play result caddie dialog menu.

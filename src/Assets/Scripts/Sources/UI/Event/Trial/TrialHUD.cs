@@ -343,8 +343,8 @@ public class TrialHUD : Eagle.UI.UIBehaviour
 			holeDetailDialog.SendMessage ("OnCloseButton");
 			stageData.GetReplayData (holeInfo.GreenType, delegate(HolePlayRecordInfo info) {
 				holeInfo.PlayRecordInfo = info;
-				holeInfo.WindAngle = info.WindDirection;
-				holeInfo.WindVelocity = info.WindForce;
+				holeInfo.WindAngle = (float) info.WindDirection;
+				holeInfo.WindVelocity = (float) info.WindForce;
 				if (TrialStageScenario.CheckWarmupFinished (stageNumber, currentEventCode)) {
 					playScenario ();
 				} else {

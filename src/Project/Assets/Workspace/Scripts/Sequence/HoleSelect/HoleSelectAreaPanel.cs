@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Linq;
+using Eagle;
 
 /// <summary>
 /// ステージ選択のスクロールエリアの境界判断等を行うスクリプト.

@@ -1,0 +1,11 @@
+using Solleren.Eagle.Network;
+
+/// <summary>
+/// チームでの立場 (サーバーの GUILD_MEMBERSHIP_TYPE と同じ値)
+/// </summary>
+public enum MEMBERSHIP_TYPE
+{
+	GENERAL = GUILD_MEMBERSHIP_TYPE.GENERAL,
+	MASTER = GUILD_MEMBERSHIP_TYPE.MASTER,
+	SUB_MASTER = GUILD_MEMBERSHIP_TYPE.SUBMASTER,
+}

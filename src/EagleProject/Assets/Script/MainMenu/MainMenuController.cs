@@ -1,0 +1,56 @@
+using UnityEngine;
+using Solleren.Eagle.Network;
+using Eagle;
+
+/// <summary>
+/// メインメニューの制御
+/// ログイン中のキャラクターをプレゼントボックス、アバター、吹き出しに反映し、
+/// ログインボーナス、お知らせの順に表示する（お知らせはログインしてから一度だけ）
+/// </summary>
+public class MainMenuController : MonoBehaviour {
+
+	public static readonly string SharedKeyNoticeShown = "MainMenuNoticeShown";
+
+	[SerializeField]
+	MainMenuAvatarList avatarList;
+
+	MainMenuHUD hud;
+
+	void Start() {
+		hud = FindObjectOfType<MainMenuHUD>();
+
+		var manager = WebAPIManager.GetInstance();
+		hud.UpdatePresentBoxInfo(manager.CharacterInfo.PresentItemCount);
+
+		AddAvatar(manager.CharacterInfo, manager.CharacterEquipmentInfo);
+		avatarList.IsRotateEnable = true;
+		avatarList.onRotationStart += hud.Balloons.Hide;
+		avatarList.onRotationFinished += OnRotationFinished;
+		hud.ShowAvatarRotationArrow(avatarList.AvatarCount > 1);
+
+		SceneSelector.CloseNowLoading();
+		LoginBonus.ShowLoginBonus(OpenNotice, hud.AddPresentBoxCount);
+	}
+
+	void AddAvatar(CharacterInfo character, CharacterEquipmentInfo equipment) {
+		var avatar = avatarList.AddAvatar(character, equipment);
+		if (avatar == null) {
+			return;
+		}
+		avatar.onClickAvatar += hud.ToggleMiniProfileWindow;
+		hud.Balloons.AddBalloon(avatar.gameObject, hud.ui2dCamera.GetComponent<Camera>(), avatarList.UsingCamera, character, equipment);
+	}
+
+	void OnRotationFinished() {
+		hud.Balloons.Show();
+		hud.UpdateMiniProfileInfo(avatarList.FirstAvatar);
+	}
+
+	void OpenNotice() {
+		if (SharedObjectManager.Get(SharedKeyNoticeShown) != null) {
+			return;
+		}
+		SharedObjectManager.Register(SharedKeyNoticeShown, true);
+		hud.OpenNotice(() => {});
+	}
+}

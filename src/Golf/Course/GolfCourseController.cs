@@ -1,0 +1,321 @@
+using UnityEngine;
+using System.Collections.Generic;
+using Eagle;
+using Eagle.UI;
+using Solleren.Eagle.Network;
+
+/// <summary>
+/// ゴルフコースのシーンのルート（オブジェクト名 "Controller"）
+/// SharedObjectManager のホール情報からホールを組み立て、ゲージの操作でショットを打ち、カップインでホールを終える
+/// </summary>
+public class GolfCourseController : MonoBehaviour
+{
+	[SerializeField]
+	private ShotGauge shotGauge;
+	[SerializeField]
+	private ShotResultUI shotResultUI;
+	[SerializeField]
+	private ClubSelector clubSelector;
+	[SerializeField]
+	private ClubTableUI clubTable;
+	[SerializeField]
+	private SkillMpInfo skillMpInfo;
+	[SerializeField]
+	private WindParameter windParameter;
+	[SerializeField]
+	private SpinArrowGuide spinArrowGuide;
+
+	// ティーからグリーン手前までのフェアウェイの幅、グリーンの大きさ（メートル）
+	private static readonly float fairwayWidth = 60f;
+	private static readonly float greenSize = 40f;
+	private static readonly float cupSize = 0.3f;
+	private static readonly float cupDepth = 0.2f;
+
+	private CharacterHoleInfo holeInfo;
+	private HOLE_DATA holeData;
+	private GolfCourse course;
+	private GolfPlayer player;
+	private HoleRecord holeRecord;
+	private GolfCourseResultEffect resultEffect;
+
+	public GolfPlayer Player { get { return player; } }
+
+	public HoleRecord HoleRecord { get { return holeRecord; } }
+
+	void Awake()
+	{
+		name = "Controller";
+	}
+
+	void Start()
+	{
+		holeInfo = SharedObjectManager.Get<CharacterHoleInfo>();
+		holeData = holeInfo.GetHoleData();
+		holeInfo.InitWind();
+
+		GolfEngine.Initialize(holeData.master_course_code);
+		course = BuildHole();
+		course.Setup(null, null);
+		GolfCourse.RandomizeGreenNumber();
+
+		player = CreatePlayer();
+		holeRecord = new HoleRecord(holeData, player.BallPosition);
+		holeRecord.PlayerFirstMp = player.Mp;
+		GolfEngine.Player = player;
+		GolfEngine.Scorerer = new Scorerer(holeRecord);
+		GolfEngine.BallSpin = spinArrowGuide;
+		GolfEngine.WindDirection = Quaternion.AngleAxis(holeInfo.WindAngle, Vector3.up) * Vector3.forward;
+		GolfEngine.WindVelocity = holeInfo.WindVelocity;
+		windParameter.Angle = holeInfo.WindAngle;
+		windParameter.Velocity = holeInfo.WindVelocity;
+		GolfEngine.SetEventListner(player.GolfBall);
+		GolfEngine.onShotFinished += OnShotFinished;
+
+		GameObject effect = Instantiate(Resources.Load("GolfCourseObjects/GolfCourseResultEffect")) as GameObject;
+		effect.transform.parent = transform;
+		resultEffect = effect.GetComponent<GolfCourseResultEffect>();
+
+		PrepareShot();
+		SceneSelector.CloseNowLoading();
+	}
+
+	void OnDestroy()
+	{
+		GolfEngine.onShotFinished -= OnShotFinished;
+	}
+
+	#region hole
+
+	// コースの地形は無いので、地面の種類ごとの平らな地面でホールを作る（ティーは原点、カップは +z 方向のホールの距離）
+	// 地面のオブジェクトは Ground の原点に置き、コライダーの中心で場所を決める（グリーンは Ground の原点に付け直されるため）
+	private GolfCourse BuildHole()
+	{
+		var root = new GameObject("GolfCourse");
+		var ground = new GameObject("Ground").transform;
+		ground.parent = root.transform;
+
+		float length = holeData.distance;
+		float side = (greenSize - cupSize) / 2f;
+		AddGround(ground, "Tee", Vector3.zero, new Vector3(10f, 1f, 10f));
+		AddGround(ground, "Fairway", new Vector3(0f, 0f, (5f + length - greenSize / 2f) / 2f), new Vector3(fairwayWidth, 1f, length - greenSize / 2f - 5f));
+		// グリーンはカップの穴を囲む4枚
+		AddGround(ground, "Green", new Vector3(0f, 0f, length + (cupSize + side) / 2f), new Vector3(greenSize, 1f, side));
+		AddGround(ground, "Green", new Vector3(0f, 0f, length - (cupSize + side) / 2f), new Vector3(greenSize, 1f, side));
+		AddGround(ground, "Green", new Vector3((cupSize + side) / 2f, 0f, length), new Vector3(side, 1f, cupSize));
+		Transform green = AddGround(ground, "Green", new Vector3(-(cupSize + side) / 2f, 0f, length), new Vector3(side, 1f, cupSize));
+		// コースの外は一段低い OB
+		AddGround(ground, "OutOfBound", new Vector3(0f, -0.1f, length / 2f), new Vector3(length * 2f, 1f, length * 3f));
+
+		var cup = new GameObject("Cup");
+		cup.layer = green.gameObject.layer;
+		cup.transform.parent = green;
+		cup.transform.localPosition = new Vector3(0f, -cupDepth / 2f, length);
+		cup.transform.localScale = new Vector3(cupSize, cupDepth, cupSize);
+		// カップの筒は中空のメッシュだが、箱しか無いのでトリガーにする（底は GolfCourse が付けるクッション）
+		var cupCollider = cup.AddComponent<MeshCollider>();
+		cupCollider.sharedMaterial = Resources.Load("PhysicMaterials/Cup", typeof(PhysicMaterial)) as PhysicMaterial;
+		cupCollider.isTrigger = true;
+
+		return root.AddComponent<GolfCourse>();
+	}
+
+	private Transform AddGround(Transform ground, string type, Vector3 position, Vector3 size)
+	{
+		Transform found = ground.FindChild(type);
+		GameObject go = found != null ? found.gameObject : new GameObject(type);
+		go.layer = LayerMask.NameToLayer("Ground");
+		go.transform.parent = ground;
+		var box = go.AddComponent<BoxCollider>();
+		box.center = position + new Vector3(0f, -0.5f, 0f);
+		box.size = size;
+		box.sharedMaterial = Resources.Load("PhysicMaterials/" + type, typeof(PhysicMaterial)) as PhysicMaterial;
+		return go.transform;
+	}
+
+	private GolfPlayer CreatePlayer()
+	{
+		var manager = WebAPIManager.GetInstance();
+		var golfPlayer = new GameObject("GolfPlayer").AddComponent<GolfPlayer>();
+		golfPlayer.CharacterInfo = manager.CharacterInfo;
+
+		var equipment = manager.CharacterEquipmentInfo;
+		golfPlayer.UseableSkillList = new List<SkillInfo>();
+		if (equipment != null) {
+			golfPlayer.Power = equipment.calculator.Power;
+			golfPlayer.Control = equipment.calculator.Control;
+			golfPlayer.Spin = equipment.calculator.Spin;
+			golfPlayer.Stability = equipment.calculator.Stability;
+			golfPlayer.SkillPower = equipment.calculator.SkillPower;
+			golfPlayer.EnchantLevel = equipment.GetEnchantEffectLevel();
+			golfPlayer.UseableSkillList = equipment.GetUseableSkillList();
+		}
+		golfPlayer.Mp = golfPlayer.BeforeMp = golfPlayer.MaxMp;
+
+		golfPlayer.ClubSet = ClubSet.SetupClubSet(golfPlayer.Power);
+		golfPlayer.CurrentClub = golfPlayer.ClubSet[0];
+		golfPlayer.ShotCurveType = SHOT_CURVE_DATA.Straight;
+
+		GameObject ball = Instantiate(Resources.Load("GolfCourseObjects/GolfBall")) as GameObject;
+		ball.name = "GolfBall";
+		golfPlayer.GolfBall = ball.GetComponent<BallBehaviour>();
+		golfPlayer.GolfBall.CupPosition = GolfCourse.CupPosition;
+		golfPlayer.GolfBall.SetShotPosition(Vector3.zero);
+		return golfPlayer;
+	}
+
+	#endregion
+
+	#region shot
+
+	// つぎのショットの準備（カップに向き、残りの距離に合うクラブを選び、ゲージを戻す）
+	private void PrepareShot()
+	{
+		BallBehaviour ball = player.GolfBall;
+		Vector3 toCup = ball.CupPosition - ball.transform.position;
+		ball.ShotAngle = Mathf.Atan2(toCup.x, toCup.z) * Mathf.Rad2Deg;
+		course.ActivateGreen(ball.IsOnGreen());
+
+		player.UseSkill = null;
+		player.BeforeMp = player.Mp;
+		SetClub(SelectClubFor(ball));
+
+		if (GolfEngine.NextShotIsAutoPutting(ball)) {
+			GolfEngine.AutoPut(player);
+			return;
+		}
+		spinArrowGuide.Setup(player);
+		shotGauge.Reset(player);
+		skillMpInfo.UpdateInfo(player);
+	}
+
+	// グリーン上はパター、それ以外は残りの距離に届くもっとも短いクラブ（届かなければ一番飛ぶクラブ）
+	private GolfClub SelectClubFor(BallBehaviour ball)
+	{
+		if (ball.IsOnGreen()) {
+			return player.ClubSet.Get(GolfClubEnum.Putter);
+		}
+		List<GolfClub> clubs = player.ClubSet.GetList(true, ball.IsOnTee() == false);
+		for (int i = clubs.Count - 1; i >= 0; i--) {
+			if (clubs[i].Distance >= ball.RemainDistance) {
+				return clubs[i];
+			}
+		}
+		return player.MaxDistanceGolfClub;
+	}
+
+	private void SetClub(GolfClub club)
+	{
+		player.CurrentClub = club;
+		player.AssistedShotPower = Mathf.Clamp01(club.GetShotPower(player.GolfBall.RemainDistance));
+		player.UpdateEstimatedLandingPoint();
+		clubSelector.SetClub(club.Club);
+	}
+
+	public void SelectClub(GolfClubEnum club)
+	{
+		SetClub(player.ClubSet.Get(club));
+		shotGauge.Reset(player);
+	}
+
+	public void SelectCurve(SHOT_CURVE_DATA curve)
+	{
+		player.ShotCurveType = curve;
+		player.UpdateEstimatedLandingPoint();
+		shotGauge.Reset(player);
+	}
+
+	public void SelectUseSkill(SkillInfo skill)
+	{
+		player.UseSkill = (skill == null || skill.IsEmpty || !player.CanUseSkill(skill)) ? null : skill;
+		skillMpInfo.UpdateInfo(player);
+		shotGauge.Reset(player);
+	}
+
+	void ShowClubTable()
+	{
+		clubTable.ShowClubTable(player);
+	}
+
+	void CloseClubTable()
+	{
+		clubTable.gameObject.SetActive(false);
+	}
+
+	void OnPressShotGaugeButton()
+	{
+		shotGauge.SendMessage("ChangeShotGaugeState");
+	}
+
+	void OnShotGaugeStart()
+	{
+		clubTable.gameObject.SetActive(false);
+	}
+
+	void OnSelectShotGaugePower()
+	{
+	}
+
+	void OnShotGaugeCancel()
+	{
+		shotGauge.Reset(player);
+	}
+
+	void OnShotGaugeFinish(ShotStatus status)
+	{
+		if (player.UseSkill != null) {
+			player.Mp -= player.UseSkill.GetCost();
+			player.SkillCountRemain = (int)player.UseSkill.SkillA.parameter1;
+		}
+		GolfEngine.SetShotParam(status.Power, player.ShotCurveType, status.Position);
+		GolfEngine.Shoot(player);
+	}
+
+	void OnInvokeSkillButton()
+	{
+		player.UseSkillCount();
+	}
+
+	private void OnShotFinished(ShotRecord record)
+	{
+		BallBehaviour ball = player.GolfBall;
+		GolfEngine.CheckPenalty(ball);
+		shotResultUI.SetShotResult(record);
+
+		if (ball.IsCupIn()) {
+			HoleOut();
+		} else if (GolfEngine.Scorerer.GetHoleScore() >= Scorerer.LimitScore) {
+			FinishHole();
+		} else {
+			ball.SetShotPosition(ball.transform.position);
+			PrepareShot();
+		}
+	}
+
+	#endregion
+
+	#region hole out
+
+	private void HoleOut()
+	{
+		resultEffect.CreateScoreEffect(holeRecord.GetScore(), holeRecord.StrokeCount, transform);
+		FinishHole();
+	}
+
+	// 打数とプレイポイントを送り、結果を共有する
+	private void FinishHole()
+	{
+		var manager = WebAPIManager.GetInstance();
+		string sessionKey = SharedObjectManager.Get(CharacterHoleInfo.sharedKeySession) as string;
+		manager.WebAPI.StartTask(
+			manager.WebAPI.Interface.FinishHoleAsync(manager.CharacterInfo.Id, sessionKey, holeRecord.StrokeCount, holeRecord.GetPlayPoints())
+			.OnComplete(t => {
+				if (t.IsCompleted) {
+					SharedObjectManager.Register(t.Result);
+					SharedObjectManager.Register(holeRecord);
+				}
+			}),
+			FinishHole, true);
+	}
+
+	#endregion
+}
