@@ -189,8 +189,9 @@ public static class NGUITools
 	{
 		if (go == null) return null;
 		for (Transform t = go.transform; t != null; t = t.parent) {
-			T c = t.gameObject.GetComponent<T>();
-			if (c != null) return c;
+			// A lookup among the objects there: it never adds a component to a placeholder, as GetComponent does.
+			T[] c = t.gameObject.GetComponents<T>();
+			if (c.Length > 0) return c[0];
 		}
 		return null;
 	}

@@ -16,7 +16,7 @@ namespace Player
 		// Each scene that SceneSelector loads, with the first commit's root class of that scene, by name.
 		public static readonly Dictionary<string, string[]> SceneRoots = new Dictionary<string, string[]> {
 			{ "Title", new[] { "TitleController" } },
-			{ "MainMenu", new[] { "MainMenuHUD", "MainMenuController", "CarouselBanner" } },
+			{ "MainMenu", new[] { "MainMenuHUD", "CarouselBanner" } },
 			{ "Error", new[] { "ErrorController" } },
 			{ "GolfCourse", new[] { "GolfCourseController" } },
 			{ "Gacha", new[] { "GachaHUD" } },
@@ -33,15 +33,14 @@ namespace Player
 			{ "TeamEvent", new[] { "TeamEventHUD" } },
 			{ "Trial", new[] { "TrialHUD" } },
 			{ "TrialEvent", new string[0] },
-			{ "Event", new[] { "EventHUDRoot" } },
+			{ "Event", new[] { "EventHUDRoot", "EventHUD" } },
 			{ "Nightmare", new[] { "NightmareHUD" } },
 			{ "NightmareBreak", new[] { "NightmareHUD" } },
 			{ "ReplayHoleSetSelect", new[] { "ReplayHoleSetSelectHUD(Clone)" } },
 			{ "ReplayBattleMatching", new[] { "ReplayBattleMatchingHUD" } },
 			{ "ReplayBattleSeason2", new[] { "ReplayBattleMatchingSeason2HUD" } },
-			{ "Option", new[] { "ActivationController" } },
-			{ "Activation", new[] { "ActivationController" } },
-			{ "Contact", new[] { "ContactHUD" } },
+			{ "Option", new[] { "CacheClearButton", "DataClearButton", "ShowAchievementsButton", "WelsazaMenu", "WelsazaLogin" } },
+			{ "Activation", new[] { "ActivationController", "GoogleActivate", "FacebookLoginActivationButton" } },
 			{ "Composition", new[] { "Composition2HUD", "Composition2ItemLoader" } },
 			{ "Ranking", new[] { "RankingHUD" } },
 			{ "RankingDetails", new string[0] },
@@ -52,8 +51,8 @@ namespace Player
 		// a list field of the parent's components that holds such components (as BoxGachaDetail's rarityList) lists it, and a field
 		// of the prefab that its filling gave a child of its own takes the component of that type above, as the scene's reference.
 		public static readonly Dictionary<string, string[]> SceneContent = new Dictionary<string, string[]> {
-			{ "Gacha", new[] { "GachaHUD/gachaPanel<Scenes/Gacha/NormalGacha", "GachaHUD/gachaPanel<Scenes/Gacha/RareGacha",
-				"GachaHUD/gachaPanel<Scenes/Gacha/BoxGacha", "BoxGacha<Scenes/Gacha/BoxRarity5", "BoxGacha<Scenes/Gacha/BoxRarity3",
+			{ "Gacha", new[] { "GachaHUD/gachaPanel<Scenes/Gacha/NormalGacha@35,0", "GachaHUD/gachaPanel<Scenes/Gacha/RareGacha@235,0",
+				"GachaHUD/gachaPanel<Scenes/Gacha/BoxGacha@435,0", "BoxGacha<Scenes/Gacha/BoxRarity5", "BoxGacha<Scenes/Gacha/BoxRarity3",
 				"BoxGacha/boxGachaDetail<Scenes/Gacha/BoxSeries5", "BoxGacha/boxGachaDetail<Scenes/Gacha/BoxSeries3",
 				"BoxGacha/boxGachaDetail<Scenes/Gacha/BoxGachaResetButton" } },
 			{ "CourseSelect", new[] { "CourseSelectHUD<Scenes/CourseSelect/Course1", "CourseSelectHUD/Course1<Scenes/CourseSelect/HoleLockButton",
@@ -65,10 +64,19 @@ namespace Player
 			{ "Ranking", new[] { "RankingHUD/camera2D<Scenes/Ranking/RankingTop" } },
 			{ "RankingDetails", new[] { "<Scenes/RankingDetails/RankingDetailsHUD" } },
 			{ "Guild", new[] { "TeamHUD/teamMainPanel/teamInfoPanel<Scenes/Guild/TeamInformationPanel" } },
-			{ "TrialEvent", new[] { "<Scenes/TrialEvent/TrialHUD" } },
+			{ "Trial", new[] { "TrialHUD/mapDraggablePanel<Scenes/Trial/Stage1", "TrialHUD/mapDraggablePanel<Scenes/Trial/Stage2",
+				"TrialHUD/mapDraggablePanel<Scenes/Trial/Stage3" } },
+			{ "TrialEvent", new[] { "<Scenes/TrialEvent/TrialHUD", "TrialHUD/mapDraggablePanel<Scenes/Trial/Stage1",
+				"TrialHUD/mapDraggablePanel<Scenes/Trial/Stage2", "TrialHUD/mapDraggablePanel<Scenes/Trial/Stage3" } },
 			{ "Title", new[] { "TitleController/versionLabel<Scenes/Title/VersionLabel" } },
-			{ "TeamEvent", new[] { "TeamEventHUD<Scenes/TeamEvent/UI Camera", "TeamEventHUD/UI Camera<Scenes/TeamEvent/TeamEventMemberRanking" } },
+			{ "MainMenu", new[] { "^<Scenes/MainMenu/MainMenuController", "^MainMenuController/avatarList/avatarLocatorRoot<Scenes/MainMenu/Avatar Locator 1",
+				"^MainMenuController/avatarList/avatarLocatorRoot<Scenes/MainMenu/Avatar Locator 2" } },
+			{ "TeamEvent", new[] { "TeamEventHUD<Scenes/TeamEvent/UI Camera", "TeamEventHUD/UI Camera<Scenes/TeamEvent/TeamEventMemberRanking",
+				"TeamEventHUD<Scenes/TeamEvent/PpReward", "TeamEventHUD<Scenes/TeamEvent/TepReward" } },
 			{ "Nightmare", new[] { "NightmareHUD/topRoot<Scenes/Nightmare/Stage1Button", "NightmareHUD/topRoot<Scenes/Nightmare/Stage2Button" } },
+			{ "Option", new[] { "<Scenes/Option/BGM Volume", "BGM Volume<Scenes/Option/Volume Level", "BGM Volume<Scenes/Option/Volume Level",
+				"BGM Volume<Scenes/Option/Volume Level", "<Scenes/Option/SE Volume", "SE Volume<Scenes/Option/Volume Level",
+				"SE Volume<Scenes/Option/Volume Level", "SE Volume<Scenes/Option/Volume Level" } },
 			{ "ReplayBattleMatching", new[] { "^<Scenes/ReplayBattleMatching/Avatar", "^Avatar<Scenes/ReplayBattleMatching/Player",
 				"^Avatar<Scenes/ReplayBattleMatching/Enemy", "^Avatar/Player<Scenes/ReplayBattleMatching/Avatar Model",
 				"^Avatar/Enemy<Scenes/ReplayBattleMatching/Avatar Model" } },
@@ -144,15 +152,10 @@ namespace Player
 				Find(arg.Substring(0, eq)).GetComponent<UIInput>().value = arg.Substring(eq + 1);
 				break;
 			case "call":
-				int dot = arg.LastIndexOf('.');
-				string method = arg.Substring(dot + 1);
-				string value = null;
-				int set = method.IndexOf('=');
-				if (set >= 0)
-				{
-					value = method.Substring(set + 1);
-					method = method.Substring(0, set);
-				}
+				int set = arg.IndexOf('=');
+				int dot = (set < 0 ? arg : arg.Substring(0, set)).LastIndexOf('.');
+				string method = (set < 0 ? arg : arg.Substring(0, set)).Substring(dot + 1);
+				string value = set < 0 ? null : arg.Substring(set + 1);
 				var target = Find(arg.Substring(0, dot));
 				if (value == null)
 				{
@@ -160,7 +163,12 @@ namespace Player
 				}
 				else
 				{
-					target.SendMessage(method, value);
+					// The argument as the receiver takes it (a bool, a number ...), as the editor's event would pass it.
+					var parameter = target.GetComponents<MonoBehaviour>().SelectMany(c => c.GetType().GetMethods(
+						BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)).Where(m => m.Name == method)
+						.Select(m => m.GetParameters()).FirstOrDefault(ps => ps.Length == 1);
+					target.SendMessage(method, parameter == null || parameter[0].ParameterType == typeof(string) ? value
+						: Convert.ChangeType(value, parameter[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture));
 				}
 				break;
 			case "wait":
@@ -182,7 +190,7 @@ namespace Player
 		public GameObject Find(string name)
 		{
 			var found = Engine.RootObjects().SelectMany(Tree).FirstOrDefault(go => go.activeInHierarchy
-				&& (go.name == name || PathOf(go).EndsWith("/" + name)));
+				&& (go.name == name || PathOf(go) == name || PathOf(go).EndsWith("/" + name)));
 			if (found == null)
 			{
 				throw new ArgumentException("no active object " + name);
@@ -241,51 +249,66 @@ namespace Player
 			{
 				// Every object of the scene is there before any of them wakes.
 				Engine.Suspend();
-				foreach (string root in SceneRoots[Application.loadedLevelName].Where(name => name.EndsWith("(Clone)") && !Early))
+				try
 				{
-					GameObject.Find(root.Replace("(Clone)", "")).name = root;
-				}
-				string[] content;
-				foreach (string entry in (SceneContent.TryGetValue(Application.loadedLevelName, out content) ? content : new string[0])
-					.Where(entry => entry.StartsWith("^") == Early))
-				{
-					string[] part = entry.TrimStart('^').Split('<');
-					var prefab = (GameObject)Resources.Load(part[1]);
-					var go = (GameObject)UnityEngine.Object.Instantiate(prefab);
-					go.name = prefab.name;
-					// An empty PARENT_PATH: the prefab is a root of the scene.
-					if (part[0].Length > 0) go.transform.parent = GameObject.Find(part[0]).transform;
-					foreach (var own in go.GetComponents<MonoBehaviour>())
+					foreach (string root in SceneRoots[Application.loadedLevelName].Where(name => name.EndsWith("(Clone)") && !Early))
 					{
-						foreach (var field in own.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+						GameObject.Find(root.Replace("(Clone)", "")).name = root;
+					}
+					string[] content;
+					foreach (string entry in (SceneContent.TryGetValue(Application.loadedLevelName, out content) ? content : new string[0])
+						.Where(entry => entry.StartsWith("^") == Early))
+					{
+						string[] part = entry.TrimStart('^').Split('<');
+						// RESOURCE@X,Y: placed at that local position, as the scene's layout held it.
+						string[] at = part[1].Split('@');
+						var prefab = (GameObject)Resources.Load(at[0]);
+						var go = (GameObject)UnityEngine.Object.Instantiate(prefab);
+						go.name = prefab.name;
+						// An empty PARENT_PATH: the prefab is a root of the scene.
+						if (part[0].Length > 0) go.transform.parent = GameObject.Find(part[0]).transform;
+						if (at.Length > 1) go.transform.localPosition = new Vector3(float.Parse(at[1].Split(',')[0]), float.Parse(at[1].Split(',')[1]), 0f);
+						foreach (var own in go.GetComponents<MonoBehaviour>())
 						{
-							var filled = field.GetValue(own) as Component;
-							if (filled == null || filled.transform.parent != go.transform || filled.name != field.Name) continue;
-							for (var x = go.transform.parent; x != null; x = x.parent)
+							foreach (var field in own.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 							{
-								var scene = x.GetComponents<Component>().FirstOrDefault(c => field.FieldType.IsInstanceOfType(c));
-								if (scene == null) continue;
-								field.SetValue(own, scene);
-								Destroy(filled.gameObject);
-								break;
+								var filled = field.GetValue(own) as Component;
+								if (filled == null || filled.transform.parent != go.transform || filled.name != field.Name) continue;
+								for (var x = go.transform.parent; x != null; x = x.parent)
+								{
+									var scene = x.GetComponents<Component>().FirstOrDefault(c => field.FieldType.IsInstanceOfType(c));
+									if (scene == null) continue;
+									field.SetValue(own, scene);
+									Destroy(filled.gameObject);
+									break;
+								}
+							}
+						}
+						// The nearest parent (or one above it) with such a list, as the stages placed in TrialHUD's scroll view.
+						bool listed = false;
+						for (var up = go.transform.parent; up != null && !listed; up = up.parent)
+						{
+							foreach (var owner in up.GetComponents<MonoBehaviour>())
+							{
+								foreach (var field in owner.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+								{
+									var list = field.GetValue(owner) as System.Collections.IList;
+									var held = list != null && field.FieldType.IsGenericType ? go.GetComponents<Component>()
+										.FirstOrDefault(c => field.FieldType.GetGenericArguments()[0] == c.GetType()) : null;
+									if (held != null)
+									{
+										list.Add(held);
+										listed = true;
+									}
+								}
 							}
 						}
 					}
-					foreach (var owner in go.transform.parent == null ? new MonoBehaviour[0] : go.transform.parent.GetComponents<MonoBehaviour>())
-					{
-						foreach (var field in owner.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-						{
-							var list = field.GetValue(owner) as System.Collections.IList;
-							var held = list != null && field.FieldType.IsGenericType ? go.GetComponents<Component>()
-								.FirstOrDefault(c => field.FieldType.GetGenericArguments()[0] == c.GetType()) : null;
-							if (held != null)
-							{
-								list.Add(held);
-							}
-						}
-					}
 				}
-				Engine.Resume();
+				finally
+				{
+					Engine.Resume();
+				}
 				Destroy(gameObject);
 			}
 		}

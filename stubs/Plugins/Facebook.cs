@@ -1,4 +1,4 @@
-// Stand-in for the Facebook Unity SDK (FB, FBResult): no Facebook here; the SDK is never initialized and a login fails.
+// Stand-in for the Facebook Unity SDK (FB, FBResult): the SDK is never initialized; a login signs in a local user whose id a setting gives.
 using System.Collections.Generic;
 using Facebook;
 
@@ -16,19 +16,23 @@ public class FBResult
 
 public static class FB
 {
+	// The setting: the Facebook account that signs in (EAGLE_FACEBOOK_USER, else a local one); empty makes the login fail.
+	public static string SignInUserId = System.Environment.GetEnvironmentVariable("EAGLE_FACEBOOK_USER") ?? "f-local-user";
+
 	public static bool IsInitialized { get { return false; } }
-	public static bool IsLoggedIn { get { return false; } }
-	public static string UserId { get { return ""; } }
+	public static bool IsLoggedIn { get { return UserId != ""; } }
+	public static string UserId { get; private set; } = "";
 
 	public static void ActivateApp() { }
 
-	// The login dialog cannot open: the callback hears of the failure, and no one is logged in.
+	// The login dialog answers at once: the setting's user is logged in, or (no user) the callback hears of the failure.
 	public static void Login(string scope, FacebookDelegate callback)
 	{
-		if (callback != null) callback(new FBResult("", "Facebook is not available"));
+		UserId = SignInUserId ?? "";
+		if (callback != null) callback(IsLoggedIn ? new FBResult("{}", null) : new FBResult("", "Facebook login failed"));
 	}
 
-	public static void Logout() { }
+	public static void Logout() { UserId = ""; }
 
 	public static class AppEvents
 	{

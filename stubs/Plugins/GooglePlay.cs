@@ -1,5 +1,6 @@
-// Stand-in for the platform SDKs: GooglePlayGames.PlayGamesPlatform and Unity's GameCenterPlatform (no one signs in), Prime31 GoogleIAB billing (purchases are not paid unless a test pays one).
+// Stand-in for the platform SDKs: GooglePlayGames.PlayGamesPlatform (signs in a local user whose id a setting gives), Unity's GameCenterPlatform (no one signs in), Prime31 GoogleIAB billing (purchases are not paid unless a test pays one).
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
@@ -9,7 +10,13 @@ namespace GooglePlayGames
 	public class PlayGamesPlatform : ISocialPlatform
 	{
 		static PlayGamesPlatform instance;
-		readonly Local local = new Local();
+		readonly PlayGamesUser local = new PlayGamesUser();
+
+		// The setting: the Google account that signs in (EAGLE_GOOGLE_USER, else a local one); empty makes the sign-in fail.
+		public static string SignInUserId = Environment.GetEnvironmentVariable("EAGLE_GOOGLE_USER") ?? "g-local-user";
+
+		// How many times the achievements screen was opened.
+		public static int AchievementsShown { get; private set; }
 
 		public static PlayGamesPlatform Instance { get { if (instance == null) instance = new PlayGamesPlatform(); return instance; } }
 
@@ -19,11 +26,21 @@ namespace GooglePlayGames
 			return Instance;
 		}
 
-		// Sign-in fails here, so the player is never authenticated.
-		public ILocalUser localUser { get { return local.localUser; } }
-		public bool IsAuthenticated() { return false; }
-		public void SignOut() { }
-		public void ShowAchievementsUI() { }
+		public ILocalUser localUser { get { return local; } }
+		public bool IsAuthenticated() { return local.id != null; }
+		public void SignOut() { local.id = null; }
+		public void ShowAchievementsUI() { AchievementsShown++; }
+
+		class PlayGamesUser : ILocalUser
+		{
+			public string id { get; set; }
+
+			public void Authenticate(Action<bool> callback)
+			{
+				id = string.IsNullOrEmpty(SignInUserId) ? null : SignInUserId;
+				if (callback != null) callback(id != null);
+			}
+		}
 	}
 }
 
@@ -68,7 +85,7 @@ public static class GoogleIAB
 	public static void queryInventory(string[] skus)
 	{
 		var products = new List<GoogleSkuInfo>();
-		foreach (string sku in skus) products.Add(new GoogleSkuInfo { productId = sku, title = sku, price = "", description = "" });
+		foreach (string sku in skus) products.Add(new GoogleSkuInfo { productId = sku, title = sku, price = "$0.99", description = "" });
 		var unconsumed = new List<GooglePurchase>(paid);
 		GoogleIABManager.Post(() => GoogleIABManager.Raise(GoogleIABManager.queryInventorySucceededEvent, e => e(unconsumed, products)));
 	}
@@ -99,7 +116,7 @@ public static class GoogleIAB
 	}
 }
 
-// Prime31's event hub: a hidden object that delivers the billing answers on its Update.
+// Prime31's event hub: a hidden object that delivers each billing answer a frame after the call.
 public class GoogleIABManager : MonoBehaviour
 {
 	public static Action billingSupportedEvent;
@@ -111,7 +128,6 @@ public class GoogleIABManager : MonoBehaviour
 	public static Action<string> consumePurchaseFailedEvent;
 
 	static GoogleIABManager hub;
-	readonly Queue<Action> pending = new Queue<Action>();
 
 	internal static void Post(Action answer)
 	{
@@ -120,7 +136,13 @@ public class GoogleIABManager : MonoBehaviour
 			DontDestroyOnLoad(go);
 			hub = go.AddComponent<GoogleIABManager>();
 		}
-		hub.pending.Enqueue(answer);
+		hub.StartCoroutine(Deliver(answer));
+	}
+
+	static IEnumerator Deliver(Action answer)
+	{
+		yield return null;
+		answer();
 	}
 
 	// Calls the listeners, except those of objects already destroyed (a PurchaseManager of an earlier test's engine).
@@ -132,11 +154,5 @@ public class GoogleIABManager : MonoBehaviour
 			if (!ReferenceEquals(owner, null) && owner.destroyed) continue;
 			call((T)d);
 		}
-	}
-
-	void Update()
-	{
-		int n = pending.Count;
-		for (int i = 0; i < n; i++) pending.Dequeue()();
 	}
 }

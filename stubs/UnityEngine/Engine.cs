@@ -81,6 +81,9 @@ namespace UnityEngine
 		// For tests: destroys every object and forgets coroutines, timers, the loaded scene, loaded resources, PlayerPrefs in memory and time.
 		public static void Reset()
 		{
+			// The application quits: its scripts hear OnApplicationQuit before they are destroyed.
+			foreach (MonoBehaviour b in behaviours.ToArray())
+				if (!b.destroyed && b.awoken) Messages.Callback(b, "OnApplicationQuit");
 			foreach (GameObject go in RootObjects()) DestroyNow(go);
 			objects.Clear();
 			behaviours.Clear();

@@ -23,12 +23,15 @@ public class MainMenuTests : GameFixture
 		"\"scenarioDataList\":[{\"code\":1,\"name\":\"LoginBonus_01\",\"window_type\":\"NPCWindow\",\"value\":\"1\"}," +
 		"{\"code\":2,\"name\":\"LoginBonus_01\",\"window_type\":\"NPCWindow\",\"value\":\"2\"}]}";
 
+	private static readonly string Equipment = string.Join(",", new[] { "head", "upperBody", "lowerBody", "hands", "feet", "club", "accessory", "hair", "face" }
+		.Select((point, i) => "\"" + point + "\":{\"attachPoint\":" + new[] { 1, 2, 3, 4, 5, 6, 7, 11, 12 }[i] + ",\"subCharacterItems\":[" + string.Join(",", Enumerable.Repeat("null", 10)) + "]}"));
+
 	private void LogIn(bool loginBonus)
 	{
 		AnswerLogin(Master);
 		Answer("login/login", "{\"token\":\"t1\",\"userInfo\":{\"id\":1,\"selectedCharacterId\":2,\"tutorialStep\":1000,\"gold\":12000,\"cp\":50}," +
 			"\"characterInfo\":{\"id\":2,\"name\":\"Golfer\",\"gender\":1,\"level\":12,\"maxStamina\":30,\"stamina\":30," +
-			"\"staminaRestoredAt\":\"2026-12-10 09:00:00\",\"presentItemCount\":2}}");
+			"\"staminaRestoredAt\":\"2026-12-10 09:00:00\",\"presentItemCount\":2},\"characterEquipmentInfo\":{\"characterId\":2," + Equipment + "}}");
 		Answer("features/enabled", loginBonus ? "{\"features\":[{\"key\":\"LoginBonus\"}]}" : "{\"features\":[]}");
 		Answer("login_bonus/get", "{\"itemInfo\":{\"code\":9001,\"amount\":30},\"totalLoginDays\":3}");
 		// A new launch of the game: it has not shown today's login bonus nor the notice yet.
@@ -58,6 +61,9 @@ public class MainMenuTests : GameFixture
 		Assert.Equal("50", Label("Header UI(Clone)/cpLabel"));
 		Assert.Equal("30/30", Label("Header UI(Clone)/staminaLabel"));
 		Assert.Equal("2", Label("MainMenuHUD/presentItemCountLabel"));
+		// The character stands on the avatar stage with its balloon.
+		Assert.Equal("Golfer", Object.FindObjectsOfType<MainMenuAvatar>().Single().CharacterInfo.Name);
+		Assert.Single(Object.FindObjectsOfType<MainMenuBalloon>());
 		Assert.Equal(new[] { "/assets/Images/Banners/banner_cup", "/assets/Images/Banners/banner_gacha" },
 			Sent().Where(path => path.StartsWith("/assets/Images/Banners/")));
 	}
@@ -69,6 +75,12 @@ public class MainMenuTests : GameFixture
 
 		Host.Act("call:MainMenuHUD.LoadGacha");
 		Assert.Equal("Gacha", Application.loadedLevelName);
+
+		// A banner jumps to its scene and reports the tap.
+		Host.LoadScene("MainMenu");
+		Host.Act("click:bannerContentPrefab(Clone)");
+		Assert.Equal("Event", Application.loadedLevelName);
+		Assert.Contains("event/Banner/Event/banner_cup/0", GoogleAnalytics.Instance.Hits);
 
 		Host.LoadScene("MainMenu");
 		Host.Act("call:Header UI(Clone).OnClickSubMenuButton");

@@ -249,6 +249,20 @@ public class ShopHUD : UIBehaviour
 
 	private void OnRequestItemSell(InventoryItemCard card)
 	{
+		var webApiManager = WebAPIManager.GetInstance();
+		var webApi = webApiManager.WebAPI;
+		var apiInterface = webApi.Interface;
+		var task = apiInterface.SellCharacterItemAsync(webApiManager.UserInfo.SelectedCharacterId, card.ItemInfo.Id, 1)
+			.OnComplete(t =>
+		{
+			if (t.IsCompleted)
+			{
+				webApiManager.UserInfo.Gold += t.Result.Price;
+				this.UpdateInventoryItemList(() => RecreateCardList(Mode.Inventory));
+				this.header.OnUpdateGold();
+			}
+		});
+		webApi.StartTask(task, () => this.OnRequestItemSell(card));
 	}
 
 	private void OnRequestItemUse(InventoryItemCard card)

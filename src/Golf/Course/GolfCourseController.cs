@@ -37,6 +37,7 @@ public class GolfCourseController : MonoBehaviour
 	private GolfPlayer player;
 	private HoleRecord holeRecord;
 	private GolfCourseResultEffect resultEffect;
+	private HeightGridController heightGrid;
 
 	public GolfPlayer Player { get { return player; } }
 
@@ -51,7 +52,6 @@ public class GolfCourseController : MonoBehaviour
 	{
 		holeInfo = SharedObjectManager.Get<CharacterHoleInfo>();
 		holeData = holeInfo.GetHoleData();
-		holeInfo.InitWind();
 
 		GolfEngine.Initialize(holeData.master_course_code);
 		course = BuildHole();
@@ -71,12 +71,21 @@ public class GolfCourseController : MonoBehaviour
 		GolfEngine.SetEventListner(player.GolfBall);
 		GolfEngine.onShotFinished += OnShotFinished;
 
+		GameObject grid = Instantiate(Resources.Load("GolfCourseObjects/HeightGrid")) as GameObject;
+		heightGrid = grid.GetComponent<HeightGridController>();
+		heightGrid.Player = player;
+
 		GameObject effect = Instantiate(Resources.Load("GolfCourseObjects/GolfCourseResultEffect")) as GameObject;
 		effect.transform.parent = transform;
 		resultEffect = effect.GetComponent<GolfCourseResultEffect>();
 
-		PrepareShot();
 		SceneSelector.CloseNowLoading();
+		// 個人プレイはスタミナを使ってセッションを始めてから打つ
+		if (GameMode.IsSinglePlay) {
+			holeInfo.StartHole(PrepareShot);
+		} else {
+			PrepareShot();
+		}
 	}
 
 	void OnDestroy()
@@ -104,17 +113,21 @@ public class GolfCourseController : MonoBehaviour
 		AddGround(ground, "Green", new Vector3((cupSize + side) / 2f, 0f, length), new Vector3(side, 1f, cupSize));
 		Transform green = AddGround(ground, "Green", new Vector3(-(cupSize + side) / 2f, 0f, length), new Vector3(side, 1f, cupSize));
 		// コースの外は一段低い OB
-		AddGround(ground, "OutOfBound", new Vector3(0f, -0.1f, length / 2f), new Vector3(length * 2f, 1f, length * 3f));
+		AddGround(ground, "OutOfBound", new Vector3(0f, -0.5f, length / 2f), new Vector3(length * 2f, 1f, length * 3f));
 
 		var cup = new GameObject("Cup");
 		cup.layer = green.gameObject.layer;
 		cup.transform.parent = green;
 		cup.transform.localPosition = new Vector3(0f, -cupDepth / 2f, length);
 		cup.transform.localScale = new Vector3(cupSize, cupDepth, cupSize);
-		// カップの筒は中空のメッシュだが、箱しか無いのでトリガーにする（底は GolfCourse が付けるクッション）
+		// カップの筒は中空のメッシュだが、箱しか無いので筒はトリガーにして、底を別の箱にする
+		var cupMaterial = Resources.Load("PhysicMaterials/Cup", typeof(PhysicMaterial)) as PhysicMaterial;
 		var cupCollider = cup.AddComponent<MeshCollider>();
-		cupCollider.sharedMaterial = Resources.Load("PhysicMaterials/Cup", typeof(PhysicMaterial)) as PhysicMaterial;
+		cupCollider.sharedMaterial = cupMaterial;
 		cupCollider.isTrigger = true;
+		var bottom = cup.AddComponent<BoxCollider>();
+		bottom.sharedMaterial = cupMaterial;
+		bottom.center = new Vector3(0f, -1f, 0f);
 
 		return root.AddComponent<GolfCourse>();
 	}
@@ -184,6 +197,7 @@ public class GolfCourseController : MonoBehaviour
 			return;
 		}
 		spinArrowGuide.Setup(player);
+		heightGrid.OnCameraChanged(ball.IsOnGreen() ? CameraSelector.CameraMode.PlayerPutting : CameraSelector.CameraMode.PlayerAddress);
 		shotGauge.Reset(player);
 		skillMpInfo.UpdateInfo(player);
 	}
@@ -268,6 +282,7 @@ public class GolfCourseController : MonoBehaviour
 		}
 		GolfEngine.SetShotParam(status.Power, player.ShotCurveType, status.Position);
 		GolfEngine.Shoot(player);
+		heightGrid.OnCameraChanged(CameraSelector.CameraMode.BallChase);
 	}
 
 	void OnInvokeSkillButton()

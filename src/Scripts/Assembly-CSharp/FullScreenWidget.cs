@@ -11,5 +11,7 @@ public class FullScreenWidget : MonoBehaviour
 	protected virtual void Awake()
 	{
 		this.widget = base.GetComponent<UIWidget>();
+		this.widget.width = Screen.width;
+		this.widget.height = Screen.height;
 	}
 }

@@ -17,6 +17,9 @@ public static class ImageLoader
 
 	private static Dictionary<string, Texture> cache = new Dictionary<string, Texture>();
 
+	// 読み込み中のパスと、読み込めたら設定するテクスチャ
+	private static Dictionary<string, List<UITexture>> loading = new Dictionary<string, List<UITexture>>();
+
 	public static void LoadItemIcon(string iconPath, UITexture texture)
 	{
 		Load(ITEM_ICON_PATH + iconPath, texture);
@@ -69,11 +72,20 @@ public static class ImageLoader
 			texture.mainTexture = cached;
 			return;
 		}
+		List<UITexture> waiting;
+		if (loading.TryGetValue(path, out waiting)) {
+			waiting.Add(texture);
+			return;
+		}
+		loading[path] = new List<UITexture> { texture };
 		AssetLoader.LoadAsync(path, AssetKind.Images, delegate(LoadObject load) {
 			Texture main = Store(load);
-			if (main != null && texture != null) {
-				texture.mainTexture = main;
+			foreach (var target in loading[path]) {
+				if (main != null && target != null) {
+					target.mainTexture = main;
+				}
 			}
+			loading.Remove(path);
 		});
 	}
 

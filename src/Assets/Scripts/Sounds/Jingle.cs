@@ -30,9 +30,14 @@ namespace Sounds
 		/// <summary>鳴っているジングルを止める</summary>
 		public static void Stop()
 		{
-			LevelUpEquip.Stop();
-			EnchantStart.Stop();
-			EnchantFinish.Stop();
+			foreach (System.Reflection.FieldInfo field in typeof(Jingle).GetFields())
+			{
+				SoundLoader jingle = field.GetValue(null) as SoundLoader;
+				if (jingle != null)
+				{
+					jingle.Stop();
+				}
+			}
 		}
 	}
 }

@@ -323,7 +323,7 @@ public class HoleSelectHUD : Eagle.UI.UIBehaviour
     /// <param name="courseNum">読み込むコースナンバー.</param>
     private void LoadHoleSelectScene(int courseNum)
     {
-        if (!this.unlockedHoleIds.Contains(courseNum))
+        if (!CharacterHoleInfo.GetUnlockedCourseCodes().Contains(courseNum))
         {
             return;
         }

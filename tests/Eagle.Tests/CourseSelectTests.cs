@@ -1,0 +1,219 @@
+using System.Collections.Generic;
+using System.Linq;
+using Eagle;
+using Solleren.Eagle.Network;
+using UnityEngine;
+using Xunit;
+
+[Collection("engine")]
+public class CourseSelectTests : GameFixture
+{
+	private const string Master = "{\"$type\":\"MasterDataAsset\"," +
+		"\"courseDataList\":[{\"code\":1,\"name\":\"Seaside Links\"},{\"code\":2,\"name\":\"Forest Hills\"}]," +
+		"\"holeDataList\":[" +
+		"{\"code\":101,\"master_course_code\":1,\"hole_num\":1,\"category\":1,\"name\":\"Seaside 1\",\"par\":3,\"distance\":150.0,\"stamina_cost\":1}," +
+		"{\"code\":102,\"master_course_code\":1,\"hole_num\":2,\"category\":1,\"name\":\"Seaside 2\",\"par\":4,\"distance\":320.0,\"stamina_cost\":2}," +
+		"{\"code\":111,\"master_course_code\":1,\"hole_num\":1,\"category\":2,\"name\":\"Seaside 1 Hard\",\"par\":4,\"distance\":280.0,\"stamina_cost\":3}," +
+		"{\"code\":201,\"master_course_code\":2,\"hole_num\":1,\"category\":1,\"name\":\"Forest 1\",\"par\":4,\"distance\":350.0,\"stamina_cost\":2}]," +
+		"\"itemDataList\":[{\"code\":7001,\"name\":\"Stamina Drink\",\"resultType\":1,\"resultValue\":10}]," +
+		"\"levelDataList\":[{\"code\":12,\"level\":12,\"experience\":2000},{\"code\":13,\"level\":13,\"experience\":2500},{\"code\":14,\"level\":14,\"experience\":3000}]}";
+
+	private const string Character = "\"id\":2,\"name\":\"Golfer\",\"level\":12,\"experience\":1500,\"maxStorage\":100," +
+		"\"maxStamina\":30,\"staminaRestoredAt\":\"2099-01-01 00:00:00\",\"medalCount\":3";
+
+	private void AnswerLogin(int stamina, int tutorialStep, int lastCourse = 1)
+	{
+		AnswerLogin(Master);
+		Answer("login/login", "{\"token\":\"t1\",\"userInfo\":{\"id\":1,\"selectedCharacterId\":2,\"tutorialStep\":" + tutorialStep + "}," +
+			"\"characterInfo\":{" + Character + ",\"stamina\":" + stamina + "},\"lastEnabledCourse\":" + lastCourse + "}");
+		Answer("holes/unlocked", "{\"unlockedHoles\":[{\"characterId\":2,\"masterHoleCode\":101,\"strokeRecord\":2,\"playPointsRecord\":850}," +
+			"{\"characterId\":2,\"masterHoleCode\":102}]}");
+		Answer("holes/confirm", "{\"characterHoleInfo\":{\"characterId\":2,\"masterHoleCode\":101,\"strokeRecord\":2}}");
+		GameMode.Current = GameMode.Mode.SinglePlay;
+	}
+
+	private void LogIn(int stamina)
+	{
+		AnswerLogin(stamina, 700);
+		Host.LoadScene("Title");
+		// What the main menu holds when it opens the course select: the character's unlocked holes.
+		SharedObjectManager.Register(Hole.sharedKeyUnlockHoleList, new List<CharacterHoleInfo> { new CharacterHoleInfo(2, 101, 2, 850) });
+		Host.Server.ClearRequests();
+	}
+
+	private T Find<T>(string name) where T : Component
+	{
+		return Object.FindObjectsOfType<T>().First(c => c.name == name);
+	}
+
+	private string Label(string pathEnd)
+	{
+		return Host.Labels().First(label => label.Key.EndsWith(pathEnd)).Value;
+	}
+
+	[Fact]
+	public void TheCourseSelectShowsOpenAndLockedCoursesAndAnOpenOneLoadsItsHoles()
+	{
+		// A player still in the tutorial's first steps goes from the title to the course select with the unlocked holes.
+		AnswerLogin(20, 300);
+		Host.LoadScene("Title");
+		Host.Act("call:TitleController.OnGameStart");
+		Host.Act("call:noticeWebPanelPrefab(Clone).OnApprove");
+
+		Assert.Equal("CourseSelect", Application.loadedLevelName);
+		Assert.Contains(Host.Server.Requests, r => r.Path == "/holes/unlocked");
+		Assert.Equal("unlock_1_on", Find<CourseButton>("Course1").transform.Find("unlock").GetComponent<UISprite>().spriteName);
+		Assert.Equal("unlock_1_off", Find<CourseButton>("Course2").transform.Find("unlock").GetComponent<UISprite>().spriteName);
+
+		Host.Act("call:Course2.OnSelectCourse");
+		Assert.Equal("CourseSelect", Application.loadedLevelName);
+
+		Host.Act("call:Course1.OnSelectCourse");
+		Assert.Equal("HoleSelect", Application.loadedLevelName);
+		Assert.Equal("區域1", Label("areaNumberLabel"));
+		Assert.Equal("Seaside Links", Label("areaNameLabel"));
+	}
+
+	[Fact]
+	public void AHoleShowsItsMedalsAndDetailAndPlayConfirmsItAndOpensTheGolfCourse()
+	{
+		LogIn(20);
+		SharedObjectManager.Register(CourseButton.sharedKeySelectCourse, 1);
+		Host.LoadScene("HoleSelect");
+
+		var hole1 = Find<Hole>("Hole1").transform;
+		Assert.True(hole1.Find("Medals/Medal1").gameObject.activeSelf);
+		Assert.False(hole1.Find("Medals/Medal2").gameObject.activeSelf);
+		Assert.False(hole1.Find("HoleLockButton").gameObject.activeSelf);
+		var hole2Lock = Find<Hole>("Hole2").transform.Find("HoleLockButton");
+		Assert.True(hole2Lock.gameObject.activeSelf);
+		Assert.Equal(102, hole2Lock.GetComponent<HoleLockButton>().HoleId);
+
+		Host.Act("call:Hole1.OnClick");
+		Assert.Equal("Seaside 1", Label("holeName"));
+		Assert.Equal("3", Label("holePar"));
+		Assert.Equal("150", Label("holeDistance"));
+		Assert.Equal("-1", Label("bestScoreLabel"));
+		Assert.Equal("850", Label("bestPlayPointLabel"));
+
+		Host.Act("call:holeDetailDialog.OnPlayButton");
+		var confirm = Host.Server.Requests.Single(r => r.Path == "/holes/confirm");
+		Assert.Contains("\"masterHoleCode\":101", confirm.Json);
+		Assert.Equal("GolfCourse", Application.loadedLevelName);
+		Assert.Equal(101, SharedObjectManager.Get<CharacterHoleInfo>().MasterHoleCode);
+	}
+
+	[Fact]
+	public void TheNextAreaArrowOpensTheHolesOfTheNextUnlockedCourse()
+	{
+		AnswerLogin(20, 700, 2);
+		Host.LoadScene("Title");
+		SharedObjectManager.Register(Hole.sharedKeyUnlockHoleList, new List<CharacterHoleInfo> {
+			new CharacterHoleInfo(2, 101, 2, 850), new CharacterHoleInfo(2, 201, null, null) });
+		SharedObjectManager.Register(CourseButton.sharedKeySelectCourse, 1);
+		Host.LoadScene("HoleSelect");
+
+		Host.Act("call:HoleSelectHUD.LoadNextHoleSelectScene");
+		Assert.Equal("區域2", Label("areaNumberLabel"));
+		Assert.Equal("Forest Hills", Label("areaNameLabel"));
+	}
+
+	[Fact]
+	public void PlayWithTooLittleStaminaOpensTheRecoverStaminaDialogInstead()
+	{
+		LogIn(0);
+		Answer("inventory/list", "{\"items\":[]}");
+		SharedObjectManager.Register(CourseButton.sharedKeySelectCourse, 1);
+		Host.LoadScene("HoleSelect");
+
+		Host.Act("call:Hole1.OnClick");
+		Host.Act("call:holeDetailDialog.OnPlayButton");
+
+		Assert.DoesNotContain(Host.Server.Requests, r => r.Path == "/holes/confirm");
+		Assert.Equal("HoleSelect", Application.loadedLevelName);
+		Assert.Contains(Host.Labels(), label => label.Value == "RECOVER_STAMINA_NO_ITEM");
+	}
+
+	[Fact]
+	public void AStaminaItemIsOfferedAndUsingItRefreshesTheCharacter()
+	{
+		LogIn(0);
+		Answer("inventory/list", "{\"items\":[{\"id\":55,\"masterItemCode\":7001,\"amount\":2}]}");
+		Answer("inventory/use", "{\"characterInfo\":{" + Character + ",\"stamina\":10}}");
+		SharedObjectManager.Register(CourseButton.sharedKeySelectCourse, 1);
+		Host.LoadScene("HoleSelect");
+		Host.Act("call:Hole1.OnClick");
+		Host.Act("call:holeDetailDialog.OnPlayButton");
+		Assert.Contains(Host.Labels(), label => label.Value == "RECOVER_STAMINA_MESSAGE");
+
+		Host.Act("call:" + Object.FindObjectOfType<YesNoDialogPanel>().name + ".OnYesClick");
+		Assert.Contains("\"characterItemId\":55", Host.Server.Requests.Single(r => r.Path == "/inventory/use").Json);
+		Assert.Equal(10, WebAPIManager.GetInstance().CharacterInfo.Stamina);
+		Assert.DoesNotContain(Host.Server.Requests, r => r.Path == "/holes/confirm");
+	}
+
+	[Fact]
+	public void TheResultStepsThroughSummaryAndLevelUpToTheMenuWhoseButtonsConfirmTheHoleAgainOrTheNext()
+	{
+		LogIn(20);
+		var holeInfo = new CharacterHoleInfo(2, 101, 2, 850);
+		var holeData = holeInfo.GetHoleData();
+		var record = new HoleRecord(holeData);
+		for (int i = 0; i < 3; i++)
+		{
+			record.AddShotRecord(new ShotRecord());
+		}
+		SharedObjectManager.Register(holeInfo);
+		SharedObjectManager.Register(record);
+		var response = new FinishHoleResponse {
+			UnlockedHoleIds = new List<int?>(), RewardGold = 120, RewardGachaPoints = 15, MedalBonuses = new List<MedalBonus>(),
+			NextCharacterHoleInfo = new CharacterHoleInfo(2, 102, null, null),
+			CharacterInfo = new Solleren.Eagle.Network.CharacterInfo { Id = 2, Level = 13, Experience = 100, MaxStorage = 100, MedalCount = 3,
+				Stamina = 19, MaxStamina = 30, StaminaRestoredAt = "2026-12-10 09:00:00" },
+		};
+		SharedObjectManager.Register(response);
+		SceneSelector.LoadSinglePlayResult();
+		Engine.RunUntilIdle(600);
+
+		Host.Act("call:SinglePlayResult.OnTouchScreenToNext");
+		Assert.Equal("1", Label("holeNumLabel"));
+		Assert.Equal("3", Label("parNumLabel"));
+		Assert.Equal("(0)", Label("scoreLabel"));
+		Assert.Equal("120", Label("goldLabel"));
+		Assert.Equal("15", Label("gachaPointsLabel"));
+
+		Host.Act("call:SinglePlayResult.OnTouchScreenToNext");
+		Host.Act("wait:300");
+		Assert.Equal("13", Label("lvLabel"));
+
+		Assert.NotNull(GameObject.Find("touchToNextBannerUI"));
+		Host.Act("call:SinglePlayResult.OnTouchScreenToNext");
+		// The menu: no more steps, the caddie offers the next hole.
+		Assert.Null(GameObject.Find("touchToNextBannerUI"));
+		Assert.Equal("SINGLE_PLAY_RESULT_MESSAGE_NEXT_HOLE", Label("npcMessageLabel"));
+
+		Host.Act("call:CaddieDialogMenu.OnPressRetryButton");
+		Assert.Contains("\"masterHoleCode\":101", Host.Server.Requests.Last(r => r.Path == "/holes/confirm").Json);
+
+		Host.Server.ClearRequests();
+		SceneSelector.LoadSinglePlayResult();
+		Engine.RunUntilIdle(600);
+		Host.Act("call:CaddieDialogMenu.OnPressNextHoleButton");
+		Assert.Contains("\"masterHoleCode\":102", Host.Server.Requests.Single(r => r.Path == "/holes/confirm").Json);
+	}
+
+	[Fact]
+	public void TheHoleSetStartInfoShowsBestScorePlayPointsAndMedals()
+	{
+		LogIn(20);
+		// The golf course puts the start info's prefab up before the first shot.
+		var prefab = Resources.Load("UIs/HoleSetStartInfo/SinglePlayHoleSetStartInfo");
+		var ui = ((GameObject)Object.Instantiate(prefab)).GetComponent<SinglePlayHoleSetStartInfoUI>();
+		ui.SetHoleSetStartInfo(new CharacterHoleInfo(2, 102, 3, 1200));
+
+		Assert.Equal("1200", Label("bestPlayPointLabel"));
+		Assert.Equal("Score Birdie", ui.transform.Find("bestScoreSprite").GetComponent<UISprite>().spriteName);
+		Assert.True(ui.transform.Find("medal1/medalSprite").GetComponent<UISprite>().enabled);
+		Assert.False(ui.transform.Find("medal2/medalSprite").GetComponent<UISprite>().enabled);
+	}
+}

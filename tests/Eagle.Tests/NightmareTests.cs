@@ -1,0 +1,130 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[Collection("engine")]
+public class NightmareTests : GameFixture
+{
+	private const string Master = "{\"$type\":\"MasterDataAsset\"," +
+		"\"nightmareEventDataList\":[{\"code\":1,\"name\":\"Cup\",\"event_announce_at\":\"2026-01-01 00:00:00\",\"event_start_at\":\"2026-01-02 00:00:00\"," +
+		"\"event_end_at\":\"2099-01-01 00:00:00\",\"event_expire_at\":\"2099-02-01 00:00:00\"}]," +
+		"\"nightmareStageDataList\":[{\"code\":1,\"name\":\"Dark Links\",\"stroke_limit\":20},{\"code\":2,\"name\":\"Abyss\",\"stroke_limit\":30}]," +
+		"\"nightmareStageHoleDataList\":[{\"code\":101,\"master_nightmare_stage_code\":1,\"hole_number\":1,\"par\":4,\"distance\":380,\"hint_description\":\"Mind the bunker\",\"hole_map_path\":\"HoleMap/N1\"}," +
+		"{\"code\":102,\"master_nightmare_stage_code\":1,\"hole_number\":2,\"par\":3,\"distance\":160,\"hint_description\":\"Windy\",\"hole_map_path\":\"HoleMap/N2\"}]," +
+		"\"nightmareRewardDataList\":[{\"code\":1,\"stageCode\":1,\"strokeLower\":0,\"strokeUpper\":7,\"reward\":\"nm_driver\"}]," +
+		"\"rewardDataList\":[{\"code\":1,\"name\":\"nm_driver\",\"reward_type\":1,\"male_master_item_code\":5001,\"female_master_item_code\":5001,\"amount\":1}]," +
+		"\"itemDataList\":[{\"code\":5001,\"itemType\":1,\"name\":\"Eagle Driver\",\"cost\":8}]}";
+
+	public NightmareTests()
+	{
+		AnswerLogin(Master);
+		Answer("users/info", "{\"userInfo\":{\"id\":1,\"selectedCharacterId\":2,\"nightmareKey\":3}}");
+		// 4 strokes on hole 1, 3 on hole 2: "4,120;3,90;"
+		Answer("nightmare/get_stage_record", "{\"stageRecord\":{\"characterId\":2,\"masterNightmareStageCode\":1,\"strokeCount\":7,\"holeRecords\":\"NCwxMjA7Myw5MDs=\"}}");
+	}
+
+	private string Label(string pathEnd)
+	{
+		return Host.Labels().First(l => l.Key.EndsWith(pathEnd)).Value;
+	}
+
+	private string[] Sent()
+	{
+		return Host.Server.Requests.Select(r => r.Path).ToArray();
+	}
+
+	[Fact]
+	public void NightmareModeShowsTheEventsStagesAndTheKeyCount()
+	{
+		StartAt("Nightmare");
+
+		Assert.Equal("Nightmare", Application.loadedLevelName);
+		Assert.Equal("3", Label("NightmareHUD/nightmareKeyLabel"));
+		Assert.Contains("/users/info", Sent());
+		Assert.Equal(new[] { 1, 2 }, Object.FindObjectsOfType<NightmareStageButton>().Select(b => b.StageCode).OrderBy(c => c));
+	}
+
+	[Fact]
+	public void AStageShowsItsHolesWithParDistanceHintAndTheBestScores()
+	{
+		StartAt("Nightmare");
+		Host.Act("click:Stage1Button");
+
+		Assert.Equal("4", Label("Hole 01/parLabel"));
+		Assert.Equal("3", Label("Hole 02/parLabel"));
+		Assert.Equal("7", Label("parTotalLabel"));
+		Assert.Equal("7", Label("bestScorePrefab(Clone)/bestStrokeLabel"));
+
+		Host.Act("call:bestScorePrefab(Clone).OnHoleDetailButton");
+
+		Assert.Equal("380", Label("holeDetailDialog/holeDistanceLabel"));
+		Assert.Equal("Mind the bunker", Label("holeDetailDialog/holeHintLabel"));
+		Assert.Equal("120", Label("holeDetailDialog/bestPlayPointLabel"));
+	}
+
+	[Fact]
+	public void TheRewardDialogListsTheStagesRewards()
+	{
+		Answer("nightmare/get_reward_logs", "{\"rewardCodes\":[1]}");
+		StartAt("Nightmare");
+		Host.Act("click:Stage1Button");
+		Host.Server.ClearRequests();
+
+		Host.Act("call:Stage1HoleSet.OnRewardDialogButton");
+
+		Assert.Equal(new[] { "/nightmare/get_reward_logs" }, Sent().Where(p => p.StartsWith("/nightmare")));
+		Assert.Equal("7", Label("rewardTitleFirstPrefab(Clone)/scoreUpperLabel"));
+		Assert.Equal("Eagle Driver", Label("rewardEquipmentCardPrefab(Clone)/nameLabel"));
+	}
+
+	[Fact]
+	public void WithAKeyTheConfirmedStartPostsStartNightmareStageAndOpensTheCourse()
+	{
+		Answer("nightmare/start", "{\"allowed\":true,\"sessionKey\":\"s1\"}");
+		StartAt("Nightmare");
+		Host.Act("click:Stage1Button");
+		Host.Act("call:holeSetRoot.OnStartButton");
+		Host.Act("call:Yes No Dialog UI(Clone).OnYesClick");
+
+		Assert.Contains(Host.Server.Requests, r => r.Path == "/nightmare/start" && r.Json.Contains("\"nightmareStageCode\":1"));
+		Assert.Equal("GolfCourse", Application.loadedLevelName);
+		Assert.True(Eagle.GameMode.IsNightmare);
+	}
+
+	[Fact]
+	public void WithoutAKeyTheStartIsRefused()
+	{
+		Answer("users/info", "{\"userInfo\":{\"id\":1,\"selectedCharacterId\":2,\"nightmareKey\":0}}");
+		StartAt("Nightmare");
+		Host.Act("click:Stage1Button");
+		Host.Act("call:holeSetRoot.OnStartButton");
+
+		Assert.Equal("NIGHTMARE_NOT_ENOUGH_KEY_TITLE", Label("Yes No Dialog UI(Clone)/title"));
+		Host.Act("call:Yes No Dialog UI(Clone).OnYesClick");
+		Assert.DoesNotContain("/nightmare/start", Sent());
+		Assert.Equal("Nightmare", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void TheRankingListsTheEntriesAndShowsTheChosenPlayer()
+	{
+		Answer("nightmare/list_stage_ranking", "{\"rankings\":[" +
+			"{\"characterId\":7,\"strokeCount\":6,\"updatedAt\":\"2026-12-01 10:00:00\",\"characterName\":\"Ace\",\"characterGender\":1,\"characterLevel\":40,\"characterPower\":60}," +
+			"{\"characterId\":2,\"strokeCount\":7,\"updatedAt\":\"2026-12-02 10:00:00\",\"characterName\":\"Golfer\",\"characterGender\":1,\"characterLevel\":12,\"characterPower\":20}]," +
+			"\"myRank\":2,\"maxRank\":2}");
+		StartAt("Nightmare");
+
+		Host.Act("click:Stage1Button/rankingPopupButton");
+
+		Assert.Contains(Host.Server.Requests, r => r.Path == "/nightmare/list_stage_ranking" && r.Json.Contains("\"startingRank\":1"));
+		Assert.Equal("1", Label("normalRankingCardPrefab(Clone)/rankLabel"));
+		Assert.Equal("2", Label("myRankingCardPrefab(Clone)/rankLabel"));
+		Assert.Equal("Ace", Label("rankingWindowPrefab(Clone)/playerNameLabel"));
+
+		Host.Act("click:myRankingCardPrefab(Clone)");
+
+		Assert.Equal("Golfer", Label("rankingWindowPrefab(Clone)/playerNameLabel"));
+		Assert.Equal("12", Label("rankingWindowPrefab(Clone)/playerLevelLabel"));
+		Assert.Equal("20", Label("rankingWindowPrefab(Clone)/powerParamLabel"));
+	}
+}

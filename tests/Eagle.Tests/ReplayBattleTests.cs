@@ -1,0 +1,158 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[Collection("engine")]
+public class ReplayBattleTests : GameFixture
+{
+	private const string Master = "{\"$type\":\"MasterDataAsset\"," +
+		"\"playerRankDataList\":[{\"code\":1,\"name\":\"Rank C\",\"win_point\":30}]," +
+		"\"holeDataList\":[{\"code\":101,\"master_course_code\":1,\"hole_num\":1,\"category\":1,\"par\":3}]," +
+		"\"holeSetDataList\":[{\"code\":1,\"set_name\":\"Seaside Duo\",\"rank_min\":0,\"rank_max\":10,\"stamina_cost\":5,\"master_hole_code\":[101]}," +
+		"{\"code\":2,\"set_name\":\"Seaside Trio\",\"rank_min\":0,\"rank_max\":10,\"stamina_cost\":8,\"master_hole_code\":[101]}," +
+		"{\"code\":3,\"set_name\":\"Forest\",\"rank_min\":0,\"rank_max\":10,\"stamina_cost\":4,\"master_hole_code\":[101]}]," +
+		"\"replayBattleHoleSetDataList\":[{\"code\":1,\"rating_from\":0,\"rating_to\":5000,\"master_hole_set_code\":1}]}";
+
+	private const string Opponent = "{\"replayBattleInfo\":{\"id\":55,\"parentBattleId\":56,\"masterHoleSetCode\":1,\"characterId\":7,\"characterGender\":1," +
+		"\"characterName\":\"Rival\",\"characterComment\":\"Bring it on!\",\"characterLevel\":40,\"characterRank\":1,\"characterGuildName\":\"Owls\"," +
+		"\"characterPower\":60,\"characterControl\":40}}";
+
+	// No item on any attach point (head 1 ... accessory 7, hair 11, face 12).
+	private static readonly string Equipment = "{" + string.Join(",", new[] { "head:1", "upperBody:2", "lowerBody:3", "hands:4", "feet:5",
+		"club:6", "accessory:7", "hair:11", "face:12" }.Select(p => "\"" + p.Split(':')[0] + "\":{\"attachPoint\":" + p.Split(':')[1] +
+		",\"subCharacterItems\":[null,null,null,null,null,null,null,null,null,null]}")) + "}";
+
+	public ReplayBattleTests()
+	{
+		AnswerLogin(Master);
+		Answer("login/login", "{\"token\":\"t1\",\"userInfo\":{\"id\":1,\"selectedCharacterId\":2,\"tutorialStep\":700}," +
+			"\"characterInfo\":{\"id\":2,\"name\":\"Golfer\",\"gender\":1,\"level\":12,\"rank\":1,\"stamina\":30,\"maxStamina\":30,\"staminaRestoredAt\":\"2026-12-10 09:00:00\"," +
+			"\"replayBattleComment\":\"Hi\"},\"characterEquipmentInfo\":" + Equipment + "}");
+		Answer("replaybattle/get", Opponent);
+	}
+
+	private string Label(string pathEnd)
+	{
+		return Host.Labels().First(l => l.Key.EndsWith(pathEnd)).Value;
+	}
+
+	private string[] Sent()
+	{
+		return Host.Server.Requests.Select(r => r.Path).ToArray();
+	}
+
+	[Fact]
+	public void ChoosingAHoleSetPostsCreateReplayBattleAndOpensTheMatching()
+	{
+		Answer("replaybattle/create", "{\"replayBattleId\":77,\"parentBattleId\":55}");
+		StartAt("ReplayHoleSetSelect");
+
+		Assert.Equal(new[] { "Forest", "Seaside Duo", "Seaside Trio" }, Host.Labels().Where(l => l.Key.EndsWith("holeSetButtonPrefab(Clone)/info"))
+			.Select(l => l.Value).OrderBy(v => v));
+		Assert.Contains(Host.Labels(), l => l.Key.EndsWith("staminaLabel") && l.Value == "5");
+		Assert.Equal("Rank C", Object.FindObjectOfType<ReplayHoleSetSelectHUD>().transform.Find("classIconSprite").GetComponent<UISprite>().spriteName);
+
+		Host.Act("click:holeSetButtonPrefab(Clone)");
+
+		Assert.Contains(Host.Server.Requests, r => r.Path == "/replaybattle/create" && r.Json.Contains("\"masterHoleSetCode\":"));
+		Assert.Equal("ReplayBattleMatching", Application.loadedLevelName);
+		Assert.Equal(77, Eagle.SharedObjectManager.Get<Solleren.Eagle.Network.CharacterHoleInfo>().ReplayBattleId);
+	}
+
+	[Fact]
+	public void TheMatchingShowsTheOpponentChangesHimAndStartsTheBattle()
+	{
+		Answer("replaybattle/create", "{\"replayBattleId\":77,\"parentBattleId\":55}");
+		Answer("replaybattle/create_encount", "{\"replayBattleInfo\":{\"id\":78},\"opponentBattleInfo\":{\"id\":57,\"masterHoleSetCode\":1," +
+			"\"characterName\":\"Heron\",\"characterGender\":2,\"characterLevel\":33,\"characterRank\":1,\"characterComment\":\"Mine\"}}");
+		Answer("replaybattle/starthole", "{\"holePlayRecordInfo\":{\"characterId\":7,\"cupPosition\":1,\"windDirection\":90.0,\"windForce\":2.5}}");
+		StartAt("ReplayHoleSetSelect");
+		Host.Act("click:holeSetButtonPrefab(Clone)");
+
+		Assert.Contains(Host.Server.Requests, r => r.Path == "/replaybattle/get" && r.Json.Contains("\"replayBattleId\":55"));
+		Assert.Equal("Rival", Label("enemyRoot/Base Status/Name Label"));
+		Assert.Equal("40", Label("enemyRoot/Base Status/Lv Label"));
+		Assert.Equal("100", Label("enemyRoot/Base Status/Total Param Label"));
+		Assert.Equal("Owls", Label("enemyRoot/Guild/Name Label"));
+		Assert.Equal("Bring it on!", Label("ReplayBattleMatchingHUD/enemyComment"));
+
+		Host.Act("call:ReplayBattleMatchingHUD.OnChangeEnemyButton");
+
+		Assert.Contains("/replaybattle/create_encount", Sent());
+		Assert.Equal("Heron", Label("enemyRoot/Base Status/Name Label"));
+
+		Host.Act("call:ReplayBattleMatchingHUD.OnStartButton");
+
+		Assert.Contains(Host.Server.Requests, r => r.Path == "/replaybattle/starthole" && r.Json.Contains("\"replayBattleId\":78"));
+		Assert.Equal("GolfCourse", Application.loadedLevelName);
+		Assert.True(Eagle.GameMode.IsReplayBattle);
+	}
+
+	[Fact]
+	public void SeasonTwoListsTheRankingShowsAProfileAndBattles()
+	{
+		Answer("replaybattle/secondseason/list", "{\"rankings\":[{\"characterId\":7,\"name\":\"Rival\",\"displayRank\":\"1\",\"rating\":1800}," +
+			"{\"characterId\":2,\"name\":\"Golfer\",\"displayRank\":\"2\",\"rating\":1200}],\"myTodayRank\":\"2\",\"maxPage\":1,\"currentPage\":1}");
+		Answer("characters/get", "{\"characterInfo\":{\"id\":7,\"name\":\"Rival\",\"gender\":1,\"level\":40}}");
+		Answer("equipment/list", "{\"characterEquipmentInfo\":{}}");
+		Answer("replaybattle/secondseason/matching", "{\"replayBattleId\":79,\"parentBattleId\":55,\"masterHoleSetCode\":1}");
+		StartAt("ReplayBattleSeason2");
+
+		Assert.Contains(Host.Server.Requests, r => r.Path == "/replaybattle/secondseason/list" && r.Json.Contains("\"startingRank\":1"));
+		Assert.Equal("1800", Label("normalRankingCardPrefab(Clone)/scoreLabel"));
+		Assert.Equal("2", Label("myRankingCardPrefab(Clone)/rankLabel"));
+		Assert.Contains(Host.Server.Requests, r => r.Path == "/characters/get" && r.Json.Contains("\"characterId\":7"));
+		Assert.Contains("/equipment/list", Sent());
+		Assert.Equal("Rival", Label("ReplayBattleMatchingSeason2HUD/playerNameLabel"));
+		Assert.Equal("40", Label("ReplayBattleMatchingSeason2HUD/playerLevelLabel"));
+
+		Host.Act("call:infoPanel.OnBtBattleClick");
+
+		Assert.Contains("/replaybattle/secondseason/matching", Sent());
+		Assert.Equal("ReplayBattleMatching", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void AChallengerShowsTheDialogAndReceivingStartsTheEncounterBattle()
+	{
+		StartAt("MainMenu");
+		// What CheckEncount keeps when it finds a challenger.
+		PlayerPrefsManager.SetInt(PlayerPrefsManager.CharacterKey.ChallengerEncountReserve, 78);
+		PlayerPrefsManager.SetString(PlayerPrefsManager.CharacterKey.ChallengerEncountOpponentName, "Rival");
+		Host.Server.ClearRequests();
+
+		ChallengerEncount.Instance.ShowEncountDialog();
+		Engine.RunUntilIdle(600);
+
+		Assert.Contains(Host.Server.Requests, r => r.Path == "/replaybattle/get" && r.Json.Contains("\"replayBattleId\":78"));
+		Assert.Contains(Host.Server.Requests, r => r.Path == "/replaybattle/get" && r.Json.Contains("\"replayBattleId\":56"));
+		Assert.Equal("Rival", Label("dialog/challengerLabel"));
+		Assert.Equal("Seaside Duo", Label("dialog/holeSetLabel"));
+		Assert.Equal("5", Label("dialog/staminaLabel"));
+
+		Host.Act("call:dialog.OnReceiveButton");
+
+		Assert.Equal("ReplayBattleMatching", Application.loadedLevelName);
+		Assert.True(Eagle.EventMode.IsEncountBattle);
+		Assert.Equal(78, Eagle.SharedObjectManager.Get<Solleren.Eagle.Network.CharacterHoleInfo>().ReplayBattleId);
+		Assert.False(ChallengerEncount.Instance.IsReserve());
+	}
+
+	[Fact]
+	public void ReservingAChallengerKeepsItForLater()
+	{
+		StartAt("MainMenu");
+		// What CheckEncount keeps when it finds a challenger.
+		PlayerPrefsManager.SetInt(PlayerPrefsManager.CharacterKey.ChallengerEncountReserve, 78);
+		PlayerPrefsManager.SetString(PlayerPrefsManager.CharacterKey.ChallengerEncountOpponentName, "Rival");
+		ChallengerEncount.Instance.ShowEncountDialog();
+		Engine.RunUntilIdle(600);
+
+		// The first time, the dialog explains the reservation; pressing again reserves.
+		Host.Act("call:dialog.OnReserveButton");
+		Host.Act("call:dialog.OnReserveButton");
+
+		Assert.True(ChallengerEncount.Instance.IsReserve());
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+	}
+}
