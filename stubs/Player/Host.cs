@@ -41,6 +41,7 @@ namespace Player
 			{ "ReplayBattleSeason2", new[] { "ReplayBattleMatchingSeason2HUD" } },
 			{ "Option", new[] { "CacheClearButton", "DataClearButton", "ShowAchievementsButton", "WelsazaMenu", "WelsazaLogin" } },
 			{ "Activation", new[] { "ActivationController", "GoogleActivate", "FacebookLoginActivationButton" } },
+			{ "CodeInput", new[] { "CodeInputHUD" } },
 			{ "Composition", new[] { "Composition2HUD", "Composition2ItemLoader" } },
 			{ "Ranking", new[] { "RankingHUD" } },
 			{ "RankingDetails", new string[0] },
@@ -51,8 +52,8 @@ namespace Player
 		// a list field of the parent's components that holds such components (as BoxGachaDetail's rarityList) lists it, and a field
 		// of the prefab that its filling gave a child of its own takes the component of that type above, as the scene's reference.
 		public static readonly Dictionary<string, string[]> SceneContent = new Dictionary<string, string[]> {
-			{ "Gacha", new[] { "GachaHUD/gachaPanel<Scenes/Gacha/NormalGacha@35,0", "GachaHUD/gachaPanel<Scenes/Gacha/RareGacha@235,0",
-				"GachaHUD/gachaPanel<Scenes/Gacha/BoxGacha@435,0", "BoxGacha<Scenes/Gacha/BoxRarity5", "BoxGacha<Scenes/Gacha/BoxRarity3",
+			{ "Gacha", new[] { "GachaHUD/gachaPanel<Scenes/Gacha/GachaGrid", "GachaHUD/gachaPanel/GachaGrid<Scenes/Gacha/NormalGacha@35,0",
+				"GachaHUD/gachaPanel/GachaGrid<Scenes/Gacha/RareGacha@235,0", "GachaHUD/gachaPanel/GachaGrid<Scenes/Gacha/BoxGacha@435,0", "BoxGacha<Scenes/Gacha/BoxRarity5", "BoxGacha<Scenes/Gacha/BoxRarity3",
 				"BoxGacha/boxGachaDetail<Scenes/Gacha/BoxSeries5", "BoxGacha/boxGachaDetail<Scenes/Gacha/BoxSeries3",
 				"BoxGacha/boxGachaDetail<Scenes/Gacha/BoxGachaResetButton" } },
 			{ "CourseSelect", new[] { "CourseSelectHUD<Scenes/CourseSelect/Course1", "CourseSelectHUD/Course1<Scenes/CourseSelect/HoleLockButton",
@@ -64,10 +65,11 @@ namespace Player
 			{ "Ranking", new[] { "RankingHUD/camera2D<Scenes/Ranking/RankingTop" } },
 			{ "RankingDetails", new[] { "<Scenes/RankingDetails/RankingDetailsHUD" } },
 			{ "Guild", new[] { "TeamHUD/teamMainPanel/teamInfoPanel<Scenes/Guild/TeamInformationPanel" } },
-			{ "Trial", new[] { "TrialHUD/mapDraggablePanel<Scenes/Trial/Stage1", "TrialHUD/mapDraggablePanel<Scenes/Trial/Stage2",
-				"TrialHUD/mapDraggablePanel<Scenes/Trial/Stage3" } },
-			{ "TrialEvent", new[] { "<Scenes/TrialEvent/TrialHUD", "TrialHUD/mapDraggablePanel<Scenes/Trial/Stage1",
-				"TrialHUD/mapDraggablePanel<Scenes/Trial/Stage2", "TrialHUD/mapDraggablePanel<Scenes/Trial/Stage3" } },
+			{ "Trial", new[] { "TrialHUD/mapDraggablePanel<Scenes/Trial/Stage1>TrialHUD", "TrialHUD/mapDraggablePanel<Scenes/Trial/Stage2>TrialHUD",
+				"TrialHUD/mapDraggablePanel<Scenes/Trial/Stage3>TrialHUD", "TrialHUD/holeDetailDialog<Scenes/Trial/RankingLabel1",
+				"TrialHUD/holeDetailDialog<Scenes/Trial/RankingLabel2" } },
+			{ "TrialEvent", new[] { "<Scenes/TrialEvent/TrialHUD", "TrialHUD/mapDraggablePanel<Scenes/Trial/Stage1>TrialHUD",
+				"TrialHUD/mapDraggablePanel<Scenes/Trial/Stage2>TrialHUD", "TrialHUD/mapDraggablePanel<Scenes/Trial/Stage3>TrialHUD" } },
 			{ "Title", new[] { "TitleController/versionLabel<Scenes/Title/VersionLabel" } },
 			{ "MainMenu", new[] { "^<Scenes/MainMenu/MainMenuController", "^MainMenuController/avatarList/avatarLocatorRoot<Scenes/MainMenu/Avatar Locator 1",
 				"^MainMenuController/avatarList/avatarLocatorRoot<Scenes/MainMenu/Avatar Locator 2" } },
@@ -260,8 +262,10 @@ namespace Player
 						.Where(entry => entry.StartsWith("^") == Early))
 					{
 						string[] part = entry.TrimStart('^').Split('<');
+						// RESOURCE>OWNER_PATH: the lists of the object at OWNER_PATH take it, not the parent's (as TrialHUD's stages in its scroll view).
+						string[] listedBy = part[1].Split('>');
 						// RESOURCE@X,Y: placed at that local position, as the scene's layout held it.
-						string[] at = part[1].Split('@');
+						string[] at = listedBy[0].Split('@');
 						var prefab = (GameObject)Resources.Load(at[0]);
 						var go = (GameObject)UnityEngine.Object.Instantiate(prefab);
 						go.name = prefab.name;
@@ -284,22 +288,17 @@ namespace Player
 								}
 							}
 						}
-						// The nearest parent (or one above it) with such a list, as the stages placed in TrialHUD's scroll view.
-						bool listed = false;
-						for (var up = go.transform.parent; up != null && !listed; up = up.parent)
+						var listOwner = listedBy.Length > 1 ? GameObject.Find(listedBy[1]).transform : go.transform.parent;
+						foreach (var owner in listOwner == null ? new MonoBehaviour[0] : listOwner.GetComponents<MonoBehaviour>())
 						{
-							foreach (var owner in up.GetComponents<MonoBehaviour>())
+							foreach (var field in owner.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 							{
-								foreach (var field in owner.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+								var list = field.GetValue(owner) as System.Collections.IList;
+								var held = list != null && field.FieldType.IsGenericType ? go.GetComponents<Component>()
+									.FirstOrDefault(c => field.FieldType.GetGenericArguments()[0] == c.GetType()) : null;
+								if (held != null)
 								{
-									var list = field.GetValue(owner) as System.Collections.IList;
-									var held = list != null && field.FieldType.IsGenericType ? go.GetComponents<Component>()
-										.FirstOrDefault(c => field.FieldType.GetGenericArguments()[0] == c.GetType()) : null;
-									if (held != null)
-									{
-										list.Add(held);
-										listed = true;
-									}
+									list.Add(held);
 								}
 							}
 						}

@@ -9,11 +9,11 @@ using Xunit;
 public class LockerTests : GameFixture
 {
 	private const string Items = "\"itemDataList\":[" +
-		"{\"code\":5101,\"itemType\":1,\"name\":\"Pro Cap\",\"cost\":4,\"rarity\":3,\"attachPoint\":1,\"powerBase\":5,\"controlBase\":10,\"gold\":20001005}," +
+		"{\"code\":5101,\"itemType\":1,\"name\":\"Pro Cap\",\"cost\":4,\"rarity\":3,\"attachPoint\":1,\"skillBase\":8,\"powerBase\":5,\"controlBase\":10,\"gold\":20001005}," +
 		"{\"code\":5102,\"itemType\":1,\"name\":\"Iron Helmet\",\"cost\":60,\"rarity\":4,\"attachPoint\":1,\"powerBase\":30,\"gold\":40002002}," +
 		"{\"code\":5103,\"itemType\":1,\"name\":\"Polo Shirt\",\"cost\":3,\"rarity\":2,\"attachPoint\":2,\"controlBase\":6,\"gold\":10000501}," +
 		"{\"code\":5104,\"itemType\":1,\"name\":\"Sun Visor\",\"cost\":2,\"rarity\":2,\"attachPoint\":1,\"gender\":2,\"spinBase\":4,\"gold\":10000501}]";
-	private const string Cap = "{\"id\":101,\"masterItemCode\":5101,\"amount\":1,\"level\":3,\"experience\":20,\"power\":5,\"control\":10}";
+	private const string Cap = "{\"id\":101,\"masterItemCode\":5101,\"amount\":1,\"level\":3,\"experience\":20,\"skill\":8,\"power\":5,\"control\":10}";
 	private const string Helmet = "{\"id\":102,\"masterItemCode\":5102,\"amount\":1,\"level\":1,\"power\":30}";
 	private const string Shirt = "{\"id\":103,\"masterItemCode\":5103,\"amount\":1,\"level\":1,\"control\":6}";
 	private const string Visor = "{\"id\":104,\"masterItemCode\":5104,\"amount\":1,\"level\":1,\"spin\":4}";
@@ -69,6 +69,7 @@ public class LockerTests : GameFixture
 		Assert.Equal("3/20", Label("statusRoot/equipCostLabel"));
 		Assert.Equal("3", Label("mainMenuPanel/topsParts/costLabel"));
 
+		Assert.Equal("6", Label("barTypeRoot/control/stTotalLabel"));
 		ChooseSlot("NewLockerHUD", "HEAD");
 		Assert.Contains(Host.Server.Requests, r => r.Path == "/inventory/equipment");
 		Assert.Equal(new[] { 101, 102 }, Cards().Select(c => c.ItemInfo.Id).OrderBy(id => id));
@@ -80,6 +81,10 @@ public class LockerTests : GameFixture
 
 		Click(Host.Find("NewLockerHUD"), "OnClickSelectableItemCard", Cards().First(c => c.ItemInfo.Id == 102).ItemInfo);
 		Assert.Equal("Not enough equipment points", Label("costOverPanel/messageLabel"));
+
+		Click(Host.Find("NewLockerHUD"), "OnClickCloseSelectableItemList");
+		Host.Act("wait:120");
+		File.WriteAllText("/tmp/shops_status.txt", Host.Describe());
 
 		Host.Server.ClearRequests();
 		Host.Act("scene:MainMenu");
@@ -180,5 +185,6 @@ public class LockerTests : GameFixture
 		Assert.Equal("Lv3", Label("Item Detail Dialog(Clone)/itemLevelLabel"));
 		Assert.Equal("4", Label("Item Detail Dialog(Clone)/itemCostLabel"));
 		Assert.Equal("100", Label("Item Detail Dialog(Clone)/remainExperienceLabel"));
+		Assert.Equal("8", Label("Item Detail Dialog(Clone)/param1Label"));
 	}
 }

@@ -3,8 +3,16 @@ using UnityEngine;
 using Xunit;
 
 [Collection("engine")]
-public class NightmareTests : GameFixture
+public class NightmareTests : GameFixture, System.IDisposable
 {
+	// The modes are the game's statics: the next test starts from a single play again.
+	void System.IDisposable.Dispose()
+	{
+		Eagle.GameMode.Current = Eagle.GameMode.Mode.SinglePlay;
+		Eagle.EventMode.Current = Eagle.EventMode.Mode.Normal;
+		Dispose();
+	}
+
 	private const string Master = "{\"$type\":\"MasterDataAsset\"," +
 		"\"nightmareEventDataList\":[{\"code\":1,\"name\":\"Cup\",\"event_announce_at\":\"2026-01-01 00:00:00\",\"event_start_at\":\"2026-01-02 00:00:00\"," +
 		"\"event_end_at\":\"2099-01-01 00:00:00\",\"event_expire_at\":\"2099-02-01 00:00:00\"}]," +
@@ -126,5 +134,52 @@ public class NightmareTests : GameFixture
 		Assert.Equal("Golfer", Label("rankingWindowPrefab(Clone)/playerNameLabel"));
 		Assert.Equal("12", Label("rankingWindowPrefab(Clone)/playerLevelLabel"));
 		Assert.Equal("20", Label("rankingWindowPrefab(Clone)/powerParamLabel"));
+	}
+
+	[Fact]
+	public void AfterTheHolesTheResultShowsTheScoresTheFinishAndTheRewardsThenGoesBackToNightmare()
+	{
+		Answer("nightmare/start", "{\"allowed\":true,\"sessionKey\":\"s1\"}");
+		Answer("nightmare/finish", "{\"userInfo\":{\"id\":1,\"selectedCharacterId\":2,\"nightmareKey\":2},\"initialReward\":true,\"bestStrokeCount\":6}");
+		StartAt("Nightmare");
+		Host.Act("click:Stage1Button");
+		Host.Act("call:holeSetRoot.OnStartButton");
+		Host.Act("call:Yes No Dialog UI(Clone).OnYesClick");
+
+		// The course played both holes: 4 strokes and 2 strokes into the cup.
+		var holeInfo = Eagle.SharedObjectManager.Get<Solleren.Eagle.Network.CharacterHoleInfo>();
+		var result = holeInfo.NightmareStageResultData;
+		foreach (var hole in result.holeRecords.Zip(new[] { 4, 2 }, (record, strokes) => new { record, strokes }))
+		{
+			for (int i = 1; i <= hole.strokes; i++)
+			{
+				hole.record.AddShotRecord(new ShotRecord { GroundType = i == hole.strokes ? GroundType.Cup : GroundType.Fairway });
+			}
+		}
+		result.isStageFinished = true;
+		holeInfo.FinishNightmareStage(null);
+		Engine.RunUntilIdle(600);
+		Assert.Contains(Host.Server.Requests, r => r.Path == "/nightmare/finish" && r.Json.Contains("\"strokeCount\":6"));
+
+		Engine.Scenes["NightmareResult"] = new[] { typeof(NightmareResultHUD) };
+		Host.LoadScene("NightmareResult");
+		Object.FindObjectOfType<NightmareResultHUD>().Show();
+		Engine.RunUntilIdle(600);
+
+		Assert.Equal("4", Label("Hole 01/strokeLabel"));
+		Assert.Equal("2", Label("Hole 02/strokeLabel"));
+		Assert.Equal("6", Label("scoreTotalPrefab(Clone)/scoreTotalLabel"));
+		Assert.Equal("6", Label("bestScorePrefab(Clone)/bestStrokeLabel"));
+
+		Host.Act("call:resultUI.OnTouchScreen");
+		Assert.Equal("2", Label("holeSetFinishRoot/holeSetLabel"));
+
+		Host.Act("call:resultUI.OnTouchScreen");
+		Assert.Equal("Eagle Driver", Label("resultRewardItemPrefab(Clone)/rewardItemNameLabel"));
+
+		Host.Act("call:resultUI.OnTouchScreen");
+		Host.Act("call:resultUI.OnFinishButton");
+		Host.Act("wait:1");
+		Assert.Equal("Nightmare", Application.loadedLevelName);
 	}
 }

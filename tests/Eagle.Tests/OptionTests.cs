@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using UnityEngine;
+using Object = UnityEngine.Object;
 using Xunit;
 
 [Collection("engine")]
@@ -219,5 +220,42 @@ public class OptionTests : GameFixture
 		Assert.True(action.Finished);
 		var flags = (System.Collections.Generic.List<Solleren.Eagle.Network.UserFlagInfo>)Eagle.SharedObjectManager.Get("UserFlags");
 		Assert.Equal("1", flags.Single(f => f.Key == "seen").Value);
+	}
+
+	[Fact]
+	public void TheDebugToolsSwitchTheApiEndpointAndShowFpsAndRam()
+	{
+		StartAt("MainMenu");
+		var selector = ((GameObject)Object.Instantiate(Resources.Load("Debug/DebugAPISelector"))).GetComponent<DebugAPISelector>();
+		selector.manager = WebAPIManager.GetInstance();
+		Engine.Scenes["DebugTools"] = new[] { typeof(FPSDisplay), typeof(RAMDisplay) };
+		Object.DontDestroyOnLoad(selector.gameObject);
+		Host.LoadScene("DebugTools");
+		Host.Act("wait:40");
+
+		var popup = selector.transform.Find("apiEndpointsPopup").GetComponent<UIPopupList>();
+		Assert.Equal(new[] { "local", "staging" }, popup.items);
+		popup.value = "staging";
+		selector.OnAPIEndpointChanged();
+		Assert.Equal("http://127.0.0.1:8081/v1", WebAPIManager.GetInstance().WebAPI.Interface.BaseUrl);
+
+		Assert.Equal("FPS : 60.00", Label("FPSDisplay/FPSLabel"));
+		Assert.Matches(@"^RAM : \d+\.\d\d MB$", Label("RAMDisplay/RAMLabel"));
+	}
+
+	[Fact]
+	public void TheTitlesGoogleLoginPostsSnsLoginAndReturnsToTheTitle()
+	{
+		Answer("sns/login", "{\"status\":\"1\"}");
+		Host.LoadScene("Title");
+		var button = ((GameObject)Object.Instantiate(Resources.Load("UIs/Title/GoogleLoginButton"))).GetComponent<GoogleLoginButton>();
+		Host.Server.ClearRequests();
+
+		Host.Act("click:" + button.name);
+
+		Assert.Contains(Host.Server.Requests, r => r.Path == "/sns/login" && r.Json.Contains("g-user"));
+		Assert.Equal("GOOGLE_LOGIN_MESSAGE", Label("Yes No Dialog UI(Clone)/message"));
+		Host.Act("call:Yes No Dialog UI(Clone).OnYesClick");
+		Assert.Contains("/login/login", Sent());
 	}
 }

@@ -3,8 +3,16 @@ using UnityEngine;
 using Xunit;
 
 [Collection("engine")]
-public class ReplayBattleTests : GameFixture
+public class ReplayBattleTests : GameFixture, System.IDisposable
 {
+	// The modes are the game's statics: the next test starts from a single play again.
+	void System.IDisposable.Dispose()
+	{
+		Eagle.GameMode.Current = Eagle.GameMode.Mode.SinglePlay;
+		Eagle.EventMode.Current = Eagle.EventMode.Mode.Normal;
+		Dispose();
+	}
+
 	private const string Master = "{\"$type\":\"MasterDataAsset\"," +
 		"\"playerRankDataList\":[{\"code\":1,\"name\":\"Rank C\",\"win_point\":30}]," +
 		"\"holeDataList\":[{\"code\":101,\"master_course_code\":1,\"hole_num\":1,\"category\":1,\"par\":3}]," +
@@ -154,5 +162,44 @@ public class ReplayBattleTests : GameFixture
 
 		Assert.True(ChallengerEncount.Instance.IsReserve());
 		Assert.Equal("MainMenu", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void TheResultShowsBothTotalsThePrizeAndTheClassChange()
+	{
+		StartAt("MainMenu");
+		var holeInfo = new Solleren.Eagle.Network.CharacterHoleInfo();
+		holeInfo.PlayRecordInfo = new Solleren.Eagle.Network.HolePlayRecordInfo { CharacterName = "Rival" };
+		Eagle.SharedObjectManager.Register(holeInfo);
+		HoleResultInfo.Clear();
+		HoleResultInfo.Get().Add(new HoleResultInfo(1, 3) { PlayerScore = -1, PlayerPP = 300, OpponentScore = 1, OpponentPP = 200, HasOpponentData = true });
+		HoleResultInfo.Get().Add(new HoleResultInfo(2, 4) { PlayerScore = 0, PlayerPP = 250, OpponentScore = 0, OpponentPP = 260, HasOpponentData = true });
+
+		Engine.Scenes["ReplayBattleResult"] = new[] { typeof(ReplayBattleIssue), typeof(ReplayBattlePrize) };
+		Host.LoadScene("ReplayBattleResult");
+		Object.FindObjectOfType<ReplayBattleIssue>().SetInfo();
+		Object.FindObjectOfType<ReplayBattlePrize>().SetInfo(new Solleren.Eagle.Network.ReplayBattleRewardInfo { PlayerPp = 550, PlayerGold = 120,
+			PlayerGachaPoint = 10, PlayerExperience = 75, PresentItems = new System.Collections.Generic.List<Solleren.Eagle.Network.PresentItemInfo>() },
+			PlayerRankTable.GetRankData(1));
+
+		Assert.Equal("Golfer", Label("ReplayBattleIssue/playerNameLabel"));
+		Assert.Equal("Rival", Label("ReplayBattleIssue/enemyNameLabel"));
+		Assert.Equal("550", Label("ReplayBattleIssue/playerPlayPointLabel"));
+		Assert.Equal("460", Label("ReplayBattleIssue/enemyPlayPointLabel"));
+		Assert.Contains("-1", Label("ReplayBattleIssue/playerScoreLabel"));
+		Assert.Contains("+1", Label("ReplayBattleIssue/enemyScoreLabel"));
+		// The prize: PP shows the play points (not the experience), with gold, gacha points and experience beside it.
+		Assert.Equal("550", Label("ReplayBattlePrize/playerPlayPointLabel"));
+		Assert.Equal("120", Label("ReplayBattlePrize/playerGoldLabel"));
+		Assert.Equal("10", Label("ReplayBattlePrize/playerGachaPointLabel"));
+		Assert.Equal("75", Label("ReplayBattlePrize/PlayerExperienceLabel"));
+
+		var rank = ((GameObject)Object.Instantiate(Resources.Load("UIs/ReplayBattle/Rank Result"))).GetComponent<ReplayBattleRankResult>();
+		rank.SetInfo(new ReplayBattleRankResult.ResultInfo { beforeRank = 1, afterRank = 1, beforePoints = 400, afterPoints = 430 });
+		Engine.RunUntilIdle(2000);
+
+		Assert.Equal("+30", Label("rankPointLabel"));
+		Assert.Equal("430", Label("currentPointLabel"));
+		Assert.Equal("570", Label("remainPointLabel"));
 	}
 }

@@ -71,7 +71,7 @@ public class TrialTests : GameFixture
 	{
 		AnswerTrial();
 		Answer("trial/confirm", "{}");
-		Answer("trial/get_members_stage_logs", "{\"members\":[{\"id\":3,\"name\":\"Birdie Ken\"}],\"stages\":[{\"characterId\":3,\"trialStageNumber\":2,\"state\":\"Cleared\",\"playPointRecord\":640}]}");
+		Answer("trial/get_members_stage_logs", "{\"members\":[{\"id\":3,\"name\":\"Birdie Ken\"}],\"stages\":[{\"characterId\":3,\"trialStageNumber\":2,\"state\":\"Cleared\",\"playPointRecord\":640,\"clearTimeRecord\":50000}]}");
 		StartAtTheMap("Trial");
 		Host.Server.ClearRequests();
 
@@ -79,6 +79,10 @@ public class TrialTests : GameFixture
 		Assert.Equal("2", Label("holeDetailDialog/stageNumber"));
 		Assert.Equal("Sunrise 1", Label("holeDetailDialog/holeName"));
 		Assert.Equal("3", Label("holeDetailDialog/holeStamina"));
+		Assert.NotEqual("", Label("holeDetailDialog/clearConditionLabel"));
+		Assert.Equal("Birdie Ken", Label("RankingLabel1/nameLabel"));
+		Assert.Equal("640", Label("RankingLabel1/scoreLabel"));
+		Assert.DoesNotContain(Host.Labels(), l => l.Key.Contains("RankingLabel2"));
 		Host.Act("call:holeDetailDialog.OnPlayButton");
 
 		Assert.Equal(new[] { "/trial/get_members_stage_logs", "/trial/confirm" }, Host.Server.Requests.Select(r => r.Path).Where(p => p.StartsWith("/trial")));

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 using System.Collections.Generic;
 using Eagle;
 using Eagle.UI;
@@ -30,6 +31,8 @@ public class GolfCourseController : MonoBehaviour
 	private static readonly float greenSize = 40f;
 	private static readonly float cupSize = 0.3f;
 	private static readonly float cupDepth = 0.2f;
+	// ショットの結果を見せる時間（秒）
+	private static readonly float shotResultTime = 1f;
 
 	private CharacterHoleInfo holeInfo;
 	private HOLE_DATA holeData;
@@ -292,10 +295,17 @@ public class GolfCourseController : MonoBehaviour
 
 	private void OnShotFinished(ShotRecord record)
 	{
-		BallBehaviour ball = player.GolfBall;
-		GolfEngine.CheckPenalty(ball);
+		GolfEngine.CheckPenalty(player.GolfBall);
 		shotResultUI.SetShotResult(record);
+		StartCoroutine(AfterShot());
+	}
 
+	// 結果を見せてから、カップインならホール終了、打数の上限なら打ち切り、それ以外はつぎのショット
+	private IEnumerator AfterShot()
+	{
+		yield return new WaitForSeconds(shotResultTime);
+
+		BallBehaviour ball = player.GolfBall;
 		if (ball.IsCupIn()) {
 			HoleOut();
 		} else if (GolfEngine.Scorerer.GetHoleScore() >= Scorerer.LimitScore) {

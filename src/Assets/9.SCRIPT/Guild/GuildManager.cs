@@ -8,8 +8,8 @@ public class GuildManager
 	/// </summary>
 	public enum GUILD_MEMBERSHIP_TYPE
 	{
-		Member = 0,
-		Leader = 1,
-		SubLeader = 2,
+		Member = Solleren.Eagle.Network.GUILD_MEMBERSHIP_TYPE.GENERAL,
+		Leader = Solleren.Eagle.Network.GUILD_MEMBERSHIP_TYPE.MASTER,
+		SubLeader = Solleren.Eagle.Network.GUILD_MEMBERSHIP_TYPE.SUBMASTER,
 	}
 }

@@ -1,11 +1,13 @@
 using UnityEngine;
 using Solleren.Eagle.Network;
 using Eagle;
+using Solleren.IteratorTasks;
 
 /// <summary>
 /// メインメニューの制御
 /// ログイン中のキャラクターをプレゼントボックス、アバター、吹き出しに反映し、
 /// ログインボーナス、お知らせの順に表示する（お知らせはログインしてから一度だけ）
+/// 解放済みホールの一覧がまだなければ読んでおく
 /// </summary>
 public class MainMenuController : MonoBehaviour {
 
@@ -30,6 +32,21 @@ public class MainMenuController : MonoBehaviour {
 
 		SceneSelector.CloseNowLoading();
 		LoginBonus.ShowLoginBonus(OpenNotice, hud.AddPresentBoxCount);
+		if (SharedObjectManager.Get(Hole.sharedKeyUnlockHoleList) == null) {
+			LoadUnlockedHoles();
+		}
+	}
+
+	// コース選択が読むキャラクターの解放済みホール（チュートリアル中は TutorialManager が読む）
+	void LoadUnlockedHoles() {
+		var api = WebAPIManager.GetInstance().WebAPI;
+		var task = api.Interface.UnlockedHoleListAsync(WebAPIManager.GetInstance().UserInfo.SelectedCharacterId)
+			.OnComplete(t => {
+				if (t.IsCompleted) {
+					SharedObjectManager.Register(Hole.sharedKeyUnlockHoleList, t.Result.UnlockedHoles);
+				}
+			});
+		api.StartTask(task, LoadUnlockedHoles, true);
 	}
 
 	void AddAvatar(CharacterInfo character, CharacterEquipmentInfo equipment) {

@@ -1,0 +1,225 @@
+using System.Linq;
+using Eagle;
+using Solleren.Eagle.Network;
+using UnityEngine;
+using Xunit;
+
+[Collection("engine")]
+public class GolfPlayTests : GameFixture
+{
+	// A par 3 of 150 m on course 1, the curves, the ground parameters (no randomness) and two play points.
+	private const string MasterData = "{\"$type\":\"MasterDataAsset\"," +
+		"\"holeDataList\":[{\"code\":101,\"master_course_code\":1,\"hole_num\":1,\"category\":1,\"name\":\"Seaside 1\",\"par\":3,\"distance\":150.0}," +
+		"{\"code\":102,\"master_course_code\":1,\"hole_num\":2,\"category\":1,\"name\":\"Seaside 2\",\"par\":2,\"distance\":150.0}]," +
+		"\"shotCurveDataList\":[{\"code\":1,\"shotType\":0,\"level\":1,\"name\":\"Straight\"},{\"code\":2,\"shotType\":1,\"level\":1,\"angle\":5,\"additive\":1,\"name\":\"Hook\"},{\"code\":3,\"shotType\":2,\"level\":1,\"angle\":5,\"additive\":1,\"name\":\"Slice\"}]," +
+		"\"courseGroundParamDataList\":[{\"code\":1,\"Default_shotPowerTorque_Min\":1,\"Default_shotPowerTorque_Max\":1,\"Tee_shotPowerTorque_Min\":1,\"Tee_shotPowerTorque_Max\":1,\"Fairway_shotPowerTorque_Min\":1,\"Fairway_shotPowerTorque_Max\":1}]," +
+		"\"itemDataList\":[{\"code\":7001,\"name\":\"Power Driver\",\"skillCode\":1}]," +
+		"\"skillDataList\":[{\"code\":1,\"name\":\"Power Up\",\"skillA\":9,\"skillB\":0,\"skillALevel\":[{\"parameter1\":0,\"parameter2\":\"100|150|0\"}]," +
+		"\"skillBLevel\":[{\"parameter1\":0,\"parameter2\":\"\"}],\"skillCommonLevel\":[{\"cost\":3,\"playPoint\":10}]}]," +
+		"\"playPointDataList\":[{\"code\":1,\"key\":\"NICE_SHOT\",\"name\":\"Nice shot\",\"play_point_type\":0,\"play_points\":10},{\"code\":3,\"key\":\"GROUND_TYPE_FAIRWAY\",\"name\":\"Fairway\",\"play_point_type\":1,\"play_points\":5},{\"code\":2,\"key\":\"SCORE_0\",\"name\":\"Par\",\"play_point_type\":1,\"play_points\":50}]}";
+
+	private bool loggedIn;
+
+	private void StartHole(int holeCode = 101)
+	{
+		if (loggedIn)
+		{
+			SharedObjectManager.Register(new CharacterHoleInfo(2, holeCode, null, null));
+			Host.LoadScene("GolfCourse");
+			return;
+		}
+		loggedIn = true;
+		AnswerLogin(MasterData);
+		Answer("login/login", "{\"token\":\"t1\",\"userInfo\":{\"id\":1,\"selectedCharacterId\":2,\"tutorialStep\":700}," +
+			"\"characterInfo\":{\"id\":2,\"name\":\"Golfer\",\"stamina\":10,\"maxStamina\":10,\"staminaRestoredAt\":\"2026-01-01 00:00:00\"}," +
+			"\"characterEquipmentInfo\":{\"characterId\":2,\"head\":{\"attachPoint\":1},\"upperBody\":{\"attachPoint\":2},\"lowerBody\":{\"attachPoint\":3}," +
+			"\"hands\":{\"attachPoint\":4},\"feet\":{\"attachPoint\":5},\"accessory\":{\"attachPoint\":7},\"hair\":{\"attachPoint\":11},\"face\":{\"attachPoint\":12}," +
+			"\"club\":{\"attachPoint\":6,\"mainCharacterItem\":{\"id\":11,\"masterItemCode\":7001,\"amount\":1,\"level\":1,\"skillLevel\":1}}}}");
+		System.IO.File.WriteAllText(System.IO.Path.Combine(Data, "assets", "PlayerParamMaster"), "{\"$type\":\"PlayerParamMasterAsset\",\"powerParamList\":[{\"level\":1}]," +
+			"\"spinParamList\":[{\"level\":1}],\"stabilityParamList\":[{\"level\":1}],\"skillParamList\":[{\"level\":1,\"maxMp\":10,\"restoreMp\":1}]}");
+		Answer("holes/start", "{\"started\":true,\"sessionKey\":\"s1\"}");
+		Answer("holes/finish", "{\"rewardGold\":10,\"rewardExperience\":5,\"rewardGachaPoints\":0}");
+		Host.LoadScene("Title");
+		SharedObjectManager.Register(new CharacterHoleInfo(2, holeCode, null, null));
+		Host.Server.ClearRequests();
+		Host.LoadScene("GolfCourse");
+	}
+
+	private GolfCourseController Controller
+	{
+		get { return GameObject.Find("Controller").GetComponent<GolfCourseController>(); }
+	}
+
+	private static void Frames(int n)
+	{
+		for (int i = 0; i < n; i++)
+		{
+			Engine.Step();
+		}
+	}
+
+	// Presses the gauge to start, again after powerFrames to set the power, and (not with the putter) once more when the
+	// pointer is at the middle of the impact area; then runs until the ball has stopped.
+	private ShotRecord Shoot(int powerFrames, float impactAngle = 154.5f)
+	{
+		ShotRecord result = null;
+		System.Action<ShotRecord> finished = r => result = r;
+		GolfEngine.onShotFinished += finished;
+		var gauge = Host.Find("shotGauge");
+		UICamera.Press(gauge);
+		Frames(powerFrames);
+		UICamera.Press(gauge);
+		var state = gauge.GetComponent<ShotGauge>();
+		for (int i = 0; i < 600 && result == null && state.State != ShotGauge.GaugeState.WaitForSelectShotPosition; i++)
+		{
+			Engine.Step();
+		}
+		for (int i = 0; i < 600 && result == null && Mathf.Abs(state.PositionPointer.transform.localEulerAngles.z - impactAngle) > 1.5f; i++)
+		{
+			Engine.Step();
+		}
+		if (result == null)
+		{
+			UICamera.Press(gauge);
+		}
+		for (int i = 0; i < 60 * 60 && result == null; i++)
+		{
+			Engine.Step();
+		}
+		GolfEngine.onShotFinished -= finished;
+		// the result shows for a second, then the next shot is prepared
+		Frames(120);
+		return result;
+	}
+
+	[Fact]
+	public void AShotFromTheTeeFliesLandsAndShowsTheDistanceLeftAndAStrongerOneGoesFarther()
+	{
+		StartHole();
+		var ball = Controller.Player.GolfBall;
+		Assert.Equal(GolfClubEnum.Wood1, Controller.Player.CurrentClub.Club);
+
+		var weak = Shoot(40);
+
+		Assert.Equal(1, weak.StrokeNumber);
+		Assert.Equal(GroundType.Fairway, weak.GroundType);
+		Assert.Equal(weak.ShotDistance, ball.transform.position.magnitude, 1);
+		int left = Mathf.RoundToInt(weak.RemainDistance.MeterToYard());
+		Assert.Contains(Host.Labels(), label => label.Value == "[caf5a3]1H目    [fffad1]残り:" + left + "y");
+
+		StartHole();
+		var strong = Shoot(60);
+
+		Assert.True(strong.ShotPower > weak.ShotPower);
+		Assert.True(strong.ShotDistance > weak.ShotDistance + 20f, weak.ShotDistance + " then " + strong.ShotDistance);
+	}
+
+	[Fact]
+	public void TheClubTableListsTheClubSetAndTheChosenClubAndCurveChangeTheShot()
+	{
+		StartHole();
+		var wood = Shoot(50);
+		StartHole();
+
+		UICamera.Press(Host.Find("clubSelectButton"));
+		var table = Object.FindObjectOfType<ClubTableUI>();
+		Assert.Equal(new[] { "Wood1", "Iron7", "PitchingWedge", "Putter" },
+			table.GetComponentsInChildren<ClubSelectButton>().Select(b => b.name));
+		Host.Act("click:Iron7");
+
+		Assert.Equal(GolfClubEnum.Iron7, Controller.Player.CurrentClub.Club);
+		Assert.Contains(Host.Labels(), label => label.Key.EndsWith("carryLabel") && label.Value == "140y");
+		var iron = Shoot(50);
+		Assert.Equal(GolfClubEnum.Iron7, iron.GolfClub);
+		Assert.True(iron.ShotDistance < wood.ShotDistance - 20f, wood.ShotDistance + " then " + iron.ShotDistance);
+
+		StartHole();
+		Controller.SelectCurve(MasterDataManager.Instance.Get<ShotCurveTable>().FindByCurveTypeLevel(ShotCurveTypeEnum.Slice, 1));
+		var slice = Shoot(50);
+		Assert.Equal(ShotCurveTypeEnum.Slice, slice.ShotCurveType);
+		Assert.True(Mathf.Abs(Controller.Player.GolfBall.transform.position.x) > 1f);
+	}
+
+	[Fact]
+	public void OnTheGreenThePutterRollsTheBallAndWithinAMetreTheAutoPuttHolesOut()
+	{
+		StartHole(102);
+		var grid = Host.Find("HeightGrid(Clone)");
+		ShootAssisted();
+		var player = Controller.Player;
+		Assert.Equal(GroundType.Green, player.GolfBall.GroundType);
+		Assert.Equal(GolfClubEnum.Putter, player.CurrentClub.Club);
+		Assert.Equal(ShotGauge.ViewMode.Putter, Host.Find("shotGauge").GetComponent<ShotGauge>().View);
+		Assert.False(grid.activeSelf);
+
+		var putt = Shoot(45);
+		Assert.Equal(GroundType.Green, putt.GroundType);
+		Assert.True(putt.RemainDistance < 1f && putt.ShotDistance > 5f, putt.ShotDistance + " " + putt.RemainDistance);
+
+		for (int i = 0; i < 600 && !Controller.HoleRecord.IsFinished(); i++)
+		{
+			Engine.Step();
+		}
+		var record = Controller.HoleRecord;
+		Assert.True(record.IsFinished());
+		Assert.Equal(3, record.StrokeCount);
+		Assert.Equal(GolfClubEnum.Putter, record.GetLatestShotRecord().GolfClub);
+	}
+
+	[Fact]
+	public void TheEquippedSkillIsListedAndUsingPowerUpShotSpendsMpAndMakesAMissedShotGoFarther()
+	{
+		StartHole();
+		var player = Controller.Player;
+		var skill = Assert.Single(player.UseableSkillList);
+		Assert.Equal("Power Up", skill.Name);
+		Assert.Equal(3, skill.GetCost());
+		Assert.Contains(Host.Labels(), label => label.Key.EndsWith("mpLabel") && label.Value == "10");
+		Assert.Contains(Host.Labels(), label => label.Key.EndsWith("mpMaxLabel") && label.Value == "/10");
+		var missed = Shoot(40, 170f);
+		Assert.Equal(ShotImpactType.NormalShot, missed.ShotImpactType);
+
+		StartHole();
+		Controller.SelectUseSkill(Controller.Player.UseableSkillList[0]);
+		Assert.Contains(Host.Labels(), label => label.Key.EndsWith("mpLabel") && label.Value == "7");
+		var powered = Shoot(40, 170f);
+
+		Assert.Equal("Power Up", powered.SkillInfo.Name);
+		Assert.Equal(7, Controller.Player.Mp);
+		Assert.True(powered.ShotDistance > missed.ShotDistance + 10f, missed.ShotDistance + " then " + powered.ShotDistance);
+	}
+
+	[Fact]
+	public void HolingOutRecordsTheScoreShowsItAndPostsFinishHole()
+	{
+		StartHole();
+		for (int i = 0; i < 6 && !Controller.HoleRecord.IsFinished(); i++)
+		{
+			ShootAssisted();
+		}
+		var record = Controller.HoleRecord;
+		Assert.True(record.IsFinished());
+		Assert.Contains(Host.Labels(), label => label.Key == "Controller/Birdie(Clone)" && label.Value == "BIRDIE");
+		Engine.RunUntilIdle(600);
+
+		Assert.Equal(2, record.StrokeCount);
+		Assert.Equal(-1, record.GetScore());
+		var finish = Host.Server.Requests.Single(r => r.Path == "/holes/finish");
+		Assert.Contains("\"strokeCount\":2", finish.Json);
+		Assert.Contains("\"sessionKey\":\"s1\"", finish.Json);
+		Assert.Same(record, SharedObjectManager.Get<HoleRecord>());
+	}
+
+	// Presses for the power the shot assist suggests (the gauge fills at 0.6 a second, 0.4 with the putter).
+	private ShotRecord ShootAssisted()
+	{
+		var player = Controller.Player;
+		float rate = player.CurrentClub.IsPutter() ? 0.4f : 0.6f;
+		float power = Mathf.Clamp01(player.AssistedShotPower);
+		if (player.CurrentClub.IsPutter() && player.GolfBall.RemainDistance < 15f)
+		{
+			power /= 0.7f;
+		}
+		return Shoot(Mathf.Max(1, Mathf.RoundToInt(power / rate * 60f)));
+	}
+}
