@@ -208,6 +208,7 @@ public class GolfPlayTests : GameFixture
 		Assert.Contains("\"strokeCount\":2", finish.Json);
 		Assert.Contains("\"sessionKey\":\"s1\"", finish.Json);
 		Assert.Same(record, SharedObjectManager.Get<HoleRecord>());
+		Assert.Equal("SinglePlayResult", Application.loadedLevelName);
 	}
 
 	// Presses for the power the shot assist suggests (the gauge fills at 0.6 a second, 0.4 with the putter).

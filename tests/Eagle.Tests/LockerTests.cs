@@ -68,8 +68,8 @@ public class LockerTests : GameFixture
 		StartAt("LockerRoom");
 		Assert.Equal("3/20", Label("statusRoot/equipCostLabel"));
 		Assert.Equal("3", Label("mainMenuPanel/topsParts/costLabel"));
+		Assert.Equal("6", Label("statusRoot/statusParamRoot/barTypeRoot/control/stTotalLabel"));
 
-		Assert.Equal("6", Label("barTypeRoot/control/stTotalLabel"));
 		ChooseSlot("NewLockerHUD", "HEAD");
 		Assert.Contains(Host.Server.Requests, r => r.Path == "/inventory/equipment");
 		Assert.Equal(new[] { 101, 102 }, Cards().Select(c => c.ItemInfo.Id).OrderBy(id => id));
@@ -84,7 +84,8 @@ public class LockerTests : GameFixture
 
 		Click(Host.Find("NewLockerHUD"), "OnClickCloseSelectableItemList");
 		Host.Act("wait:120");
-		File.WriteAllText("/tmp/shops_status.txt", Host.Describe());
+		Assert.Equal(new[] { "5", "16", "8", "29" }, new[] { "power/stTotalLabel", "control/stTotalLabel", "mana/stTotalLabel", "total" }
+			.Select(name => Label("statusRoot/statusParamRoot/barTypeRoot/" + name)));
 
 		Host.Server.ClearRequests();
 		Host.Act("scene:MainMenu");

@@ -119,7 +119,7 @@ public class NightmareTests : GameFixture, System.IDisposable
 		Answer("nightmare/list_stage_ranking", "{\"rankings\":[" +
 			"{\"characterId\":7,\"strokeCount\":6,\"updatedAt\":\"2026-12-01 10:00:00\",\"characterName\":\"Ace\",\"characterGender\":1,\"characterLevel\":40,\"characterPower\":60}," +
 			"{\"characterId\":2,\"strokeCount\":7,\"updatedAt\":\"2026-12-02 10:00:00\",\"characterName\":\"Golfer\",\"characterGender\":1,\"characterLevel\":12,\"characterPower\":20}]," +
-			"\"myRank\":2,\"maxRank\":2}");
+			"\"myRank\":2,\"maxRank\":120}");
 		StartAt("Nightmare");
 
 		Host.Act("click:Stage1Button/rankingPopupButton");
@@ -134,6 +134,10 @@ public class NightmareTests : GameFixture, System.IDisposable
 		Assert.Equal("Golfer", Label("rankingWindowPrefab(Clone)/playerNameLabel"));
 		Assert.Equal("12", Label("rankingWindowPrefab(Clone)/playerLevelLabel"));
 		Assert.Equal("20", Label("rankingWindowPrefab(Clone)/powerParamLabel"));
+
+		// 50 to a page: the next page starts at rank 51.
+		Host.Act("call:rankingWindowPrefab(Clone).OnNextButton");
+		Assert.Contains(Host.Server.Requests, r => r.Path == "/nightmare/list_stage_ranking" && r.Json.Contains("\"startingRank\":51"));
 	}
 
 	[Fact]

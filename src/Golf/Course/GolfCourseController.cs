@@ -22,6 +22,8 @@ public class GolfCourseController : MonoBehaviour
 	[SerializeField]
 	private SkillMpInfo skillMpInfo;
 	[SerializeField]
+	private InvokeSkillButton invokeSkillButton;
+	[SerializeField]
 	private WindParameter windParameter;
 	[SerializeField]
 	private SpinArrowGuide spinArrowGuide;
@@ -33,6 +35,8 @@ public class GolfCourseController : MonoBehaviour
 	private static readonly float cupDepth = 0.2f;
 	// ショットの結果を見せる時間（秒）
 	private static readonly float shotResultTime = 1f;
+	// ホールのスコアの演出を見せる時間（秒）
+	private static readonly float resultEffectTime = 3f;
 
 	private CharacterHoleInfo holeInfo;
 	private HOLE_DATA holeData;
@@ -203,6 +207,7 @@ public class GolfCourseController : MonoBehaviour
 		heightGrid.OnCameraChanged(ball.IsOnGreen() ? CameraSelector.CameraMode.PlayerPutting : CameraSelector.CameraMode.PlayerAddress);
 		shotGauge.Reset(player);
 		skillMpInfo.UpdateInfo(player);
+		invokeSkillButton.Setup(player);
 	}
 
 	// グリーン上はパター、それ以外は残りの距離に届くもっとも短いクラブ（届かなければ一番飛ぶクラブ）
@@ -244,7 +249,10 @@ public class GolfCourseController : MonoBehaviour
 	public void SelectUseSkill(SkillInfo skill)
 	{
 		player.UseSkill = (skill == null || skill.IsEmpty || !player.CanUseSkill(skill)) ? null : skill;
+		// 回数のあるスキル（発動スキル、水切り）の回数
+		player.SkillCountRemain = player.UseSkill == null ? 0 : (int)player.UseSkill.SkillA.parameter1;
 		skillMpInfo.UpdateInfo(player);
+		invokeSkillButton.Setup(player);
 		shotGauge.Reset(player);
 	}
 
@@ -281,16 +289,23 @@ public class GolfCourseController : MonoBehaviour
 	{
 		if (player.UseSkill != null) {
 			player.Mp -= player.UseSkill.GetCost();
-			player.SkillCountRemain = (int)player.UseSkill.SkillA.parameter1;
 		}
 		GolfEngine.SetShotParam(status.Power, player.ShotCurveType, status.Position);
 		GolfEngine.Shoot(player);
 		heightGrid.OnCameraChanged(CameraSelector.CameraMode.BallChase);
 	}
 
+	// 発動スキル：パットのラインを見せる、風向きを打つ方向に戻す
 	void OnInvokeSkillButton()
 	{
 		player.UseSkillCount();
+		if (player.GetSkillSet(SkillKind.PuttingLine) != null) {
+			GolfEngine.Instance.SetShotGuideEnable(true, player);
+		}
+		if (player.GetSkillSet(SkillKind.WindDirectionReset) != null) {
+			windParameter.Angle = player.GolfBall.ShotAngle;
+			GolfEngine.WindDirection = player.GolfBall.ShotRotation * Vector3.forward;
+		}
 	}
 
 	private void OnShotFinished(ShotRecord record)
@@ -326,9 +341,13 @@ public class GolfCourseController : MonoBehaviour
 		FinishHole();
 	}
 
-	// 打数とプレイポイントを送り、結果を共有する
+	// 個人プレイは打数とプレイポイントを送り、記録と結果を共有してリザルトへ。ナイトメアはステージの記録に加える
 	private void FinishHole()
 	{
+		if (GameMode.IsNightmare) {
+			holeInfo.FinishNightmareHole(holeRecord, ShowNightmareResult);
+			return;
+		}
 		var manager = WebAPIManager.GetInstance();
 		string sessionKey = SharedObjectManager.Get(CharacterHoleInfo.sharedKeySession) as string;
 		manager.WebAPI.StartTask(
@@ -337,9 +356,23 @@ public class GolfCourseController : MonoBehaviour
 				if (t.IsCompleted) {
 					SharedObjectManager.Register(t.Result);
 					SharedObjectManager.Register(holeRecord);
+					StartCoroutine(LoadResult());
 				}
 			}),
 			FinishHole, true);
+	}
+
+	// スコアの演出を見せてからリザルトへ
+	private IEnumerator LoadResult()
+	{
+		yield return new WaitForSeconds(resultEffectTime);
+		SceneSelector.LoadSinglePlayResult();
+	}
+
+	private void ShowNightmareResult()
+	{
+		GameObject hud = Instantiate(Resources.Load("Prefab/GolfCourse/UI/NightmareResultHUD")) as GameObject;
+		hud.GetComponent<NightmareResultHUD>().Show();
 	}
 
 	#endregion

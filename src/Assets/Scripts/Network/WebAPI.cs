@@ -78,7 +78,7 @@ public class WebAPI
 
 	/// <summary>
 	/// Runs the task. When it fails on an error of the server, the error is shown and handled by its type;
-	/// when it fails to reach the server and resetSleepTime (the game's name of the flag) is set, the player may retry (retry is called) or go back to the title.
+	/// when it fails to reach the server and resetSleepTime is set, the player may retry (retry is called) or go back to the title.
 	/// </summary>
 	public void StartTask(Task task, Action retry, bool resetSleepTime)
 	{
