@@ -147,7 +147,18 @@ namespace Player
 				UICamera.Click(Find(arg));
 				break;
 			case "press":
-				UICamera.Press(Find(arg));
+				int held = arg.IndexOf('=');
+				if (held < 0)
+				{
+					UICamera.Press(Find(arg));
+					break;
+				}
+				// press:NAME=FRAMES holds the touch for that many frames (a long press).
+				var pressed = Find(arg.Substring(0, held));
+				UICamera.currentTouch = new UICamera.MouseOrTouch { current = pressed, pressed = pressed };
+				pressed.SendMessage("OnPress", true);
+				Act("wait:" + arg.Substring(held + 1));
+				pressed.SendMessage("OnPress", false);
 				break;
 			case "type":
 				int eq = arg.IndexOf('=');
@@ -170,6 +181,7 @@ namespace Player
 						BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)).Where(m => m.Name == method)
 						.Select(m => m.GetParameters()).FirstOrDefault(ps => ps.Length == 1);
 					target.SendMessage(method, parameter == null || parameter[0].ParameterType == typeof(string) ? value
+						: parameter[0].ParameterType == typeof(GameObject) ? Find(value)
 						: Convert.ChangeType(value, parameter[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture));
 				}
 				break;

@@ -150,6 +150,8 @@ public class GolfPlayTests : GameFixture
 		Assert.Equal(GroundType.Green, player.GolfBall.GroundType);
 		Assert.Equal(GolfClubEnum.Putter, player.CurrentClub.Club);
 		Assert.Equal(ShotGauge.ViewMode.Putter, Host.Find("shotGauge").GetComponent<ShotGauge>().View);
+		Assert.True(Host.Find("lieDisplay/Panel/Root/Green").activeSelf);
+		Assert.Contains(Host.Labels(), label => label.Key.EndsWith("ShotPowerRatio") && label.Value == "[70FDFF]100%[-]");
 		Assert.False(grid.activeSelf);
 
 		var putt = Shoot(45);

@@ -27,6 +27,8 @@ public class GolfCourseController : MonoBehaviour
 	private WindParameter windParameter;
 	[SerializeField]
 	private SpinArrowGuide spinArrowGuide;
+	[SerializeField]
+	private LieDisplay lieDisplay;
 
 	// ティーからグリーン手前までのフェアウェイの幅、グリーンの大きさ（メートル）
 	private static readonly float fairwayWidth = 60f;
@@ -231,6 +233,8 @@ public class GolfCourseController : MonoBehaviour
 		player.AssistedShotPower = Mathf.Clamp01(club.GetShotPower(player.GolfBall.RemainDistance));
 		player.UpdateEstimatedLandingPoint();
 		clubSelector.SetClub(club.Club);
+		// ライの表示はクラブ（バンカー用のクラブか）で変わる
+		lieDisplay.SendMessage("UpdateGroundStatus", player);
 	}
 
 	public void SelectClub(GolfClubEnum club)
