@@ -140,6 +140,21 @@ public class TeamTests : GameFixture
 	}
 
 	[Fact]
+	public void AReloadErrorOnTheRecommendedTeamsAsksThemAgain()
+	{
+		AnswerTeam(0);
+		Answer("guild/recommended", "{\"rpcError\":{\"errorType\":\"RELOAD\",\"code\":503,\"message\":\"Busy\"}}");
+		StartAt("Guild");
+		Host.Server.ClearRequests();
+
+		Host.Act("call:TeamHUD.OnShowOtherTeams");
+		Answer("guild/recommended", "{\"guilds\":[]}");
+		Yes();
+
+		Assert.Equal(new[] { "/guild/recommended", "/guild/recommended" }, Sent());
+	}
+
+	[Fact]
 	public void AMasterApprovesOneRequestAndRejectsAnother()
 	{
 		AnswerTeam(1);

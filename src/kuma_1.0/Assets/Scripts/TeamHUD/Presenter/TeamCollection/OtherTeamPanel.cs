@@ -113,7 +113,7 @@ public class OtherTeamPanel : MonoBehaviour
                     Eagle.SceneSelector.LoadGuild();
                 }
             });
-        api.StartTask(task, SearchGuilds);
+        api.StartTask(task, OnCreateConfirmed);
     }
 
     void OnCreateCancelled()
@@ -205,7 +205,7 @@ public class OtherTeamPanel : MonoBehaviour
                         }
                     }
                 });
-        api.StartTask(task, SearchGuilds);
+        api.StartTask(task, RecommendedGuilds);
     }
 
     void ResetTeamList()
