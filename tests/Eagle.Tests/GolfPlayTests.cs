@@ -7,7 +7,8 @@ using Xunit;
 [Collection("engine")]
 public class GolfPlayTests : GameFixture
 {
-	// A par 3 of 150 m on course 1, the curves, the ground parameters (no randomness) and two play points.
+	// A par 3 and a par 2 of 150 m on course 1, the curves, the ground parameters (no randomness), a club with the PowerUpShot
+	// skill (+50 % power on a missed shot, 3 MP) and a few play points.
 	private const string MasterData = "{\"$type\":\"MasterDataAsset\"," +
 		"\"holeDataList\":[{\"code\":101,\"master_course_code\":1,\"hole_num\":1,\"category\":1,\"name\":\"Seaside 1\",\"par\":3,\"distance\":150.0}," +
 		"{\"code\":102,\"master_course_code\":1,\"hole_num\":2,\"category\":1,\"name\":\"Seaside 2\",\"par\":2,\"distance\":150.0}]," +
@@ -38,7 +39,7 @@ public class GolfPlayTests : GameFixture
 		System.IO.File.WriteAllText(System.IO.Path.Combine(Data, "assets", "PlayerParamMaster"), "{\"$type\":\"PlayerParamMasterAsset\",\"powerParamList\":[{\"level\":1}]," +
 			"\"spinParamList\":[{\"level\":1}],\"stabilityParamList\":[{\"level\":1}],\"skillParamList\":[{\"level\":1,\"maxMp\":10,\"restoreMp\":1}]}");
 		Answer("holes/start", "{\"started\":true,\"sessionKey\":\"s1\"}");
-		Answer("holes/finish", "{\"rewardGold\":10,\"rewardExperience\":5,\"rewardGachaPoints\":0}");
+		Answer("holes/finish", "{\"rewardGold\":10,\"rewardExperience\":5,\"rewardGachaPoints\":0,\"characterInfo\":{\"id\":2,\"name\":\"Golfer\"}}");
 		Host.LoadScene("Title");
 		SharedObjectManager.Register(new CharacterHoleInfo(2, holeCode, null, null));
 		Host.Server.ClearRequests();
@@ -182,6 +183,7 @@ public class GolfPlayTests : GameFixture
 		Assert.Equal(ShotImpactType.NormalShot, missed.ShotImpactType);
 
 		StartHole();
+		// what the skill table's activate button does with the centred skill
 		Controller.SelectUseSkill(Controller.Player.UseableSkillList[0]);
 		Assert.Contains(Host.Labels(), label => label.Key.EndsWith("mpLabel") && label.Value == "7");
 		var powered = Shoot(40, 170f);
@@ -211,6 +213,26 @@ public class GolfPlayTests : GameFixture
 		Assert.Contains("\"sessionKey\":\"s1\"", finish.Json);
 		Assert.Same(record, SharedObjectManager.Get<HoleRecord>());
 		Assert.Equal("SinglePlayResult", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void AShotOutOfBoundsCostsAPenaltyFromTheSameSpotAndFiveOverParEndsTheHole()
+	{
+		StartHole();
+		var ob = Shoot(100);
+
+		Assert.Equal(GroundType.OutOfBound, ob.GroundType);
+		Assert.Equal(2, Controller.HoleRecord.StrokeCount);
+		Assert.Equal(GroundType.Tee, Controller.Player.GolfBall.GroundType);
+		Assert.Equal(0f, Controller.Player.GolfBall.transform.position.z, 1);
+
+		for (int i = 0; i < 3; i++)
+		{
+			Shoot(100);
+		}
+		Engine.RunUntilIdle(600);
+		var finish = Host.Server.Requests.Single(r => r.Path == "/holes/finish");
+		Assert.Contains("\"strokeCount\":8", finish.Json);
 	}
 
 	// Presses for the power the shot assist suggests (the gauge fills at 0.6 a second, 0.4 with the putter).

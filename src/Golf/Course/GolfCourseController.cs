@@ -20,6 +20,8 @@ public class GolfCourseController : MonoBehaviour
 	[SerializeField]
 	private ClubTableUI clubTable;
 	[SerializeField]
+	private SkillTableUI skillTable;
+	[SerializeField]
 	private SkillMpInfo skillMpInfo;
 	[SerializeField]
 	private InvokeSkillButton invokeSkillButton;
@@ -263,6 +265,12 @@ public class GolfCourseController : MonoBehaviour
 	void ShowClubTable()
 	{
 		clubTable.ShowClubTable(player);
+	}
+
+	void ShowSkillTable()
+	{
+		skillTable.gameObject.SetActive(true);
+		skillTable.ShowSkillTable(player);
 	}
 
 	void CloseClubTable()
