@@ -337,9 +337,11 @@ public class UICamera : MonoBehaviour
 	}
 
 	// The game's UI cameras draw its "2D UI" layer: a camera whose mask the scene would have set gets that mask.
+	// A UI camera is orthographic, as the scene sets NGUI's cameras.
 	void Awake()
 	{
 		Camera c = GetComponent<Camera>();
 		if (c != null && c.cullingMask == -1) c.cullingMask = 1 << LayerMask.NameToLayer("2D UI");
+		if (c != null) c.orthographic = true;
 	}
 }

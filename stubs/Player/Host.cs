@@ -31,7 +31,7 @@ namespace Player
 			{ "TradeShop", new[] { "TradeShopHUD" } },
 			{ "Guild", new[] { "TeamHUD" } },
 			{ "TeamEvent", new[] { "TeamEventHUD" } },
-			{ "Trial", new[] { "TrialHUD" } },
+			{ "Trial", new string[0] },
 			{ "TrialEvent", new string[0] },
 			{ "Event", new[] { "EventHUDRoot", "EventHUD" } },
 			{ "Nightmare", new[] { "NightmareHUD" } },
@@ -65,7 +65,7 @@ namespace Player
 			{ "Ranking", new[] { "RankingHUD/camera2D<Scenes/Ranking/RankingTop" } },
 			{ "RankingDetails", new[] { "<Scenes/RankingDetails/RankingDetailsHUD" } },
 			{ "Guild", new[] { "TeamHUD/teamMainPanel/teamInfoPanel<Scenes/Guild/TeamInformationPanel" } },
-			{ "Trial", new[] { "TrialHUD/mapDraggablePanel<Scenes/Trial/Stage1>TrialHUD", "TrialHUD/mapDraggablePanel<Scenes/Trial/Stage2>TrialHUD",
+			{ "Trial", new[] { "<Scenes/Trial/TrialHUD", "TrialHUD/mapDraggablePanel<Scenes/Trial/Stage1>TrialHUD", "TrialHUD/mapDraggablePanel<Scenes/Trial/Stage2>TrialHUD",
 				"TrialHUD/mapDraggablePanel<Scenes/Trial/Stage3>TrialHUD", "TrialHUD/holeDetailDialog<Scenes/Trial/RankingLabel1",
 				"TrialHUD/holeDetailDialog<Scenes/Trial/RankingLabel2" } },
 			{ "TrialEvent", new[] { "<Scenes/TrialEvent/TrialHUD", "TrialHUD/mapDraggablePanel<Scenes/Trial/Stage1>TrialHUD",
@@ -138,6 +138,9 @@ namespace Player
 		/// <summary>Runs one action: click:NAME, press:NAME, type:NAME=TEXT, call:NAME.Method[=arg], wait:N, scene:NAME.</summary>
 		public void Act(string action)
 		{
+			// !ACTION acts and runs one frame only, as a quick touch does (a gauge that moves in Update goes on).
+			bool quick = action.StartsWith("!");
+			action = quick ? action.Substring(1) : action;
 			int colon = action.IndexOf(':');
 			string verb = colon < 0 ? action : action.Substring(0, colon);
 			string arg = colon < 0 ? string.Empty : action.Substring(colon + 1);
@@ -197,14 +200,22 @@ namespace Player
 			default:
 				throw new ArgumentException("unknown action " + action);
 			}
+			if (quick)
+			{
+				Engine.Step();
+				return;
+			}
 			Engine.RunUntilIdle(600);
 		}
 
-		/// <summary>The active GameObject whose name or path ends with name.</summary>
+		/// <summary>The active GameObject whose name or path ends with name; NAME#N is the N-th of them (a list's row).</summary>
 		public GameObject Find(string name)
 		{
-			var found = Engine.RootObjects().SelectMany(Tree).FirstOrDefault(go => go.activeInHierarchy
-				&& (go.name == name || PathOf(go) == name || PathOf(go).EndsWith("/" + name)));
+			int nth, hash = name.LastIndexOf('#');
+			if (hash > 0 && int.TryParse(name.Substring(hash + 1), out nth) && nth > 0) name = name.Substring(0, hash);
+			else nth = 1;
+			var found = Engine.RootObjects().SelectMany(Tree).Where(go => go.activeInHierarchy
+				&& (go.name == name || PathOf(go) == name || PathOf(go).EndsWith("/" + name))).Skip(nth - 1).FirstOrDefault();
 			if (found == null)
 			{
 				throw new ArgumentException("no active object " + name);

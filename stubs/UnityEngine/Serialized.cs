@@ -271,8 +271,8 @@ namespace UnityEngine
 			}
 		}
 
-		// The prefab being read from JSON.
-		static GameObject owner;
+		// The prefab being read from JSON, and its root.
+		static GameObject owner, root;
 
 		// A reference to an asset is its Resources path: "field": "Effects/Par" is Resources.Load("Effects/Par").
 		sealed class AssetReference : JsonConverter
@@ -284,6 +284,9 @@ namespace UnityEngine
 			public override object ReadJson(JsonReader reader, Type t, object existing, JsonSerializer s)
 			{
 				if (reader.TokenType == JsonToken.Null) return null;
+				// "/" is the prefab's own root, as a reference inside the prefab (a button's message target).
+				if (reader.TokenType == JsonToken.String && (string)reader.Value == "/" && root != null)
+					return t == typeof(GameObject) ? (object)root : root.components.FirstOrDefault(t.IsInstanceOfType);
 				if (reader.TokenType == JsonToken.String) return Resources.Load((string)reader.Value, t);
 				// An object for a GameObject or component field of a prefab is its child named after the field, carrying that component
 				// filled from the object: "table": {"entries": [{}, {}]} makes the children table, table/entries[0], table/entries[1].
@@ -294,9 +297,18 @@ namespace UnityEngine
 						return child;
 					}
 					Component c = child.AddComponentOfType(t);
+					// The child's other components, as a prefab's: "camera": {"$components": [{"$type": "UICamera"}]}.
+					JObject json = JObject.Load(reader);
+					foreach (JObject m in (json["$components"] as JArray) ?? new JArray()) {
+						var p = (JObject)m.DeepClone();
+						Type other = FindType((string)p["$type"]);
+						p.Remove("$type");
+						JsonSerializer.CreateDefault().Populate(p.CreateReader(), child.AddComponentOfType(other));
+					}
+					json.Remove("$components");
 					GameObject parent = owner;
 					owner = child;
-					try { s.Populate(reader, c); } finally { owner = parent; }
+					try { s.Populate(json.CreateReader(), c); } finally { owner = parent; }
 					Filler.Fill(child);
 					return c;
 				}
@@ -309,6 +321,12 @@ namespace UnityEngine
 		static readonly JsonSerializer serializer = JsonSerializer.Create(new JsonSerializerSettings {
 			Converters = { new AssetReference() },
 			ContractResolver = new Resolver(),
+			ObjectCreationHandling = ObjectCreationHandling.Replace,
+		});
+
+		// A stand-in's component (NGUI's UIButtonMessage ...): its public members, references as above.
+		static readonly JsonSerializer standIn = JsonSerializer.Create(new JsonSerializerSettings {
+			Converters = { new AssetReference() },
 			ObjectCreationHandling = ObjectCreationHandling.Replace,
 		});
 
@@ -356,9 +374,27 @@ namespace UnityEngine
 				obj.Remove("$components");
 				JToken placeholder = obj["$placeholder"];
 				obj.Remove("$placeholder");
+				// The prefab's named descendants: "$children": {"Panel/Grid/Button": {"$type": "UIButtonMessage", ...}} ({} for a blank one).
+				var children = obj["$children"] as JObject;
+				obj.Remove("$children");
 				Component c = go.AddComponentOfType(type);
-				owner = go;
-				try { serializer.Populate(obj.CreateReader(), c); } finally { owner = null; }
+				owner = root = go;
+				try {
+					serializer.Populate(obj.CreateReader(), c);
+					foreach (JProperty d in (children ?? new JObject()).Properties()) {
+						GameObject at = go;
+						foreach (string part in d.Name.Split('/')) {
+							Transform found = at.transform.children.FirstOrDefault(x => x.name == part);
+							at = found != null ? found.gameObject : Filler.NewChild(at, part);
+						}
+						var json = (JObject)d.Value.DeepClone();
+						if (json["$type"] == null) continue;
+						Component dc = at.AddComponentOfType(FindType((string)json["$type"]));
+						json.Remove("$type");
+						owner = at;
+						(dc.GetType().Assembly == typeof(Object).Assembly ? standIn : serializer).Populate(json.CreateReader(), dc);
+					}
+				} finally { owner = root = null; }
 				// The prefab's other components: "$components": [{"$type": "SphereCollider", "radius": 0.02}, ...] (the stand-ins' properties).
 				foreach (JObject m in more ?? new JArray()) {
 					var p = (JObject)m.DeepClone();

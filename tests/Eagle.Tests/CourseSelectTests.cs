@@ -15,6 +15,8 @@ public class CourseSelectTests : GameFixture
 		"{\"code\":102,\"master_course_code\":1,\"hole_num\":2,\"category\":1,\"name\":\"Seaside 2\",\"par\":4,\"distance\":320.0,\"stamina_cost\":2}," +
 		"{\"code\":111,\"master_course_code\":1,\"hole_num\":1,\"category\":2,\"name\":\"Seaside 1 Hard\",\"par\":4,\"distance\":280.0,\"stamina_cost\":3}," +
 		"{\"code\":201,\"master_course_code\":2,\"hole_num\":1,\"category\":1,\"name\":\"Forest 1\",\"par\":4,\"distance\":350.0,\"stamina_cost\":2}]," +
+		"\"shotCurveDataList\":[{\"code\":1,\"shotType\":0,\"level\":1,\"name\":\"Straight\"}]," +
+		"\"courseGroundParamDataList\":[{\"code\":1,\"Default_shotPowerTorque_Min\":1,\"Default_shotPowerTorque_Max\":1}]," +
 		"\"itemDataList\":[{\"code\":7001,\"name\":\"Stamina Drink\",\"resultType\":1,\"resultValue\":10}]," +
 		"\"levelDataList\":[{\"code\":12,\"level\":12,\"experience\":2000},{\"code\":13,\"level\":13,\"experience\":2500},{\"code\":14,\"level\":14,\"experience\":3000}]}";
 
@@ -206,10 +208,13 @@ public class CourseSelectTests : GameFixture
 	public void TheHoleSetStartInfoShowsBestScorePlayPointsAndMedals()
 	{
 		LogIn(20);
-		// The golf course puts the start info's prefab up before the first shot.
-		var prefab = Resources.Load("UIs/HoleSetStartInfo/SinglePlayHoleSetStartInfo");
-		var ui = ((GameObject)Object.Instantiate(prefab)).GetComponent<SinglePlayHoleSetStartInfoUI>();
-		ui.SetHoleSetStartInfo(new CharacterHoleInfo(2, 102, 3, 1200));
+		Answer("holes/confirm", "{\"characterHoleInfo\":{\"characterId\":2,\"masterHoleCode\":102,\"strokeRecord\":3,\"playPointsRecord\":1200}}");
+		Answer("holes/start", "{\"started\":true,\"sessionKey\":\"s1\"}");
+		// Play on the hole's detail confirms it and opens the golf course, which shows the start info until the first shot.
+		CharacterHoleInfo.ConfirmHole(MasterDataManager.Instance.Get<HoleTable>().Get(102));
+		Engine.RunUntilIdle(600);
+		Assert.Equal("GolfCourse", Application.loadedLevelName);
+		var ui = Object.FindObjectOfType<SinglePlayHoleSetStartInfoUI>();
 
 		Assert.Equal("1200", Label("bestPlayPointLabel"));
 		Assert.Equal("Score Birdie", ui.transform.Find("bestScoreSprite").GetComponent<UISprite>().spriteName);

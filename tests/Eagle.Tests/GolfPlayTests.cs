@@ -46,7 +46,7 @@ public class GolfPlayTests : GameFixture
 		Host.LoadScene("GolfCourse");
 	}
 
-	private GolfCourseController Controller
+	private static GolfCourseController Controller
 	{
 		get { return GameObject.Find("Controller").GetComponent<GolfCourseController>(); }
 	}
@@ -63,10 +63,15 @@ public class GolfPlayTests : GameFixture
 	// pointer is at the middle of the impact area; then runs until the ball has stopped.
 	private ShotRecord Shoot(int powerFrames, float impactAngle = 154.5f)
 	{
+		return Shoot(Host, powerFrames, impactAngle);
+	}
+
+	internal static ShotRecord Shoot(Player.Host host, int powerFrames, float impactAngle = 154.5f)
+	{
 		ShotRecord result = null;
 		System.Action<ShotRecord> finished = r => result = r;
 		GolfEngine.onShotFinished += finished;
-		var gauge = Host.Find("shotGauge");
+		var gauge = host.Find("shotGauge");
 		UICamera.Press(gauge);
 		Frames(powerFrames);
 		UICamera.Press(gauge);
@@ -235,8 +240,13 @@ public class GolfPlayTests : GameFixture
 		Assert.Contains("\"strokeCount\":8", finish.Json);
 	}
 
-	// Presses for the power the shot assist suggests (the gauge fills at 0.6 a second, 0.4 with the putter).
 	private ShotRecord ShootAssisted()
+	{
+		return ShootAssisted(Host);
+	}
+
+	// Presses for the power the shot assist suggests (the gauge fills at 0.6 a second, 0.4 with the putter).
+	internal static ShotRecord ShootAssisted(Player.Host host)
 	{
 		var player = Controller.Player;
 		float rate = player.CurrentClub.IsPutter() ? 0.4f : 0.6f;
@@ -245,6 +255,6 @@ public class GolfPlayTests : GameFixture
 		{
 			power /= 0.7f;
 		}
-		return Shoot(Mathf.Max(1, Mathf.RoundToInt(power / rate * 60f)));
+		return Shoot(host, Mathf.Max(1, Mathf.RoundToInt(power / rate * 60f)));
 	}
 }

@@ -13,12 +13,20 @@ public class NightmareTests : GameFixture, System.IDisposable
 		Dispose();
 	}
 
-	private const string Master = "{\"$type\":\"MasterDataAsset\"," +
+	// The golf course's tables: a straight curve, the ground, and every play point the holes can give.
+	private static readonly string Golf = "\"shotCurveDataList\":[{\"code\":1,\"shotType\":0,\"level\":1,\"name\":\"Straight\"}]," +
+		"\"courseGroundParamDataList\":[{\"code\":1,\"Default_shotPowerTorque_Min\":1,\"Default_shotPowerTorque_Max\":1," +
+		"\"Tee_shotPowerTorque_Min\":1,\"Tee_shotPowerTorque_Max\":1,\"Fairway_shotPowerTorque_Min\":1,\"Fairway_shotPowerTorque_Max\":1}],\"playPointDataList\":[" +
+		string.Join(",", new[] { "NICE_SHOT", "ON_GREEN", "ON_GREEN_ON_PAR", "ON_GREEN_UNDER_PAR", "GROUND_TYPE_FAIRWAY", "GROUND_TYPE_GREEN", "GROUND_TYPE_OB",
+			"SCORE_-2", "SCORE_-1", "SCORE_0", "SCORE_1", "SCORE_2", "SCORE_3", "LONG_PUTT_5", "LONG_PUTT_10", "LONG_PUTT_15", "APPROACH_1", "APPROACH_2", "APPROACH_3" }
+			.Select((key, i) => "{\"code\":" + (i + 1) + ",\"key\":\"" + key + "\",\"name\":\"" + key + "\",\"play_points\":10}")) + "],";
+
+	private static readonly string Master = "{\"$type\":\"MasterDataAsset\"," + Golf +
 		"\"nightmareEventDataList\":[{\"code\":1,\"name\":\"Cup\",\"event_announce_at\":\"2026-01-01 00:00:00\",\"event_start_at\":\"2026-01-02 00:00:00\"," +
 		"\"event_end_at\":\"2099-01-01 00:00:00\",\"event_expire_at\":\"2099-02-01 00:00:00\"}]," +
 		"\"nightmareStageDataList\":[{\"code\":1,\"name\":\"Dark Links\",\"stroke_limit\":20},{\"code\":2,\"name\":\"Abyss\",\"stroke_limit\":30}]," +
-		"\"nightmareStageHoleDataList\":[{\"code\":101,\"master_nightmare_stage_code\":1,\"hole_number\":1,\"par\":4,\"distance\":380,\"hint_description\":\"Mind the bunker\",\"hole_map_path\":\"HoleMap/N1\"}," +
-		"{\"code\":102,\"master_nightmare_stage_code\":1,\"hole_number\":2,\"par\":3,\"distance\":160,\"hint_description\":\"Windy\",\"hole_map_path\":\"HoleMap/N2\"}]," +
+		"\"nightmareStageHoleDataList\":[{\"code\":101,\"master_nightmare_stage_code\":1,\"master_course_code\":1,\"hole_number\":1,\"par\":4,\"distance\":380,\"hint_description\":\"Mind the bunker\",\"hole_map_path\":\"HoleMap/N1\"}," +
+		"{\"code\":102,\"master_nightmare_stage_code\":1,\"master_course_code\":1,\"hole_number\":2,\"par\":3,\"distance\":160,\"hint_description\":\"Windy\",\"hole_map_path\":\"HoleMap/N2\"}]," +
 		"\"nightmareRewardDataList\":[{\"code\":1,\"stageCode\":1,\"strokeLower\":0,\"strokeUpper\":7,\"reward\":\"nm_driver\"}]," +
 		"\"rewardDataList\":[{\"code\":1,\"name\":\"nm_driver\",\"reward_type\":1,\"male_master_item_code\":5001,\"female_master_item_code\":5001,\"amount\":1}]," +
 		"\"itemDataList\":[{\"code\":5001,\"itemType\":1,\"name\":\"Eagle Driver\",\"cost\":8}]}";
@@ -150,29 +158,31 @@ public class NightmareTests : GameFixture, System.IDisposable
 		Host.Act("call:holeSetRoot.OnStartButton");
 		Host.Act("call:Yes No Dialog UI(Clone).OnYesClick");
 
-		// The course played both holes: 4 strokes and 2 strokes into the cup.
-		var holeInfo = Eagle.SharedObjectManager.Get<Solleren.Eagle.Network.CharacterHoleInfo>();
-		var result = holeInfo.NightmareStageResultData;
-		foreach (var hole in result.holeRecords.Zip(new[] { 4, 2 }, (record, strokes) => new { record, strokes }))
+		// The course plays hole 1, shows the score table, and goes on to hole 2; after it the stage is finished.
+		var strokes = new System.Collections.Generic.List<int>();
+		for (int hole = 1; hole <= 2; hole++)
 		{
-			for (int i = 1; i <= hole.strokes; i++)
+			var controller = GameObject.Find("Controller").GetComponent<GolfCourseController>();
+			for (int i = 0; i < 10 && !controller.HoleRecord.IsFinished(); i++)
 			{
-				hole.record.AddShotRecord(new ShotRecord { GroundType = i == hole.strokes ? GroundType.Cup : GroundType.Fairway });
+				GolfPlayTests.ShootAssisted(Host);
+			}
+			strokes.Add(controller.HoleRecord.StrokeCount);
+			Host.Act("wait:300");
+			if (hole == 1)
+			{
+				Assert.Equal(strokes[0].ToString(), Label("Hole 01/strokeLabel"));
+				Assert.DoesNotContain(Host.Server.Requests, r => r.Path == "/nightmare/finish");
+				Host.Act("call:resultUI.OnTouchScreen");
+				Assert.Equal("GolfCourse", Application.loadedLevelName);
 			}
 		}
-		result.isStageFinished = true;
-		holeInfo.FinishNightmareStage(null);
-		Engine.RunUntilIdle(600);
-		Assert.Contains(Host.Server.Requests, r => r.Path == "/nightmare/finish" && r.Json.Contains("\"strokeCount\":6"));
+		int total = strokes.Sum();
+		Assert.Contains(Host.Server.Requests, r => r.Path == "/nightmare/finish" && r.Json.Contains("\"strokeCount\":" + total));
 
-		Engine.Scenes["NightmareResult"] = new[] { typeof(NightmareResultHUD) };
-		Host.LoadScene("NightmareResult");
-		Object.FindObjectOfType<NightmareResultHUD>().Show();
-		Engine.RunUntilIdle(600);
-
-		Assert.Equal("4", Label("Hole 01/strokeLabel"));
-		Assert.Equal("2", Label("Hole 02/strokeLabel"));
-		Assert.Equal("6", Label("scoreTotalPrefab(Clone)/scoreTotalLabel"));
+		Assert.Equal(strokes[0].ToString(), Label("Hole 01/strokeLabel"));
+		Assert.Equal(strokes[1].ToString(), Label("Hole 02/strokeLabel"));
+		Assert.Equal(total.ToString(), Label("scoreTotalPrefab(Clone)/scoreTotalLabel"));
 		Assert.Equal("6", Label("bestScorePrefab(Clone)/bestStrokeLabel"));
 
 		Host.Act("call:resultUI.OnTouchScreen");

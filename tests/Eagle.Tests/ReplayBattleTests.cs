@@ -15,8 +15,10 @@ public class ReplayBattleTests : GameFixture, System.IDisposable
 
 	private const string Master = "{\"$type\":\"MasterDataAsset\"," +
 		"\"playerRankDataList\":[{\"code\":1,\"name\":\"Rank C\",\"win_point\":30}]," +
-		"\"holeDataList\":[{\"code\":101,\"master_course_code\":1,\"hole_num\":1,\"category\":1,\"par\":3}]," +
-		"\"holeSetDataList\":[{\"code\":1,\"set_name\":\"Seaside Duo\",\"rank_min\":0,\"rank_max\":10,\"stamina_cost\":5,\"master_hole_code\":[101]}," +
+		"\"holeDataList\":[{\"code\":101,\"master_course_code\":1,\"hole_num\":1,\"category\":1,\"par\":3,\"distance\":150.0}]," +
+		"\"playPointDataList\":[{\"code\":1,\"key\":\"NICE_SHOT\",\"name\":\"NICE_SHOT\",\"play_points\":10},{\"code\":2,\"key\":\"ON_GREEN_ON_PAR\",\"name\":\"ON_GREEN_ON_PAR\",\"play_points\":10},{\"code\":3,\"key\":\"GROUND_TYPE_GREEN\",\"name\":\"GROUND_TYPE_GREEN\",\"play_points\":10},{\"code\":4,\"key\":\"GROUND_TYPE_FAIRWAY\",\"name\":\"GROUND_TYPE_FAIRWAY\",\"play_points\":10},{\"code\":5,\"key\":\"SCORE_-1\",\"name\":\"SCORE_-1\",\"play_points\":10},{\"code\":6,\"key\":\"LONG_PUTT_5\",\"name\":\"LONG_PUTT_5\",\"play_points\":10}],\"shotCurveDataList\":[{\"code\":1,\"shotType\":0,\"level\":1,\"name\":\"Straight\"}]," +
+		"\"courseGroundParamDataList\":[{\"code\":1,\"Default_shotPowerTorque_Min\":1,\"Default_shotPowerTorque_Max\":1,\"Tee_shotPowerTorque_Min\":1,\"Tee_shotPowerTorque_Max\":1,\"Fairway_shotPowerTorque_Min\":1,\"Fairway_shotPowerTorque_Max\":1}]," +
+		"\"holeSetDataList\":[{\"code\":1,\"set_name\":\"Seaside Duo\",\"rank_min\":0,\"rank_max\":10,\"stamina_cost\":5,\"master_hole_code\":[101,101]}," +
 		"{\"code\":2,\"set_name\":\"Seaside Trio\",\"rank_min\":0,\"rank_max\":10,\"stamina_cost\":8,\"master_hole_code\":[101]}," +
 		"{\"code\":3,\"set_name\":\"Forest\",\"rank_min\":0,\"rank_max\":10,\"stamina_cost\":4,\"master_hole_code\":[101]}]," +
 		"\"replayBattleHoleSetDataList\":[{\"code\":1,\"rating_from\":0,\"rating_to\":5000,\"master_hole_set_code\":1}]}";
@@ -167,39 +169,47 @@ public class ReplayBattleTests : GameFixture, System.IDisposable
 	[Fact]
 	public void TheResultShowsBothTotalsThePrizeAndTheClassChange()
 	{
+		// The battle on hole set 1 (hole 101 twice) against Rival, who holes out in 4 (+1) for 200 PP on each.
+		Answer("replaybattle/starthole", "{\"holePlayRecordInfo\":{\"id\":9,\"characterId\":7,\"characterName\":\"Rival\",\"playPoint\":200,"
+			+ "\"windDirection\":0,\"windForce\":0,\"cupPosition\":1,\"shotRecords\":[{\"shotNumber\":4}]}}");
+		Answer("replaybattle/save", "{\"isSuccess\":true,\"characterInfo\":{\"id\":2,\"name\":\"Golfer\",\"gender\":1,\"rank\":1}}");
 		StartAt("MainMenu");
-		var holeInfo = new Solleren.Eagle.Network.CharacterHoleInfo();
-		holeInfo.PlayRecordInfo = new Solleren.Eagle.Network.HolePlayRecordInfo { CharacterName = "Rival" };
-		Eagle.SharedObjectManager.Register(holeInfo);
-		HoleResultInfo.Clear();
-		HoleResultInfo.Get().Add(new HoleResultInfo(1, 3) { PlayerScore = -1, PlayerPP = 300, OpponentScore = 1, OpponentPP = 200, HasOpponentData = true });
-		HoleResultInfo.Get().Add(new HoleResultInfo(2, 4) { PlayerScore = 0, PlayerPP = 250, OpponentScore = 0, OpponentPP = 260, HasOpponentData = true });
+		new Solleren.Eagle.Network.CharacterHoleInfo(2, 101, null, null) { ReplayBattleId = 78, HoleSetCode = 1 }.StartReplayBattle();
+		Engine.RunUntilIdle(600);
+		var scores = new System.Collections.Generic.List<int>();
+		for (int hole = 1; hole <= 2; hole++)
+		{
+			Assert.Equal("GolfCourse", Application.loadedLevelName);
+			var controller = GameObject.Find("Controller").GetComponent<GolfCourseController>();
+			for (int i = 0; i < 6 && !controller.HoleRecord.IsFinished(); i++)
+			{
+				GolfPlayTests.ShootAssisted(Host);
+			}
+			scores.Add(controller.HoleRecord.GetPlayPoints());
+			Host.Act("wait:300");
 
-		Engine.Scenes["ReplayBattleResult"] = new[] { typeof(ReplayBattleIssue), typeof(ReplayBattlePrize) };
-		Host.LoadScene("ReplayBattleResult");
-		Object.FindObjectOfType<ReplayBattleIssue>().SetInfo();
-		Object.FindObjectOfType<ReplayBattlePrize>().SetInfo(new Solleren.Eagle.Network.ReplayBattleRewardInfo { PlayerPp = 550, PlayerGold = 120,
-			PlayerGachaPoint = 10, PlayerExperience = 75, PresentItems = new System.Collections.Generic.List<Solleren.Eagle.Network.PresentItemInfo>() },
-			PlayerRankTable.GetRankData(1));
+			Assert.Equal(hole, Host.Server.Requests.Count(r => r.Path == "/replaybattle/save" && r.Json.Contains("\"replayBattleId\":78")));
+			Assert.Contains("(+1)", Label("2 - 0" + hole + " - Hole Result/Hole/Enemy Score Label"));
+			Assert.Equal((200 * hole) + " PP", Label("Label Enemy PP Total"));
+			// The last hole's record brings the prize and the class points.
+			Answer("replaybattle/save", "{\"isSuccess\":true,\"rewardInfo\":{\"playerPp\":550,\"playerGold\":120,\"playerGachaPoint\":10,\"playerExperience\":75},"
+				+ "\"characterInfo\":{\"id\":2,\"name\":\"Golfer\",\"gender\":1,\"rank\":1,\"rankPoints\":30}}");
+			Host.Act("press:Next Hole Button");
+		}
 
-		Assert.Equal("Golfer", Label("ReplayBattleIssue/playerNameLabel"));
-		Assert.Equal("Rival", Label("ReplayBattleIssue/enemyNameLabel"));
-		Assert.Equal("550", Label("ReplayBattleIssue/playerPlayPointLabel"));
-		Assert.Equal("460", Label("ReplayBattleIssue/enemyPlayPointLabel"));
-		Assert.Contains("-1", Label("ReplayBattleIssue/playerScoreLabel"));
-		Assert.Contains("+1", Label("ReplayBattleIssue/enemyScoreLabel"));
+		Assert.Equal("Golfer", Label("Replay Battle Issue(Clone)/playerNameLabel"));
+		Assert.Equal("Rival", Label("Replay Battle Issue(Clone)/enemyNameLabel"));
+		Assert.Equal(scores.Sum().ToString(), Label("Replay Battle Issue(Clone)/playerPlayPointLabel"));
+		Assert.Equal("400", Label("Replay Battle Issue(Clone)/enemyPlayPointLabel"));
+		Assert.Contains("+2", Label("Replay Battle Issue(Clone)/enemyScoreLabel"));
 		// The prize: PP shows the play points (not the experience), with gold, gacha points and experience beside it.
-		Assert.Equal("550", Label("ReplayBattlePrize/playerPlayPointLabel"));
-		Assert.Equal("120", Label("ReplayBattlePrize/playerGoldLabel"));
-		Assert.Equal("10", Label("ReplayBattlePrize/playerGachaPointLabel"));
-		Assert.Equal("75", Label("ReplayBattlePrize/PlayerExperienceLabel"));
-
-		var rank = ((GameObject)Object.Instantiate(Resources.Load("UIs/ReplayBattle/Rank Result"))).GetComponent<ReplayBattleRankResult>();
-		rank.SetInfo(new ReplayBattleRankResult.ResultInfo { beforeRank = 1, afterRank = 1, beforePoints = 400, afterPoints = 430 });
+		Assert.Equal("550", Label("Replay Battle Prize(Clone)/playerPlayPointLabel"));
+		Assert.Equal("120", Label("Replay Battle Prize(Clone)/playerGoldLabel"));
+		Assert.Equal("10", Label("Replay Battle Prize(Clone)/playerGachaPointLabel"));
+		Assert.Equal("75", Label("Replay Battle Prize(Clone)/PlayerExperienceLabel"));
 		Engine.RunUntilIdle(2000);
 
 		Assert.Equal("+30", Label("rankPointLabel"));
-		Assert.Equal("430", Label("currentPointLabel"));
-		Assert.Equal("570", Label("remainPointLabel"));
+		Assert.Equal("30", Label("currentPointLabel"));
 	}
 }

@@ -28,6 +28,95 @@ public class TrialTests : GameFixture
 		Answer("equipment/list", "{\"characterEquipmentInfo\":" + Equipment + "}");
 	}
 
+	// Stage 2 on the par-3 hole 101 (150 m) of course 1: 40 PP, a 100-yard shot and no bunker to clear it; cups at 20, 60 and 100 PP,
+	// the first worth a cap. The curves, ground and play points are those of the golf play tests.
+	private const string PlayMaster = "{\"$type\":\"MasterDataAsset\",\"trialStageDataList\":["
+		+ "{\"code\":1,\"stage_number\":1,\"master_hole_code\":101,\"clear_condition_1\":\"\",\"clear_condition_2\":\"\"},"
+		+ "{\"code\":2,\"stage_number\":2,\"master_hole_code\":101,\"stamina_cost\":3,\"clear_pp\":40,\"clear_condition_1\":\"ShotDistance@100\",\"clear_condition_2\":\"NoBunker@\","
+		+ "\"trophy_1_score\":20,\"trophy_2_score\":60,\"trophy_3_score\":100,\"trophy_1_reward\":\"cap\",\"trophy_2_reward\":\"cap\",\"trophy_3_reward\":\"cap\"},"
+		+ "{\"code\":3,\"stage_number\":3,\"master_hole_code\":101,\"clear_condition_1\":\"\",\"clear_condition_2\":\"\"}],"
+		+ "\"holeDataList\":[{\"code\":101,\"master_course_code\":1,\"hole_num\":1,\"category\":1,\"name\":\"Seaside 1\",\"par\":3,\"distance\":150.0}],"
+		+ "\"shotCurveDataList\":[{\"code\":1,\"shotType\":0,\"level\":1,\"name\":\"Straight\"}],"
+		+ "\"courseGroundParamDataList\":[{\"code\":1,\"Default_shotPowerTorque_Min\":1,\"Default_shotPowerTorque_Max\":1,\"Tee_shotPowerTorque_Min\":1,\"Tee_shotPowerTorque_Max\":1,\"Fairway_shotPowerTorque_Min\":1,\"Fairway_shotPowerTorque_Max\":1}],"
+		+ "\"playPointDataList\":[{\"code\":1,\"key\":\"NICE_SHOT\",\"name\":\"Nice shot\",\"play_point_type\":0,\"play_points\":10},{\"code\":3,\"key\":\"GROUND_TYPE_FAIRWAY\",\"name\":\"Fairway\",\"play_point_type\":1,\"play_points\":5},"
+		+ "{\"code\":2,\"key\":\"SCORE_-1\",\"name\":\"Birdie\",\"play_point_type\":1,\"play_points\":50}],"
+		+ "\"rewardDataList\":[{\"code\":1,\"name\":\"cap\",\"male_master_item_code\":7,\"female_master_item_code\":7,\"amount\":2}],\"itemDataList\":[{\"code\":7,\"name\":\"Tour Cap\"}]}";
+
+	// From the map, as the player goes: stage 2's dialog, play (ConfirmTrialStage), and the trial golf course.
+	private void PlayStage2()
+	{
+		AnswerTrial(PlayMaster);
+		System.IO.File.WriteAllText(System.IO.Path.Combine(Data, "assets", "TextData"), "{\"$type\":\"TextDataAsset\",\"textDataList\":["
+			+ "{\"key\":\"TRIAL_STAGE_CLEAR_CONDITION_PLAY_POINT\",\"value\":\"{0} PP\"},{\"key\":\"TRIAL_STAGE_OUTCOME_PLAY_POINT_LABEL\",\"value\":\"{0}\"},"
+			+ "{\"key\":\"TRIAL_STAGE_CLEAR_CONDITION_SHOT_DISTANCE\",\"value\":\"{0}y shot\"},{\"key\":\"TRIAL_STAGE_CLEAR_CONDITION_NO_BUNKER\",\"value\":\"No bunker\"},"
+			+ "{\"key\":\"TRIAL_STAGE_TROPHY_CONDITION_UNIT_PLAY_POINT\",\"value\":\"PP\"}]}");
+		Answer("trial/confirm", "{}");
+		Answer("trial/start", "{\"allowed\":true,\"sessionKey\":\"s9\"}");
+		Answer("trial/get_members_stage_logs", "{\"members\":[{\"id\":2,\"name\":\"Golfer\"},{\"id\":3,\"name\":\"Birdie Ken\"}],\"stages\":["
+			+ "{\"characterId\":3,\"trialStageNumber\":2,\"state\":\"Cleared\",\"playPointRecord\":640,\"clearTimeRecord\":50000}]}");
+		StartAtTheMap("Trial");
+		Host.Act("call:Stage2/stageButtonPrefab(Clone).OnClickStageButton");
+		Host.Server.ClearRequests();
+		Host.Act("call:holeDetailDialog.OnPlayButton");
+	}
+
+	[Fact]
+	public void DuringPlayTheObjectiveListShowsThePpStillNeededAndTheConditionsAsTheShotsGo()
+	{
+		PlayStage2();
+
+		Assert.True(Eagle.GameMode.IsTrialStage);
+		Assert.Contains("\"trialStageNumber\":2", Host.Server.Requests.Single(r => r.Path == "/trial/start").Json);
+		Assert.Equal(new[] { "40", "100y" }, new[] { Label("anchors[0]/TrialStageObjective(Clone)/playPointLabel"), Label("anchors[1]/TrialStageObjective(Clone)/targetYardLabel") });
+		Assert.True(Host.Find("anchors[2]/TrialStageObjective(Clone)/bunker").activeSelf);
+
+		GolfPlayTests.ShootAssisted(Host);
+
+		int pp = GameObject.Find("Controller").GetComponent<GolfCourseController>().HoleRecord.GetPlayPoints();
+		Assert.True(pp > 0);
+		Assert.Equal((40 - pp).ToString(), Label("anchors[0]/TrialStageObjective(Clone)/playPointLabel"));
+	}
+
+	[Fact]
+	public void AfterTheHoleTheResultShowsTheConditionsMetTheRewardsAndCupsThenTheTeamRanking()
+	{
+		Answer("trial/finish", "{\"rewardGold\":120,\"rewardExperience\":0,\"rewardGachaPoints\":7,\"characterInfo\":{\"id\":2,\"name\":\"Golfer\",\"gender\":1,\"guildId\":501}}");
+		PlayStage2();
+		var controller = GameObject.Find("Controller").GetComponent<GolfCourseController>();
+		for (int i = 0; i < 6 && !controller.HoleRecord.IsFinished(); i++)
+		{
+			GolfPlayTests.ShootAssisted(Host);
+		}
+		int pp = controller.HoleRecord.GetPlayPoints();
+		Host.Act("wait:400");
+
+		var finish = Host.Server.Requests.Single(r => r.Path == "/trial/finish").Json;
+		Assert.Contains("\"sessionKey\":\"s9\"", finish);
+		Assert.Contains("\"result\":true", finish);
+		Assert.Contains("\"playPoint\":" + pp, finish);
+		Assert.Equal(new[] { "40 PP", "No bunker", "100y shot" }, Host.Labels().Where(l => l.Key.EndsWith("termLabel")).Select(l => l.Value));
+		Assert.Equal("120", Label("rewardGoldLabel"));
+		Assert.Equal("7", Label("rewardGachaPointLabel"));
+		Assert.Equal(pp.ToString(), Label("currentRecordScoreLabel"));
+
+		Host.Act("call:TrialStageResultHUD(Clone).OnClickNextScreenButton");
+		Assert.Equal(pp >= 60 ? 2 : 1, Object.FindObjectOfType<TrialStageResultTrophy>().GetComponentsInChildren<Transform>().Count(t => t.name.StartsWith("cupList[")));
+		Host.Act("call:TrialStageResultHUD(Clone).OnClickNextScreenButton");
+		Assert.Equal("Tour Cap×2", Label("rewardItemLabel"));
+		while (Object.FindObjectOfType<TrialStageResultRankingHUD>() == null)
+		{
+			Host.Act("call:TrialStageResultHUD(Clone).OnClickNextScreenButton");
+		}
+
+		Assert.Contains(Host.Server.Requests, r => r.Path == "/trial/get_members_stage_logs" && r.Json.Contains("\"trialStageNumber\":2"));
+		Assert.Equal("Birdie Ken", Label("stageRankingList[0]/otherNameLabel"));
+		Assert.Equal("640", Label("stageRankingList[0]/scoreLabel"));
+
+		// Then back to the map, which plays the stage's clear scenario.
+		Host.Act("call:TrialStageResultHUD(Clone).OnClickNextScreenButton");
+		Assert.Equal("Trial", Application.loadedLevelName);
+	}
+
 	private TrialMapStageButton Stage(int number)
 	{
 		return Object.FindObjectsOfType<TrialMapStageButton>().Single(b => b.StageNumber == number);

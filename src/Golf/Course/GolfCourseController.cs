@@ -49,6 +49,15 @@ public class GolfCourseController : MonoBehaviour
 	private HoleRecord holeRecord;
 	private GolfCourseResultEffect resultEffect;
 	private HeightGridController heightGrid;
+	// トライアルステージ：クリア条件の一覧、時間制限のタイマー、リングの条件のリング
+	private TrialStageObjectiveListUI trialObjectiveList;
+	private CountDownTimer trialTimer;
+	private HoleRingRoot trialRingRoot;
+	// リプレイ対戦：プレイ前のキャラクター情報（階級の変化を見せる）とホールの記録を送った結果の報酬
+	private CharacterInfo battleBeforeCharacterInfo;
+	private ReplayBattleRewardInfo battleRewardInfo;
+	// ホール（セット）開始時の情報。最初のショットを始めるまで見せる
+	private GameObject holeSetStartInfo;
 
 	public GolfPlayer Player { get { return player; } }
 
@@ -91,10 +100,23 @@ public class GolfCourseController : MonoBehaviour
 		resultEffect = effect.GetComponent<GolfCourseResultEffect>();
 
 		SceneSelector.CloseNowLoading();
-		// 個人プレイはスタミナを使ってセッションを始めてから打つ
+		// 個人プレイとトライアルステージはスタミナを使ってセッションを始めてから打つ
 		if (GameMode.IsSinglePlay) {
+			holeSetStartInfo = Instantiate(Resources.Load("UIs/HoleSetStartInfo/SinglePlayHoleSetStartInfo")) as GameObject;
+			holeSetStartInfo.GetComponent<SinglePlayHoleSetStartInfoUI>().SetHoleSetStartInfo(holeInfo);
 			holeInfo.StartHole(PrepareShot);
+		} else if (GameMode.IsTrialStage) {
+			SetupTrialObjectives();
+			holeInfo.StartTrialStage(() => {
+				trialTimer.StartTimer();
+				PrepareShot();
+			});
 		} else {
+			// リプレイ対戦はホールセットの最初のホールで、打つ順と階級の昇格・降格がかかることを見せる
+			if (GameMode.IsReplayBattle && holeInfo.CurrentHoleSetIndex == 0) {
+				holeSetStartInfo = Instantiate(Resources.Load("UIs/HoleSetStartInfo/ReplayBattleHoleSetStartInfo")) as GameObject;
+				holeSetStartInfo.GetComponent<ReplayBattleHoleSetStartInfoUI>().SetHoleSetStartInfo(holeInfo, new List<GolfPlayer> { player });
+			}
 			PrepareShot();
 		}
 	}
@@ -286,6 +308,9 @@ public class GolfCourseController : MonoBehaviour
 	void OnShotGaugeStart()
 	{
 		clubTable.gameObject.SetActive(false);
+		if (holeSetStartInfo != null) {
+			Destroy(holeSetStartInfo);
+		}
 	}
 
 	void OnSelectShotGaugePower()
@@ -301,6 +326,13 @@ public class GolfCourseController : MonoBehaviour
 	{
 		if (player.UseSkill != null) {
 			player.Mp -= player.UseSkill.GetCost();
+		}
+		// このショットのプレイポイントの倍率（プレイポイントアップのスキルならその倍率）
+		SkillInfo.SkillSet pointUp = player.GetSkillSet(SkillKind.PlayPointUp);
+		if (pointUp != null) {
+			PlayPoint.SetPointGainRatio(pointUp);
+		} else {
+			PlayPoint.ResetPointGainRatio();
 		}
 		GolfEngine.SetShotParam(status.Power, player.ShotCurveType, status.Position);
 		GolfEngine.Shoot(player);
@@ -324,6 +356,9 @@ public class GolfCourseController : MonoBehaviour
 	{
 		GolfEngine.CheckPenalty(player.GolfBall);
 		shotResultUI.SetShotResult(record);
+		if (trialObjectiveList != null) {
+			trialObjectiveList.UpdateObjective(holeRecord, true);
+		}
 		StartCoroutine(AfterShot());
 	}
 
@@ -360,6 +395,14 @@ public class GolfCourseController : MonoBehaviour
 			holeInfo.FinishNightmareHole(holeRecord, ShowNightmareResult);
 			return;
 		}
+		if (GameMode.IsTrialStage) {
+			FinishTrialStage();
+			return;
+		}
+		if (GameMode.IsReplayBattle) {
+			FinishReplayBattleHole();
+			return;
+		}
 		var manager = WebAPIManager.GetInstance();
 		string sessionKey = SharedObjectManager.Get(CharacterHoleInfo.sharedKeySession) as string;
 		manager.WebAPI.StartTask(
@@ -385,6 +428,163 @@ public class GolfCourseController : MonoBehaviour
 	{
 		GameObject hud = Instantiate(Resources.Load("Prefab/GolfCourse/UI/NightmareResultHUD")) as GameObject;
 		hud.GetComponent<NightmareResultHUD>().Show();
+	}
+
+	#endregion
+
+	#region trial stage
+
+	// ステージのクリア条件を一覧に並べる（リングはコースのリング "HoleRingRoot_N" があるときだけ）
+	private void SetupTrialObjectives()
+	{
+		TRIAL_STAGE_DATA stage = holeInfo.GetTrialStage();
+		trialTimer = gameObject.AddComponent<CountDownTimer>();
+		GameObject ring = GameObject.Find(stage.GetClearHoleRingName());
+		trialRingRoot = stage.HasClearHoleRing && ring != null ? ring.GetComponent<HoleRingRoot>() : null;
+
+		GameObject list = Instantiate(Resources.Load("Prefab/GolfCourse/UI/TrialStageObjectiveList")) as GameObject;
+		trialObjectiveList = list.GetComponent<TrialStageObjectiveListUI>();
+		if (stage.HasClearPlayPoint) {
+			trialObjectiveList.AddPlayPoint(stage.clear_pp);
+		}
+		if (stage.HasClearTimeLimit) {
+			trialObjectiveList.AddTimeLimit(trialTimer, stage.GetClearTimeLimitSeconds());
+		}
+		if (trialRingRoot != null) {
+			trialObjectiveList.AddHoleRing(trialRingRoot);
+		}
+		if (stage.HasClearShotDistance) {
+			trialObjectiveList.AddShotDistance(stage.GetClearShotDistanceYards());
+		}
+		if (stage.HasClearNoBunker) {
+			trialObjectiveList.AddNoBunker();
+		}
+		if (stage.HasClearFairwayKeep) {
+			trialObjectiveList.AddFairwayKeep();
+		}
+		if (stage.HasClearAllNiceShot) {
+			trialObjectiveList.AddAllNiceShot();
+		}
+	}
+
+	// クリア条件を照らし合わせて結果を送り、リザルトを見せてからトライアルのマップへ（マップはクリアか失敗のシナリオを流す）
+	private void FinishTrialStage()
+	{
+		trialTimer.StopTimer();
+		var resultData = new TrialStageResultData(holeRecord, holeInfo, trialRingRoot, trialTimer);
+		var manager = WebAPIManager.GetInstance();
+		var api = manager.WebAPI;
+		string sessionKey = SharedObjectManager.Get(CharacterHoleInfo.sharedKeySession) as string;
+		var before = manager.CharacterInfo;
+		var beforeInfo = new SinglePlayResultBeforeInformation(before.Level, before.Experience, before.MaxStorage);
+		System.Action<int, int, int, CharacterInfo> onFinished = (gold, experience, gachaPoints, characterInfo) => {
+			resultData.SetFinishStageResult(gold, gachaPoints);
+			manager.CharacterInfo = characterInfo;
+			SharedObjectManager.Register(TrialStageScenario.SharedObjectStageNumberKey, (int?)resultData.stageData.stage_number);
+			SharedObjectManager.Register(TrialStageScenario.SharedObjectStateKey, resultData.GetStateString());
+			StartCoroutine(ShowTrialStageResult(resultData, beforeInfo, experience));
+		};
+		if (holeInfo.IsTrialEvent) {
+			api.StartTask(
+				api.Interface.FinishTrialEventStageAsync(before.Id, holeInfo.TrialEventCode, sessionKey, resultData.IsStageClear, resultData.TotalTrophyCount, resultData.playPoint, resultData.clearTime)
+				.OnComplete(t => {
+					if (t.IsCompleted) {
+						onFinished(t.Result.RewardGold, t.Result.RewardExperience, t.Result.RewardGachaPoints, t.Result.CharacterInfo);
+					}
+				}),
+				FinishTrialStage, true);
+		} else {
+			api.StartTask(
+				api.Interface.FinishTrialStageAsync(before.Id, sessionKey, resultData.IsStageClear, resultData.TotalTrophyCount, resultData.playPoint, resultData.clearTime)
+				.OnComplete(t => {
+					if (t.IsCompleted) {
+						if (t.Result.UnlockedHoleIds != null) {
+							CharacterHoleInfo.AddUnlockedHoleIds(t.Result.UnlockedHoleIds);
+						}
+						onFinished(t.Result.RewardGold, t.Result.RewardExperience, t.Result.RewardGachaPoints, t.Result.CharacterInfo);
+					}
+				}),
+				FinishTrialStage, true);
+		}
+	}
+
+	private IEnumerator ShowTrialStageResult(TrialStageResultData resultData, SinglePlayResultBeforeInformation beforeInfo, int experience)
+	{
+		yield return new WaitForSeconds(resultEffectTime);
+		GameObject hud = Instantiate(Resources.Load("Prefab/GolfCourse/UI/TrialStageResultHUD")) as GameObject;
+		var resultHUD = hud.GetComponent<TrialStageResultHUD>();
+		System.Action showResult = () => resultHUD.ShowTrialStageResult(resultData, beforeInfo, experience, () => {
+			if (holeInfo.IsTrialEvent) {
+				SceneSelector.LoadTrialEvent();
+			} else {
+				SceneSelector.LoadTrial();
+			}
+		});
+		// ボス戦のステージは、相手との勝敗を見せてから
+		if (holeInfo.IsEnemyDataPresent()) {
+			resultHUD.ShowTrialBattleResultDialog(holeInfo.PlayRecordInfo.ToTotalData(holeRecord), showResult);
+		} else {
+			showResult();
+		}
+	}
+
+	#endregion
+
+	#region replay battle
+
+	// ホールのプレイ記録を送り（最後のホールなら報酬が返る）、ホールごとの結果の表を見せる
+	private void FinishReplayBattleHole()
+	{
+		var manager = WebAPIManager.GetInstance();
+		var api = manager.WebAPI;
+		if (battleBeforeCharacterInfo == null) {
+			battleBeforeCharacterInfo = manager.CharacterInfo;
+		}
+		HolePlayRecordInfo playRecord = holeRecord.ToBattleInfo(manager.CharacterInfo, manager.CharacterEquipmentInfo, string.Empty,
+			holeInfo.HoleSetCode, holeInfo.WindAngle, holeInfo.WindVelocity);
+		api.StartTask(
+			api.Interface.SaveHolePlayRecordAsync(holeInfo.ReplayBattleId, holeInfo.MasterHoleCode, manager.CharacterInfo.Id, playRecord.ToString())
+			.OnComplete(t => {
+				if (t.IsCompleted) {
+					battleRewardInfo = t.Result.RewardInfo;
+					if (t.Result.CharacterInfo != null) {
+						manager.CharacterInfo = t.Result.CharacterInfo;
+					}
+					StartCoroutine(ShowReplayBattleHoleResult());
+				}
+			}),
+			FinishReplayBattleHole, true);
+	}
+
+	private IEnumerator ShowReplayBattleHoleResult()
+	{
+		yield return new WaitForSeconds(resultEffectTime);
+		GameObject ui = UIBehaviour.LoadChildUIFromPath(transform, "UIs/GolfCourseHUD/2DParts/Replay Battle Hole Result UI");
+		ui.GetComponent<ReplayBattleHoleResultUI>().ShowReplayBattleResult(holeRecord, holeInfo.GetNextHoleCode() == null);
+	}
+
+	// ホールの結果の「次のホール」：ホールセットのつぎのホールを始める
+	void ReplayBattleStartNextHole()
+	{
+		holeInfo.MasterHoleCode = holeInfo.GetNextHoleCode().Value;
+		holeInfo.CurrentHoleSetIndex++;
+		holeInfo.StartReplayBattle();
+	}
+
+	// ホールの結果の「結果へ」：合計の勝敗、報酬、階級の変化
+	void ShowReplayBattleResultDialog()
+	{
+		var after = WebAPIManager.GetInstance().CharacterInfo;
+		UIBehaviour.LoadChildUIFromPath(transform, "UIs/GolfCourseHUD/2DParts/Replay Battle Issue").GetComponent<ReplayBattleIssue>().SetInfo();
+		UIBehaviour.LoadChildUIFromPath(transform, "UIs/GolfCourseHUD/2DParts/Replay Battle Prize").GetComponent<ReplayBattlePrize>()
+			.SetInfo(battleRewardInfo, PlayerRankTable.GetRankData(after.Rank));
+		var rankResult = UIBehaviour.LoadChildUIFromPath(transform, "UIs/ReplayBattle/Rank Result").GetComponent<ReplayBattleRankResult>();
+		rankResult.SetInfo(new ReplayBattleRankResult.ResultInfo {
+			beforeRank = battleBeforeCharacterInfo.Rank,
+			afterRank = after.Rank,
+			beforePoints = battleBeforeCharacterInfo.RankPoints,
+			afterPoints = after.RankPoints,
+		});
 	}
 
 	#endregion
