@@ -266,6 +266,9 @@ public class UIInput : MonoBehaviour
 			value = value ?? "";
 			if (mValue == value) return;
 			mValue = value;
+			// The input shows its text in the label it types into (the one on its object).
+			foreach (Component c in gameObject.components)
+				if (c is UILabel) ((UILabel)c).text = mValue;
 			UIInput prev = current;
 			current = this;
 			EventDelegate.Execute(onChange);

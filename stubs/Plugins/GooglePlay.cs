@@ -29,7 +29,7 @@ namespace GooglePlayGames
 		public ILocalUser localUser { get { return local; } }
 		public bool IsAuthenticated() { return local.id != null; }
 		public void SignOut() { local.id = null; }
-		public void ShowAchievementsUI() { AchievementsShown++; }
+		public void ShowAchievementsUI() { AchievementsShown++; System.Console.Out.WriteLine("ShowAchievementsUI"); }
 
 		class PlayGamesUser : ILocalUser
 		{

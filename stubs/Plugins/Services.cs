@@ -29,6 +29,7 @@ namespace UTNotifications
 		{
 			Scheduled.RemoveAll(n => n.id == id);
 			Scheduled.Add(new Notification { triggerAt = triggerDateTime, title = title, text = text, id = id });
+			Console.Out.WriteLine("ScheduleNotification " + id + " at " + triggerDateTime.ToString("yyyy-MM-dd HH:mm") + ": " + title);
 		}
 
 		public void PostLocalNotification(string title, string text, int id) { ScheduleNotification(DateTime.Now, title, text, id); }

@@ -292,13 +292,9 @@ namespace UnityEngine
 				// filled from the object: "table": {"entries": [{}, {}]} makes the children table, table/entries[0], table/entries[1].
 				if (existing == null && owner != null && (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))) {
 					GameObject child = Filler.NewChild(owner, reader.Path.Substring(reader.Path.LastIndexOf('.') + 1));
-					if (t == typeof(GameObject)) {
-						reader.Skip();
-						return child;
-					}
-					Component c = child.AddComponentOfType(t);
-					// The child's other components, as a prefab's: "camera": {"$components": [{"$type": "UICamera"}]}.
+					// The child's (other) components, as a prefab's: "camera": {"$components": [{"$type": "UICamera"}]}.
 					JObject json = JObject.Load(reader);
+					Component c = t == typeof(GameObject) ? null : child.AddComponentOfType(t);
 					foreach (JObject m in (json["$components"] as JArray) ?? new JArray()) {
 						var p = (JObject)m.DeepClone();
 						Type other = FindType((string)p["$type"]);
@@ -306,6 +302,7 @@ namespace UnityEngine
 						JsonSerializer.CreateDefault().Populate(p.CreateReader(), child.AddComponentOfType(other));
 					}
 					json.Remove("$components");
+					if (t == typeof(GameObject)) return child;
 					GameObject parent = owner;
 					owner = child;
 					try { s.Populate(json.CreateReader(), c); } finally { owner = parent; }
@@ -378,6 +375,8 @@ namespace UnityEngine
 				var children = obj["$children"] as JObject;
 				obj.Remove("$children");
 				Component c = go.AddComponentOfType(type);
+				// A prefab read while another is read (a field of it names this one) leaves the other's owner and root as they were.
+				GameObject outerOwner = owner, outerRoot = root;
 				owner = root = go;
 				try {
 					serializer.Populate(obj.CreateReader(), c);
@@ -389,12 +388,18 @@ namespace UnityEngine
 						}
 						var json = (JObject)d.Value.DeepClone();
 						if (json["$type"] == null) continue;
-						Component dc = at.AddComponentOfType(FindType((string)json["$type"]));
-						json.Remove("$type");
+						// The descendant's other components: "$components": [{"$type": "UIPanel"}, ...], filled the same way.
+						var all = new List<JObject> { json };
+						all.AddRange(((json["$components"] as JArray) ?? new JArray()).Cast<JObject>());
+						json.Remove("$components");
 						owner = at;
-						(dc.GetType().Assembly == typeof(Object).Assembly ? standIn : serializer).Populate(json.CreateReader(), dc);
+						foreach (JObject m in all) {
+							Component dc = at.AddComponentOfType(FindType((string)m["$type"]));
+							m.Remove("$type");
+							(dc.GetType().Assembly == typeof(Object).Assembly ? standIn : serializer).Populate(m.CreateReader(), dc);
+						}
 					}
-				} finally { owner = root = null; }
+				} finally { owner = outerOwner; root = outerRoot; }
 				// The prefab's other components: "$components": [{"$type": "SphereCollider", "radius": 0.02}, ...] (the stand-ins' properties).
 				foreach (JObject m in more ?? new JArray()) {
 					var p = (JObject)m.DeepClone();

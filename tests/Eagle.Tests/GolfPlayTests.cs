@@ -15,7 +15,7 @@ public class GolfPlayTests : GameFixture
 		"\"shotCurveDataList\":[{\"code\":1,\"shotType\":0,\"level\":1,\"name\":\"Straight\"},{\"code\":2,\"shotType\":1,\"level\":1,\"angle\":5,\"additive\":1,\"name\":\"Hook\"},{\"code\":3,\"shotType\":2,\"level\":1,\"angle\":5,\"additive\":1,\"name\":\"Slice\"}]," +
 		"\"courseGroundParamDataList\":[{\"code\":1,\"Default_shotPowerTorque_Min\":1,\"Default_shotPowerTorque_Max\":1,\"Tee_shotPowerTorque_Min\":1,\"Tee_shotPowerTorque_Max\":1,\"Fairway_shotPowerTorque_Min\":1,\"Fairway_shotPowerTorque_Max\":1}]," +
 		"\"itemDataList\":[{\"code\":7001,\"name\":\"Power Driver\",\"skillCode\":1}]," +
-		"\"skillDataList\":[{\"code\":1,\"name\":\"Power Up\",\"skillA\":9,\"skillB\":0,\"skillALevel\":[{\"parameter1\":0,\"parameter2\":\"100|150|0\"}]," +
+		"\"skillDataList\":[{\"code\":1,\"name\":\"Power Up\",\"description\":\"\",\"skillA\":9,\"skillB\":0,\"skillALevel\":[{\"parameter1\":0,\"parameter2\":\"100|150|0\"}]," +
 		"\"skillBLevel\":[{\"parameter1\":0,\"parameter2\":\"\"}],\"skillCommonLevel\":[{\"cost\":3,\"playPoint\":10}]}]," +
 		"\"playPointDataList\":[{\"code\":1,\"key\":\"NICE_SHOT\",\"name\":\"Nice shot\",\"play_point_type\":0,\"play_points\":10},{\"code\":3,\"key\":\"GROUND_TYPE_FAIRWAY\",\"name\":\"Fairway\",\"play_point_type\":1,\"play_points\":5},{\"code\":2,\"key\":\"SCORE_0\",\"name\":\"Par\",\"play_point_type\":1,\"play_points\":50}]}";
 
@@ -140,7 +140,11 @@ public class GolfPlayTests : GameFixture
 		Assert.True(iron.ShotDistance < wood.ShotDistance - 20f, wood.ShotDistance + " then " + iron.ShotDistance);
 
 		StartHole();
-		Controller.SelectCurve(MasterDataManager.Instance.Get<ShotCurveTable>().FindByCurveTypeLevel(ShotCurveTypeEnum.Slice, 1));
+		UICamera.Press(Host.Find("curveTypeSelectButton"));
+		var curves = Object.FindObjectOfType<CurveTypeTableUI>();
+		Assert.Equal(new[] { "Straight", "Hook", "Slice" }, curves.GetComponentsInChildren<CurveTypeSelectReceiver>().Select(b => b.name));
+		Host.Act("press:Slice");
+		Assert.False(curves.gameObject.activeSelf);
 		var slice = Shoot(50);
 		Assert.Equal(ShotCurveTypeEnum.Slice, slice.ShotCurveType);
 		Assert.True(Mathf.Abs(Controller.Player.GolfBall.transform.position.x) > 1f);
@@ -188,9 +192,17 @@ public class GolfPlayTests : GameFixture
 		Assert.Equal(ShotImpactType.NormalShot, missed.ShotImpactType);
 
 		StartHole();
-		// what the skill table's activate button does with the centred skill
-		Controller.SelectUseSkill(Controller.Player.UseableSkillList[0]);
+		// the empty skill button opens the table; a skill pressed there comes to the centre and shows its information
+		Host.Act("press:skillSelectButton");
+		Assert.Equal(new[] { 0, 1 }, Host.Find("Skill Table(Clone)/SkillTableRoot/Table/UIGrid").GetComponentsInChildren<SkillSelectReceiver>().Select(r => r.GetSkillCode()));
+		Host.Act("press:Skill Table Button(Clone)");
+		Frames(60);
+		Assert.Contains(Host.Labels(), label => label.Key.EndsWith("skillNameLabel") && label.Value == "Power Up");
+		Assert.Contains(Host.Labels(), label => label.Key.EndsWith("useMpLabel") && label.Value == "3");
+		Host.Act("click:activateButton");
+		Assert.Same(Controller.Player.UseableSkillList[0], Controller.Player.UseSkill);
 		Assert.Contains(Host.Labels(), label => label.Key.EndsWith("mpLabel") && label.Value == "7");
+		Assert.DoesNotContain(Host.Labels(), label => label.Key.EndsWith("skillNameLabel"));
 		var powered = Shoot(40, 170f);
 
 		Assert.Equal("Power Up", powered.SkillInfo.Name);

@@ -19,12 +19,13 @@ public class GolfCourseController : MonoBehaviour
 	private ClubSelector clubSelector;
 	[SerializeField]
 	private ClubTableUI clubTable;
+	// カーブのボタン（押すと ShowCurveTypeTable が届く）とスキルのボタン（空なら ShowSkillTable が届く）
 	[SerializeField]
-	private SkillTableUI skillTable;
+	private CurveTypeSelectButton curveTypeSelectButton;
+	[SerializeField]
+	private SkillSelectButton skillSelectButton;
 	[SerializeField]
 	private SkillMpInfo skillMpInfo;
-	[SerializeField]
-	private InvokeSkillButton invokeSkillButton;
 	[SerializeField]
 	private WindParameter windParameter;
 	[SerializeField]
@@ -48,6 +49,9 @@ public class GolfCourseController : MonoBehaviour
 	private GolfPlayer player;
 	private HoleRecord holeRecord;
 	private GolfCourseResultEffect resultEffect;
+	// カーブとスキルのテーブル（ボタンから開く）
+	private CurveTypeTableUI curveTable;
+	private SkillTableUI skillTable;
 	private HeightGridController heightGrid;
 	// トライアルステージ：クリア条件の一覧、時間制限のタイマー、リングの条件のリング
 	private TrialStageObjectiveListUI trialObjectiveList;
@@ -66,6 +70,9 @@ public class GolfCourseController : MonoBehaviour
 	void Awake()
 	{
 		name = "Controller";
+		curveTable = UIBehaviour.LoadChildUIFromPath(transform, "UIs/GolfCourseHUD/2DParts/Curve Table").GetComponent<CurveTypeTableUI>();
+		skillTable = UIBehaviour.LoadChildUIFromPath(transform, "UIs/GolfCourseHUD/2DParts/Skill Table").GetComponent<SkillTableUI>();
+		skillTable.gameObject.SetActive(false);
 	}
 
 	void Start()
@@ -233,7 +240,7 @@ public class GolfCourseController : MonoBehaviour
 		heightGrid.OnCameraChanged(ball.IsOnGreen() ? CameraSelector.CameraMode.PlayerPutting : CameraSelector.CameraMode.PlayerAddress);
 		shotGauge.Reset(player);
 		skillMpInfo.UpdateInfo(player);
-		invokeSkillButton.Setup(player);
+		skillSelectButton.SetSkill(SkillInfo.Empty, player);
 	}
 
 	// グリーン上はパター、それ以外は残りの距離に届くもっとも短いクラブ（届かなければ一番飛ぶクラブ）
@@ -280,7 +287,8 @@ public class GolfCourseController : MonoBehaviour
 		// 回数のあるスキル（発動スキル、水切り）の回数
 		player.SkillCountRemain = player.UseSkill == null ? 0 : (int)player.UseSkill.SkillA.parameter1;
 		skillMpInfo.UpdateInfo(player);
-		invokeSkillButton.Setup(player);
+		skillSelectButton.SetSkill(player.UseSkill ?? SkillInfo.Empty, player);
+		skillTable.gameObject.SetActive(false);
 		shotGauge.Reset(player);
 	}
 
@@ -289,10 +297,25 @@ public class GolfCourseController : MonoBehaviour
 		clubTable.ShowClubTable(player);
 	}
 
+	void ShowCurveTypeTable()
+	{
+		curveTable.ShowCurveTypeTable(player);
+	}
+
 	void ShowSkillTable()
 	{
 		skillTable.gameObject.SetActive(true);
 		skillTable.ShowSkillTable(player);
+	}
+
+	// スキルテーブルの外を押した：スクロール中なら止め、そうでなければ閉じる
+	void CloseSkillTable()
+	{
+		if (skillTable.IsScroll()) {
+			skillTable.StopScroll();
+		} else {
+			skillTable.gameObject.SetActive(false);
+		}
 	}
 
 	void CloseClubTable()
@@ -308,6 +331,8 @@ public class GolfCourseController : MonoBehaviour
 	void OnShotGaugeStart()
 	{
 		clubTable.gameObject.SetActive(false);
+		curveTable.gameObject.SetActive(false);
+		skillTable.gameObject.SetActive(false);
 		if (holeSetStartInfo != null) {
 			Destroy(holeSetStartInfo);
 		}
