@@ -60,7 +60,7 @@ namespace Player
 				"CourseSelectHUD<Scenes/CourseSelect/Course2", "CourseSelectHUD/Course2<Scenes/CourseSelect/HoleLockButton" } },
 			{ "HoleSelect", new[] { "HoleSelectHUD/normalHoleRoot<Scenes/HoleSelect/HoleIconRoot",
 				"HoleSelectHUD/normalHoleRoot/HoleIconRoot<Scenes/HoleSelect/Hole1", "HoleSelectHUD/normalHoleRoot/HoleIconRoot/Hole1<Scenes/CourseSelect/HoleLockButton",
-				"HoleSelectHUD/normalHoleRoot/HoleIconRoot<Scenes/HoleSelect/Hole2", "HoleSelectHUD/normalHoleRoot/HoleIconRoot/Hole2<Scenes/CourseSelect/HoleLockButton" } },
+				"HoleSelectHUD/normalHoleRoot/HoleIconRoot<Scenes/HoleSelect/Hole2", "HoleSelectHUD/normalHoleRoot/HoleIconRoot/Hole2<Scenes/CourseSelect/HoleLockButton", "HoleSelectHUD<Scenes/HoleSelect/ComboTimeBanner" } },
 			{ "SinglePlayResult", new[] { "SinglePlayResult/menuUIGroup/dialogWithNpcUI<Scenes/SinglePlayResult/CaddieDialogMenu" } },
 			{ "Ranking", new[] { "RankingHUD/camera2D<Scenes/Ranking/RankingTop" } },
 			{ "RankingDetails", new[] { "<Scenes/RankingDetails/RankingDetailsHUD" } },

@@ -29,9 +29,10 @@ namespace UnityEngine
 		// What the prefab would have held: a filled T added to a placeholder that lacks it.
 		internal static Component AddFilled(GameObject go, Type type)
 		{
-			// A prefab's button (an object that takes clicks) holds a collider, as NGUI needs: a box one when the game asks for any Collider.
-			if (type == typeof(Collider) && go.components.Any(c => c.GetType().GetMethod("OnClick",
-				BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)) type = typeof(BoxCollider);
+			// A prefab's button (an object that takes clicks, or a blank one the scene names a button) holds a collider, as NGUI needs:
+			// a box one when the game asks for any Collider.
+			if (type == typeof(Collider) && (go.name.EndsWith("Button") || go.components.Any(c => c.GetType().GetMethod("OnClick",
+				BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null))) type = typeof(BoxCollider);
 			// A tweened object holds some tween: an alpha one when the game asks for any UITweener.
 			if (type == typeof(global::UITweener)) type = typeof(global::TweenAlpha);
 			if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type.ContainsGenericParameters) return null;
