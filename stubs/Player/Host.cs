@@ -70,7 +70,7 @@ namespace Player
 				"TrialHUD/holeDetailDialog<Scenes/Trial/RankingLabel2" } },
 			{ "TrialEvent", new[] { "<Scenes/TrialEvent/TrialHUD", "TrialHUD/mapDraggablePanel<Scenes/Trial/Stage1>TrialHUD",
 				"TrialHUD/mapDraggablePanel<Scenes/Trial/Stage2>TrialHUD", "TrialHUD/mapDraggablePanel<Scenes/Trial/Stage3>TrialHUD" } },
-			{ "Title", new[] { "TitleController/versionLabel<Scenes/Title/VersionLabel" } },
+			{ "Title", new[] { "TitleController/versionLabel<Scenes/Title/VersionLabel", "<Scenes/Title/UI Root (2D)" } },
 			{ "LockerRoom", new[] { "NewLockerHUD/mainMenuPanel<Scenes/LockerRoom/HEAD" } },
 			{ "Closet", new[] { "<Scenes/Closet/ClosetHUD" } },
 			{ "VisualLockerRoom", new[] { "VisualLockerHUD<Scenes/LockerRoom/HEAD" } },

@@ -226,11 +226,9 @@ public class OptionTests : GameFixture
 	public void TheDebugToolsSwitchTheApiEndpointAndShowFpsAndRam()
 	{
 		StartAt("MainMenu");
-		var selector = ((GameObject)Object.Instantiate(Resources.Load("Debug/DebugAPISelector"))).GetComponent<DebugAPISelector>();
+		// What the title's LoadDebugUi puts up in a debug build (EAGLE_DEBUG).
+		var selector = ((GameObject)Object.Instantiate(Resources.Load("UIs/Shareds/Debug/Anchor - Debug"))).GetComponent<DebugAPISelector>();
 		selector.manager = WebAPIManager.GetInstance();
-		Engine.Scenes["DebugTools"] = new[] { typeof(FPSDisplay), typeof(RAMDisplay) };
-		Object.DontDestroyOnLoad(selector.gameObject);
-		Host.LoadScene("DebugTools");
 		Host.Act("wait:40");
 
 		var popup = selector.transform.Find("apiEndpointsPopup").GetComponent<UIPopupList>();
@@ -239,8 +237,8 @@ public class OptionTests : GameFixture
 		selector.OnAPIEndpointChanged();
 		Assert.Equal("http://127.0.0.1:8081/v1", WebAPIManager.GetInstance().WebAPI.Interface.BaseUrl);
 
-		Assert.Equal("FPS : 60.00", Label("FPSDisplay/FPSLabel"));
-		Assert.Matches(@"^RAM : \d+\.\d\d MB$", Label("RAMDisplay/RAMLabel"));
+		Assert.Equal("FPS : 60.00", Label("Anchor - Debug(Clone)/FPSLabel"));
+		Assert.Matches(@"^RAM : \d+\.\d\d MB$", Label("Anchor - Debug(Clone)/RAMLabel"));
 	}
 
 	[Fact]
