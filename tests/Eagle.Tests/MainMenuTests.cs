@@ -33,6 +33,7 @@ public class MainMenuTests : GameFixture
 			"\"characterInfo\":{\"id\":2,\"name\":\"Golfer\",\"gender\":1,\"level\":12,\"maxStamina\":30,\"stamina\":30," +
 			"\"staminaRestoredAt\":\"2026-12-10 09:00:00\",\"presentItemCount\":2},\"characterEquipmentInfo\":{\"characterId\":2," + Equipment + "}}");
 		Answer("features/enabled", loginBonus ? "{\"features\":[{\"key\":\"LoginBonus\"}]}" : "{\"features\":[]}");
+		Answer("holes/unlocked", "{\"unlockedHoles\":[{\"characterId\":2,\"masterHoleCode\":101}]}");
 		Answer("login_bonus/get", "{\"itemInfo\":{\"code\":9001,\"amount\":30},\"totalLoginDays\":3}");
 		// A new launch of the game: it has not shown today's login bonus nor the notice yet.
 		SharedObjectManager.Unregister(LoginBonus.SharedKeylastLoginDate);
@@ -84,13 +85,18 @@ public class MainMenuTests : GameFixture
 
 		Host.LoadScene("MainMenu");
 		Host.Act("call:Header UI(Clone).OnClickSubMenuButton");
-		Object.FindObjectOfType<SubMenuUI>().OnClickShotcutButton(new GameObject("Present Box"));
-		Engine.RunUntilIdle(600);
+		Host.Act("click:Present Box");
 		Assert.Equal("PresentBox", Application.loadedLevelName);
 
 		// The header's back button asks the scene's root to go back.
 		Host.Act("call:headerPrefab(Clone).OnPressReturnButton");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
+
+		// The course select opens on the unlocked holes that the menu loaded.
+		Host.Act("call:Header UI(Clone).OnClickSubMenuButton");
+		Host.Act("click:Single Play");
+		Assert.Equal("CourseSelect", Application.loadedLevelName);
+		Assert.Single(Sent(), "/holes/unlocked");
 	}
 
 	[Fact]
