@@ -35,9 +35,10 @@ public class MainMenuTests : GameFixture
 		Answer("features/enabled", loginBonus ? "{\"features\":[{\"key\":\"LoginBonus\"}]}" : "{\"features\":[]}");
 		Answer("holes/unlocked", "{\"unlockedHoles\":[{\"characterId\":2,\"masterHoleCode\":101}]}");
 		Answer("login_bonus/get", "{\"itemInfo\":{\"code\":9001,\"amount\":30},\"totalLoginDays\":3}");
-		// A new launch of the game: it has not shown today's login bonus nor the notice yet.
+		// A new launch of the game: it has not shown today's login bonus nor the notice yet, nor loaded the unlocked holes.
 		SharedObjectManager.Unregister(LoginBonus.SharedKeylastLoginDate);
 		SharedObjectManager.Unregister(MainMenuController.SharedKeyNoticeShown);
+		SharedObjectManager.Unregister(Hole.sharedKeyUnlockHoleList);
 		StartAt("MainMenu");
 	}
 
