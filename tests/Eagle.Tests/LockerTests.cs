@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Solleren.Eagle.Network;
 using UnityEngine;
 using Xunit;
@@ -112,11 +111,6 @@ public class LockerTests : GameFixture
 		Assert.Null(hud.EquipmentInfo.Head.VisualCharacterItem);
 	}
 
-	private void Set(object target, string field, object value)
-	{
-		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
-	}
-
 	[Fact]
 	public void TheClosetLocksAnItemAndSellsTheChosenUnlockedOnes()
 	{
@@ -141,9 +135,6 @@ public class LockerTests : GameFixture
 		}
 		Assert.Equal("300", Label("totalPriceLabel"));
 
-		// The confirmation prefab's ten item icons: serialized content the stand-in leaves empty.
-		var dialogPrefab = (GameObject)typeof(ClosetItemSelectPanel).GetField("sellConfirmDialogPrefab", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel);
-		Set(dialogPrefab.GetComponent<ItemSellConfirmDialog>(), "iconList", Enumerable.Range(0, 10).Select(i => (GameObject)Object.Instantiate(Resources.Load("icon"))).ToList());
 		Click(panel.gameObject, "ConfirmSelectItemSell");
 		Assert.Equal(new[] { "1000", "1300", "50", "65", "3", "9" }, new[] { "beforeLabel", "afterLabel", "GoldteeBeforeLabel", "GoldteeAfterLabel",
 			"PlatteeBeforeLabel", "PlatteeAfterLabel" }.Select(name => Label("sellConfirmDialogPrefab(Clone)/" + name)));
