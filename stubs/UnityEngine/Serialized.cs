@@ -296,17 +296,14 @@ namespace UnityEngine
 					// The child's (other) components, as a prefab's: "camera": {"$components": [{"$type": "UICamera"}]}.
 					JObject json = JObject.Load(reader);
 					Component c = t == typeof(GameObject) ? null : child.AddComponentOfType(t);
-					foreach (JObject m in (json["$components"] as JArray) ?? new JArray()) {
-						var p = (JObject)m.DeepClone();
-						Type other = FindType((string)p["$type"]);
-						p.Remove("$type");
-						JsonSerializer.CreateDefault().Populate(p.CreateReader(), child.AddComponentOfType(other));
-					}
-					json.Remove("$components");
-					if (t == typeof(GameObject)) return child;
 					GameObject parent = owner;
 					owner = child;
-					try { s.Populate(json.CreateReader(), c); } finally { owner = parent; }
+					try {
+						AddComponents(child, json["$components"]);
+						json.Remove("$components");
+						if (c != null) s.Populate(json.CreateReader(), c);
+					} finally { owner = parent; }
+					if (t == typeof(GameObject)) return child;
 					Filler.Fill(child);
 					return c;
 				}
@@ -327,6 +324,18 @@ namespace UnityEngine
 			Converters = { new AssetReference() },
 			ObjectCreationHandling = ObjectCreationHandling.Replace,
 		});
+
+		// Components of a prefab's object from JSON, [{"$type": "UILabel", "text": "PAR"}, ...]: a stand-in's by its public members,
+		// the game's as Unity serializes them (an object value making a child of the current owner).
+		static void AddComponents(GameObject at, JToken list)
+		{
+			foreach (JObject m in (list as JArray) ?? new JArray()) {
+				var p = (JObject)m.DeepClone();
+				Component c = at.AddComponentOfType(FindType((string)p["$type"]));
+				p.Remove("$type");
+				(c.GetType().Assembly == typeof(Object).Assembly ? standIn : serializer).Populate(p.CreateReader(), c);
+			}
+		}
 
 		internal static bool TryParse(string text, out JObject obj)
 		{
@@ -390,24 +399,16 @@ namespace UnityEngine
 						var json = (JObject)d.Value.DeepClone();
 						if (json["$type"] == null) continue;
 						// The descendant's other components: "$components": [{"$type": "UIPanel"}, ...], filled the same way.
-						var all = new List<JObject> { json };
-						all.AddRange(((json["$components"] as JArray) ?? new JArray()).Cast<JObject>());
+						JToken others = json["$components"];
 						json.Remove("$components");
 						owner = at;
-						foreach (JObject m in all) {
-							Component dc = at.AddComponentOfType(FindType((string)m["$type"]));
-							m.Remove("$type");
-							(dc.GetType().Assembly == typeof(Object).Assembly ? standIn : serializer).Populate(m.CreateReader(), dc);
-						}
+						AddComponents(at, new JArray(json));
+						AddComponents(at, others);
 					}
+					// The prefab's other components: "$components": [{"$type": "SphereCollider", "radius": 0.02}, ...].
+					owner = go;
+					AddComponents(go, more);
 				} finally { owner = outerOwner; root = outerRoot; }
-				// The prefab's other components: "$components": [{"$type": "SphereCollider", "radius": 0.02}, ...] (the stand-ins' properties).
-				foreach (JObject m in more ?? new JArray()) {
-					var p = (JObject)m.DeepClone();
-					Type t = FindType((string)p["$type"]);
-					p.Remove("$type");
-					JsonSerializer.CreateDefault().Populate(p.CreateReader(), go.AddComponentOfType(t));
-				}
 				Filler.Fill(go);
 				// "$placeholder": false: the prefab is written whole; it holds only the components the JSON names.
 				if (placeholder != null && !(bool)placeholder) go.placeholder = false;
