@@ -48,11 +48,6 @@ public class CourseSelectTests : GameFixture
 		return Object.FindObjectsOfType<T>().First(c => c.name == name);
 	}
 
-	private string Label(string pathEnd)
-	{
-		return Host.Labels().First(label => label.Key.EndsWith(pathEnd)).Value;
-	}
-
 	[Fact]
 	public void TheCourseSelectShowsOpenAndLockedCoursesAndAnOpenOneLoadsItsHoles()
 	{

@@ -37,11 +37,6 @@ public class GachaTests : GameFixture
 		return Host.Labels().Last(l => l.Key.EndsWith(pathEnd)).Value;
 	}
 
-	private string[] Sent()
-	{
-		return Host.Server.Requests.Select(r => r.Path).ToArray();
-	}
-
 	[Fact]
 	public void TheGachaSceneListsTheGachasAndShowsTheUsersPoints()
 	{

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Linq;
 using Player;
 using UnityEngine;
 
@@ -48,6 +49,18 @@ public class GameFixture : IDisposable
 		Host.LoadScene("Title");
 		Host.Server.ClearRequests();
 		Host.LoadScene(scene);
+	}
+
+	/// <summary>The paths the game posted or fetched, in order.</summary>
+	protected string[] Sent()
+	{
+		return Host.Server.Requests.Select(r => r.Path).ToArray();
+	}
+
+	/// <summary>The text of the first active label whose path ends with pathEnd.</summary>
+	protected string Label(string pathEnd)
+	{
+		return Host.Labels().First(label => label.Key.EndsWith(pathEnd)).Value;
 	}
 
 	public void Run(IEnumerator routine)

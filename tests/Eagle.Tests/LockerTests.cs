@@ -37,11 +37,6 @@ public class LockerTests : GameFixture
 		Answer("inventory/list", "{\"items\":[" + Cap + "," + Helmet + "," + Shirt + "," + Visor + "]}");
 	}
 
-	private string Label(string pathEnd)
-	{
-		return Host.Labels().First(l => l.Key.EndsWith(pathEnd)).Value;
-	}
-
 	private SelectableItemCard[] Cards()
 	{
 		return Object.FindObjectsOfType<SelectableItemCard>().Where(c => c.gameObject.activeInHierarchy && c.ItemInfo != null).ToArray();

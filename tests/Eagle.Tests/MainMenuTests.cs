@@ -42,16 +42,6 @@ public class MainMenuTests : GameFixture
 		StartAt("MainMenu");
 	}
 
-	private string Label(string pathEnd)
-	{
-		return Host.Labels().First(label => label.Key.EndsWith(pathEnd)).Value;
-	}
-
-	private string[] Sent()
-	{
-		return Host.Server.Requests.Select(r => r.Path).ToArray();
-	}
-
 	[Fact]
 	public void TheMainMenuShowsTheHeaderThePresentCountAndTheBannersOfTheCurrentEvents()
 	{

@@ -39,16 +39,6 @@ public class NightmareTests : GameFixture, System.IDisposable
 		Answer("nightmare/get_stage_record", "{\"stageRecord\":{\"characterId\":2,\"masterNightmareStageCode\":1,\"strokeCount\":7,\"holeRecords\":\"NCwxMjA7Myw5MDs=\"}}");
 	}
 
-	private string Label(string pathEnd)
-	{
-		return Host.Labels().First(l => l.Key.EndsWith(pathEnd)).Value;
-	}
-
-	private string[] Sent()
-	{
-		return Host.Server.Requests.Select(r => r.Path).ToArray();
-	}
-
 	[Fact]
 	public void NightmareModeShowsTheEventsStagesAndTheKeyCount()
 	{

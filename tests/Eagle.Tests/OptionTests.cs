@@ -13,16 +13,6 @@ public class OptionTests : GameFixture
 		GooglePlayGames.PlayGamesPlatform.SignInUserId = "g-user";
 	}
 
-	private string Label(string pathEnd)
-	{
-		return Host.Labels().First(l => l.Key.EndsWith(pathEnd)).Value;
-	}
-
-	private string[] Sent()
-	{
-		return Host.Server.Requests.Select(r => r.Path).ToArray();
-	}
-
 	[Fact]
 	public void TheBgmSliderStoresItsVolumeAndTheSoundManagerPlaysAtIt()
 	{

@@ -41,16 +41,6 @@ public class ReplayBattleTests : GameFixture, System.IDisposable
 		Answer("replaybattle/get", Opponent);
 	}
 
-	private string Label(string pathEnd)
-	{
-		return Host.Labels().First(l => l.Key.EndsWith(pathEnd)).Value;
-	}
-
-	private string[] Sent()
-	{
-		return Host.Server.Requests.Select(r => r.Path).ToArray();
-	}
-
 	[Fact]
 	public void ChoosingAHoleSetPostsCreateReplayBattleAndOpensTheMatching()
 	{

@@ -41,16 +41,6 @@ public class ShopTests : GameFixture
 		Engine.RunUntilIdle(600);
 	}
 
-	private string Label(string pathEnd)
-	{
-		return Host.Labels().First(l => l.Key.EndsWith(pathEnd)).Value;
-	}
-
-	private string[] Sent()
-	{
-		return Host.Server.Requests.Select(r => r.Path).ToArray();
-	}
-
 	// What a button's message does (NGUI's UIButtonMessage sends its function to its target).
 	private void Click(Component target, string function)
 	{

@@ -21,16 +21,6 @@ public class TeamTests : GameFixture
 		Answer("guild_requests/list", "{\"applyList\":[{\"id\":71,\"characterInfo\":{\"id\":4,\"name\":\"Rookie Amy\",\"level\":3,\"rank\":1,\"lastAccessedAt\":\"2026-12-10 08:00:00\"}}],\"inviteList\":[]}");
 	}
 
-	private string[] Sent()
-	{
-		return Host.Server.Requests.Select(r => r.Path).ToArray();
-	}
-
-	private string Label(string pathEnd)
-	{
-		return Host.Labels().First(l => l.Key.EndsWith(pathEnd)).Value;
-	}
-
 	private void Yes()
 	{
 		Host.Act("call:" + Object.FindObjectOfType<YesNoDialogPanel>().name + ".OnYesClick");

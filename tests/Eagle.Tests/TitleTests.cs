@@ -6,11 +6,6 @@ using Xunit;
 [Collection("engine")]
 public class TitleTests : GameFixture
 {
-	private string[] Sent()
-	{
-		return Host.Server.Requests.Select(r => r.Path).ToArray();
-	}
-
 	[Fact]
 	public void TheTitleLogsInAndTappingStartOpensTheMainMenu()
 	{

@@ -122,11 +122,6 @@ public class TrialTests : GameFixture
 		return Object.FindObjectsOfType<TrialMapStageButton>().Single(b => b.StageNumber == number);
 	}
 
-	private string Label(string pathEnd)
-	{
-		return Host.Labels().First(l => l.Key.EndsWith(pathEnd)).Value;
-	}
-
 	private void StartAtTheMap(string scene)
 	{
 		StartAt(scene);
