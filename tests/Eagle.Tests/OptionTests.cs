@@ -114,7 +114,7 @@ public class OptionTests : GameFixture
 
 		Host.Act("call:WelsazaLogin.OnShowWelsazaWeb");
 		var view = UnityEngine.Object.FindObjectsOfType<UniWebView>().Single(v => v.url != null);
-		Assert.Equal(UrlManager.GetWebViewUrl("WELSAZA_LOGIN"), view.url);
+		Assert.Equal(Host.Server.BaseUrl + "/assets/web/welsaza_login.html?app=eagle", view.url);
 
 		view.ReceiveMessage("uniwebview://Login?login_id=abc&provider=welsaza");
 
