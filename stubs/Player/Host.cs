@@ -97,12 +97,8 @@ namespace Player
 			Engine.ProjectRoot = FindSource();
 			Engine.PersistentDataPath = Path.Combine(Path.GetTempPath(), "eagle-player-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(Engine.PersistentDataPath);
-			// The game's settings name the server on 127.0.0.1:8080: point them at this server's port.
-			var urls = UrlManager.Instance.textDictionary;
-			foreach (var key in urls.Keys.ToList())
-			{
-				urls[key] = urls[key].Replace("http://127.0.0.1:8080", Server.BaseUrl);
-			}
+			// The game's settings (urls_dev.txt, the debug API endpoints) name the server on 127.0.0.1:8080: point them at this server's port.
+			Engine.TextReplacements["http://127.0.0.1:8080"] = Server.BaseUrl;
 			var game = typeof(Eagle.SharedObjectManager).Assembly;
 			Engine.Scenes.Clear();
 			foreach (var scene in SceneRoots)

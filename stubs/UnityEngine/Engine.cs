@@ -16,6 +16,8 @@ namespace UnityEngine
 		public static string PersistentDataPath;
 		// Every URL passed to Application.OpenURL.
 		public static readonly List<string> OpenedUrls = new List<string>();
+		// Text replaced in every text asset the game reads, as a build for this machine would hold it (set by the host: the server's address).
+		public static readonly Dictionary<string, string> TextReplacements = new Dictionary<string, string>();
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();

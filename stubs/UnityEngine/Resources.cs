@@ -145,7 +145,7 @@ namespace UnityEngine
 
 		internal TextAsset(byte[] data) { this.data = data; }
 
-		public string text { get { return Resources.Decode(data); } }
+		public string text { get { return Engine.TextReplacements.Aggregate(Resources.Decode(data), (text, r) => text.Replace(r.Key, r.Value)); } }
 		public byte[] bytes { get { return data; } }
 	}
 

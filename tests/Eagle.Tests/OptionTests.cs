@@ -223,9 +223,11 @@ public class OptionTests : GameFixture
 
 		var popup = selector.transform.Find("apiEndpointsPopup").GetComponent<UIPopupList>();
 		Assert.Equal(new[] { "local", "staging" }, popup.items);
+		var before = WebAPIManager.GetInstance().WebAPI.Interface;
 		popup.value = "staging";
 		selector.OnAPIEndpointChanged();
-		Assert.Equal("http://127.0.0.1:8081/v1", WebAPIManager.GetInstance().WebAPI.Interface.BaseUrl);
+		Assert.NotSame(before, WebAPIManager.GetInstance().WebAPI.Interface);
+		Assert.Equal(Host.Server.BaseUrl + "/v1", WebAPIManager.GetInstance().WebAPI.Interface.BaseUrl);
 
 		Assert.Equal("FPS : 60.00", Label("Anchor - Debug(Clone)/FPSLabel"));
 		Assert.Matches(@"^RAM : \d+\.\d\d MB$", Label("Anchor - Debug(Clone)/RAMLabel"));
