@@ -98,12 +98,14 @@ public class OptionTests : GameFixture
 	{
 		Answer("sns/activate", "{\"status\":\"2\"}");
 		FB.SignInUserId = "f-user";
+		System.IO.File.WriteAllText(System.IO.Path.Combine(Data, "assets", "TextData"), "{\"$type\":\"TextDataAsset\",\"textDataList\":["
+			+ "{\"key\":\"FACEBOOK_ACTIVATE_USED_ID\",\"value\":\"This Facebook account is already linked to another player.\"}]}");
 		StartAt("Activation");
 
 		Host.Act("click:FacebookLoginActivationButton");
 
 		Assert.Contains(Host.Server.Requests, r => r.Path == "/sns/activate" && r.Json.Contains("f-user"));
-		Assert.Equal("FACEBOOK_ACTIVATE_USED_ID", Label("Yes No Dialog UI(Clone)/message"));
+		Assert.Equal("This Facebook account is already linked to another player.", Label("Yes No Dialog UI(Clone)/message"));
 		Assert.False(FB.IsLoggedIn);
 	}
 
