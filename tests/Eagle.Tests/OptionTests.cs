@@ -98,12 +98,14 @@ public class OptionTests : GameFixture
 	{
 		Answer("sns/activate", "{\"status\":\"2\"}");
 		FB.SignInUserId = "f-user";
+		System.IO.File.WriteAllText(System.IO.Path.Combine(Data, "assets", "TextData"), "{\"$type\":\"TextDataAsset\",\"textDataList\":["
+			+ "{\"key\":\"FACEBOOK_ACTIVATE_USED_ID\",\"value\":\"This Facebook account is already linked to another player.\"}]}");
 		StartAt("Activation");
 
 		Host.Act("click:FacebookLoginActivationButton");
 
 		Assert.Contains(Host.Server.Requests, r => r.Path == "/sns/activate" && r.Json.Contains("f-user"));
-		Assert.Equal("FACEBOOK_ACTIVATE_USED_ID", Label("Yes No Dialog UI(Clone)/message"));
+		Assert.Equal("This Facebook account is already linked to another player.", Label("Yes No Dialog UI(Clone)/message"));
 		Assert.False(FB.IsLoggedIn);
 	}
 
@@ -114,7 +116,7 @@ public class OptionTests : GameFixture
 
 		Host.Act("call:WelsazaLogin.OnShowWelsazaWeb");
 		var view = UnityEngine.Object.FindObjectsOfType<UniWebView>().Single(v => v.url != null);
-		Assert.Equal(UrlManager.GetWebViewUrl("WELSAZA_LOGIN"), view.url);
+		Assert.Equal(Host.Server.BaseUrl + "/assets/web/welsaza_login.html?app=eagle", view.url);
 
 		view.ReceiveMessage("uniwebview://Login?login_id=abc&provider=welsaza");
 
@@ -223,9 +225,11 @@ public class OptionTests : GameFixture
 
 		var popup = selector.transform.Find("apiEndpointsPopup").GetComponent<UIPopupList>();
 		Assert.Equal(new[] { "local", "staging" }, popup.items);
+		var before = WebAPIManager.GetInstance().WebAPI.Interface;
 		popup.value = "staging";
 		selector.OnAPIEndpointChanged();
-		Assert.Equal("http://127.0.0.1:8081/v1", WebAPIManager.GetInstance().WebAPI.Interface.BaseUrl);
+		Assert.NotSame(before, WebAPIManager.GetInstance().WebAPI.Interface);
+		Assert.Equal(Host.Server.BaseUrl + "/v1", WebAPIManager.GetInstance().WebAPI.Interface.BaseUrl);
 
 		Assert.Equal("FPS : 60.00", Label("Anchor - Debug(Clone)/FPSLabel"));
 		Assert.Matches(@"^RAM : \d+\.\d\d MB$", Label("Anchor - Debug(Clone)/RAMLabel"));
