@@ -41,7 +41,7 @@ namespace Player
 			{ "ReplayBattleSeason2", new[] { "ReplayBattleMatchingSeason2HUD" } },
 			{ "Option", new[] { "CacheClearButton", "DataClearButton", "ShowAchievementsButton", "WelsazaMenu", "WelsazaLogin" } },
 			{ "Activation", new[] { "ActivationController", "GoogleActivate", "FacebookLoginActivationButton" } },
-			{ "CodeInput", new[] { "CodeInputHUD" } },
+			{ "CodeInput", new string[0] },
 			{ "Composition", new[] { "Composition2HUD", "Composition2ItemLoader" } },
 			{ "Ranking", new[] { "RankingHUD" } },
 			{ "RankingDetails", new string[0] },
@@ -85,6 +85,7 @@ namespace Player
 			{ "ReplayBattleMatching", new[] { "^<Scenes/ReplayBattleMatching/Avatar", "^Avatar<Scenes/ReplayBattleMatching/Player",
 				"^Avatar<Scenes/ReplayBattleMatching/Enemy", "^Avatar/Player<Scenes/ReplayBattleMatching/Avatar Model",
 				"^Avatar/Enemy<Scenes/ReplayBattleMatching/Avatar Model" } },
+			{ "CodeInput", new[] { "<Scenes/CodeInput/CodeInputHUD" } },
 		};
 
 		public GameServer.Server Server { get; private set; }
