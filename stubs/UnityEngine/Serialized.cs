@@ -225,25 +225,34 @@ namespace UnityEngine
 					if (map.TryGetValue(v, out mapped)) {
 						f.SetValue(target, mapped);
 					} else if (Filler.IsPlainSerializable(v.GetType())) {
-						object copy = memberwiseClone.Invoke(v, null);
-						Repoint(copy, map);
-						f.SetValue(target, copy);
+						f.SetValue(target, Copied(v, map));
 					} else if (v is Array) {
 						var a = (Array)((Array)v).Clone();
 						for (int i = 0; i < a.Length; i++) {
 							object e = a.GetValue(i);
-							if (e != null && map.TryGetValue(e, out mapped)) a.SetValue(mapped, i);
+							if (e != null) a.SetValue(Copied(e, map), i);
 						}
 						f.SetValue(target, a);
 					} else if (v is IList && v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>)) {
 						var list = (IList)Activator.CreateInstance(v.GetType(), v);
 						for (int i = 0; i < list.Count; i++) {
 							object e = list[i];
-							if (e != null && map.TryGetValue(e, out mapped)) list[i] = mapped;
+							if (e != null) list[i] = Copied(e, map);
 						}
 						f.SetValue(target, list);
 					}
 				}
+		}
+
+		// An element's copy: the copy of an object of the tree, a new [Serializable] object (a list's entry) re-pointed the same way, else itself.
+		static object Copied(object v, Dictionary<object, object> map)
+		{
+			object mapped;
+			if (map.TryGetValue(v, out mapped)) return mapped;
+			if (!Filler.IsPlainSerializable(v.GetType())) return v;
+			object copy = memberwiseClone.Invoke(v, null);
+			Repoint(copy, map);
+			return copy;
 		}
 	}
 
@@ -285,9 +294,14 @@ namespace UnityEngine
 			public override object ReadJson(JsonReader reader, Type t, object existing, JsonSerializer s)
 			{
 				if (reader.TokenType == JsonToken.Null) return null;
-				// "/" is the prefab's own root, as a reference inside the prefab (a button's message target).
-				if (reader.TokenType == JsonToken.String && (string)reader.Value == "/" && root != null)
-					return t == typeof(GameObject) ? (object)root : root.components.FirstOrDefault(t.IsInstanceOfType);
+				// "/" is the prefab's own root, as a reference inside the prefab (a button's message target); "/A/B" its descendant A/B,
+				// made by an object value read before (a panel whose label a second field names).
+				if (reader.TokenType == JsonToken.String && ((string)reader.Value).StartsWith("/") && root != null) {
+					GameObject at = root;
+					foreach (string part in ((string)reader.Value).Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+						at = at.transform.children.First(x => x.name == part).gameObjectValue;
+					return t == typeof(GameObject) ? (object)at : at.components.FirstOrDefault(t.IsInstanceOfType);
+				}
 				if (reader.TokenType == JsonToken.String) return Resources.Load((string)reader.Value, t);
 				// An object for a GameObject or component field of a prefab is its child named after the field, carrying that component
 				// filled from the object: "table": {"entries": [{}, {}]} makes the children table, table/entries[0], table/entries[1].
@@ -295,6 +309,9 @@ namespace UnityEngine
 					GameObject child = Filler.NewChild(owner, reader.Path.Substring(reader.Path.LastIndexOf('.') + 1));
 					// The child's (other) components, as a prefab's: "camera": {"$components": [{"$type": "UICamera"}]}.
 					JObject json = JObject.Load(reader);
+					// "$active": false, an object the prefab saves inactive (a panel that its step shows).
+					if (json["$active"] != null) child.activeSelfValue = (bool)json["$active"];
+					json.Remove("$active");
 					Component c = t == typeof(GameObject) ? null : child.AddComponentOfType(t);
 					GameObject parent = owner;
 					owner = child;
@@ -303,9 +320,8 @@ namespace UnityEngine
 						json.Remove("$components");
 						if (c != null) s.Populate(json.CreateReader(), c);
 					} finally { owner = parent; }
-					if (t == typeof(GameObject)) return child;
 					Filler.Fill(child);
-					return c;
+					return t == typeof(GameObject) ? (object)child : c;
 				}
 				object o = existing ?? Activator.CreateInstance(t, true);
 				s.Populate(reader, o);
