@@ -17,7 +17,7 @@ public class CourseSelectTests : GameFixture
 		"{\"code\":201,\"master_course_code\":2,\"hole_num\":1,\"category\":1,\"name\":\"Forest 1\",\"par\":4,\"distance\":350.0,\"stamina_cost\":2}]," +
 		"\"shotCurveDataList\":[{\"code\":1,\"shotType\":0,\"level\":1,\"name\":\"Straight\"}]," +
 		"\"courseGroundParamDataList\":[{\"code\":1,\"Default_shotPowerTorque_Min\":1,\"Default_shotPowerTorque_Max\":1}]," +
-		"\"itemDataList\":[{\"code\":7001,\"name\":\"Stamina Drink\",\"resultType\":1,\"resultValue\":10}]," +
+		"\"itemDataList\":[{\"code\":7001,\"name\":\"Stamina Drink\",\"resultType\":1,\"resultValue\":10},{\"code\":5002,\"itemType\":1,\"name\":\"Tour Cap\",\"attachPoint\":1}]," +
 		"\"levelDataList\":[{\"code\":12,\"level\":12,\"experience\":2000},{\"code\":13,\"level\":13,\"experience\":2500},{\"code\":14,\"level\":14,\"experience\":3000}]}";
 
 	private const string Character = "\"id\":2,\"name\":\"Golfer\",\"level\":12,\"experience\":1500,\"maxStorage\":100," +
@@ -150,13 +150,14 @@ public class CourseSelectTests : GameFixture
 	}
 
 	[Fact]
-	public void TheResultStepsThroughSummaryAndLevelUpToTheMenuWhoseButtonsConfirmTheHoleAgainOrTheNext()
+	public void TheResultStepsThroughTheNewMedalSummaryRewardAndLevelUpToTheMenuWhoseButtonsConfirmTheHoleAgainOrTheNext()
 	{
 		LogIn(20);
-		var holeInfo = new CharacterHoleInfo(2, 101, 2, 850);
+		// A birdie (2 strokes) on the par 3 whose best was a par: its first medal.
+		var holeInfo = new CharacterHoleInfo(2, 101, 3, 850);
 		var holeData = holeInfo.GetHoleData();
 		var record = new HoleRecord(holeData);
-		for (int i = 0; i < 3; i++)
+		for (int i = 0; i < 2; i++)
 		{
 			record.AddShotRecord(new ShotRecord());
 		}
@@ -164,20 +165,36 @@ public class CourseSelectTests : GameFixture
 		SharedObjectManager.Register(record);
 		var response = new FinishHoleResponse {
 			UnlockedHoleIds = new List<int?>(), RewardGold = 120, RewardGachaPoints = 15, MedalBonuses = new List<MedalBonus>(),
-			NextCharacterHoleInfo = new CharacterHoleInfo(2, 102, null, null),
-			CharacterInfo = new Solleren.Eagle.Network.CharacterInfo { Id = 2, Level = 13, Experience = 100, MaxStorage = 100, MedalCount = 3,
+			NextCharacterHoleInfo = new CharacterHoleInfo(2, 102, null, null), RewardItem = new CharacterItemInfo { Id = 56, MasterItemCode = 5002, Control = 12 },
+			CharacterInfo = new Solleren.Eagle.Network.CharacterInfo { Id = 2, Level = 13, Experience = 100, MaxStorage = 100, MedalCount = 4,
 				Stamina = 19, MaxStamina = 30, StaminaRestoredAt = "2026-12-10 09:00:00" },
 		};
 		SharedObjectManager.Register(response);
 		SceneSelector.LoadSinglePlayResult();
 		Engine.RunUntilIdle(600);
 
+		// The medal step alone: the later steps' panels start inactive.
+		Assert.Equal("3", Label("SinglePlayResult/root"));
+		Assert.DoesNotContain(Host.Labels(), label => label.Key.EndsWith("holeNumLabel") || label.Key.EndsWith("lvLabel") || label.Key.EndsWith("npcMessageLabel"));
+		Host.Act("call:SinglePlayResult.MedalLabelUpdate");
+		Host.Act("call:SinglePlayResult.FinishMedalGetAnimation");
+		Assert.Equal("4", Label("SinglePlayResult/root"));
+		var medals = Object.FindObjectOfType<SinglePlayResultMedals>().transform;
+		Assert.Equal(new[] { true, false }, new[] { medals.Find("getEffects[0]").gameObject.activeSelf, medals.Find("getEffects[1]").gameObject.activeSelf });
+
 		Host.Act("call:SinglePlayResult.OnTouchScreenToNext");
+		Assert.DoesNotContain(Host.Labels(), label => label.Key.EndsWith("SinglePlayResult/root"));
 		Assert.Equal("1", Label("holeNumLabel"));
 		Assert.Equal("3", Label("parNumLabel"));
-		Assert.Equal("(0)", Label("scoreLabel"));
+		Assert.Equal("(-1)", Label("scoreLabel"));
 		Assert.Equal("120", Label("goldLabel"));
 		Assert.Equal("15", Label("gachaPointsLabel"));
+
+		// The reward item, its jewel shown a second later.
+		Host.Act("call:SinglePlayResult.OnTouchScreenToNext");
+		Assert.Equal("Tour Cap", Label("scoreBonusEffectUI/itemName"));
+		Host.Act("wait:60");
+		Assert.NotNull(Host.Find("jewelPlace/Jewel1(Clone)"));
 
 		Host.Act("call:SinglePlayResult.OnTouchScreenToNext");
 		Host.Act("wait:300");
@@ -189,13 +206,18 @@ public class CourseSelectTests : GameFixture
 		Assert.Null(GameObject.Find("touchToNextBannerUI"));
 		Assert.Equal("SINGLE_PLAY_RESULT_MESSAGE_NEXT_HOLE", Label("npcMessageLabel"));
 
-		Host.Act("call:CaddieDialogMenu.OnPressRetryButton");
+		Host.Act("call:dialogWithNpcUI.OnPressRetryButton");
 		Assert.Contains("\"masterHoleCode\":101", Host.Server.Requests.Last(r => r.Path == "/holes/confirm").Json);
 
+		// Again, the birdie now the best: no medal step, four steps to the menu.
 		Host.Server.ClearRequests();
 		SceneSelector.LoadSinglePlayResult();
 		Engine.RunUntilIdle(600);
-		Host.Act("call:CaddieDialogMenu.OnPressNextHoleButton");
+		for (int i = 0; i < 4; i++)
+		{
+			Host.Act("call:SinglePlayResult.OnTouchScreenToNext");
+		}
+		Host.Act("call:dialogWithNpcUI.OnPressNextHoleButton");
 		Assert.Contains("\"masterHoleCode\":102", Host.Server.Requests.Single(r => r.Path == "/holes/confirm").Json);
 	}
 
