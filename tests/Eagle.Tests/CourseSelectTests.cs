@@ -101,6 +101,22 @@ public class CourseSelectTests : GameFixture
 	}
 
 	[Fact]
+	public void OnceAHardHoleIsUnlockedTheHoleSelectShowsItBesideTheNormalHoles()
+	{
+		LogIn(20);
+		SharedObjectManager.Register(Hole.sharedKeyUnlockHoleList, new List<CharacterHoleInfo> {
+			new CharacterHoleInfo(2, 101, 2, 850), new CharacterHoleInfo(2, 111, null, null) });
+		SharedObjectManager.Register(CourseButton.sharedKeySelectCourse, 1);
+		Host.LoadScene("HoleSelect");
+
+		Assert.False(Find<Hole>("HardHole1").transform.Find("HoleLockButton").gameObject.activeSelf);
+		Assert.True(Host.Find("hardHoleRoot/HoleIconRoot/Hole2/HoleLockButton").activeSelf);
+		Host.Act("call:HardHole1.OnClick");
+		Assert.Equal("Seaside 1 Hard", Label("holeName"));
+		Assert.Equal("280", Label("holeDistance"));
+	}
+
+	[Fact]
 	public void TheNextAreaArrowOpensTheHolesOfTheNextUnlockedCourse()
 	{
 		AnswerLogin(20, 700, 2);
