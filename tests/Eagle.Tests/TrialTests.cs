@@ -7,9 +7,12 @@ public class TrialTests : GameFixture
 {
 	private const string Stages = "\"trialStageDataList\":["
 		+ "{\"code\":1,\"stage_number\":1,\"master_hole_code\":101,\"stamina_cost\":1,\"clear_pp\":300,\"clear_condition_1\":\"NoBunker@\",\"clear_condition_2\":\"\",\"trophy_1_score\":300,\"trophy_2_score\":500,\"trophy_3_score\":800},"
-		+ "{\"code\":2,\"stage_number\":2,\"master_hole_code\":101,\"stamina_cost\":3,\"clear_pp\":400,\"clear_condition_1\":\"FairwayKeep@\",\"clear_condition_2\":\"\",\"trophy_1_score\":400,\"trophy_2_score\":600,\"trophy_3_score\":900},"
+		+ "{\"code\":2,\"stage_number\":2,\"master_hole_code\":101,\"stamina_cost\":3,\"clear_pp\":400,\"clear_condition_1\":\"FairwayKeep@\",\"clear_condition_2\":\"\",\"trophy_1_score\":400,\"trophy_2_score\":600,\"trophy_3_score\":900,"
+		+ "\"trophy_1_reward\":\"drink\",\"trophy_2_reward\":\"cap\",\"trophy_3_reward\":\"cap\"},"
 		+ "{\"code\":3,\"stage_number\":3,\"master_hole_code\":101,\"stamina_cost\":3,\"clear_condition_1\":\"\",\"clear_condition_2\":\"\"}],"
-		+ "\"holeDataList\":[{\"code\":101,\"name\":\"Sunrise 1\",\"par\":4,\"distance\":380}]";
+		+ "\"holeDataList\":[{\"code\":101,\"name\":\"Sunrise 1\",\"par\":4,\"distance\":380}],"
+		+ "\"rewardDataList\":[{\"code\":1,\"name\":\"cap\",\"male_master_item_code\":7,\"amount\":1},{\"code\":2,\"name\":\"drink\",\"male_master_item_code\":8,\"amount\":3}],"
+		+ "\"itemDataList\":[{\"code\":7,\"name\":\"Tour Cap\"},{\"code\":8,\"name\":\"Stamina Drink\"}]";
 
 	// Equipment with nothing on: each part's attach point and its empty sub items.
 	private static readonly string Equipment = "{" + string.Join(",", new[] { "head:1", "upperBody:2", "lowerBody:3", "hands:4", "feet:5", "club:6", "accessory:7", "hair:11", "face:12" }
@@ -164,6 +167,9 @@ public class TrialTests : GameFixture
 		Assert.Equal("Sunrise 1", Label("holeDetailDialog/holeName"));
 		Assert.Equal("3", Label("holeDetailDialog/holeStamina"));
 		Assert.NotEqual("", Label("holeDetailDialog/clearConditionLabel"));
+		// The three cups' thresholds and the reward of each.
+		Assert.Equal(new[] { "400", "600", "900" }, Host.Labels().Where(l => l.Key.EndsWith("holeDetailDialog/scoreLabel")).Select(l => l.Value));
+		Assert.Equal(new[] { "×3", "×1", "×1" }, Host.Labels().Where(l => l.Key.EndsWith("holeDetailDialog/itemLabel")).Select(l => l.Value));
 		Assert.Equal("Birdie Ken", Label("RankingLabel1/nameLabel"));
 		Assert.Equal("640", Label("RankingLabel1/scoreLabel"));
 		Assert.DoesNotContain(Host.Labels(), l => l.Key.Contains("RankingLabel2"));
@@ -183,7 +189,8 @@ public class TrialTests : GameFixture
 			+ "\"eventStartAt\":\"2026-01-01 00:00:00\",\"eventEndAt\":\"2099-01-01 00:00:00\"}],\"trialEventStageDataList\":["
 			+ "{\"code\":11,\"stage_number\":1," + stage + "},{\"code\":12,\"stage_number\":2," + stage + "},{\"code\":13,\"stage_number\":3," + stage + "}]}");
 		Answer("trial_event/get_progress", "{\"stages\":[{\"characterId\":2,\"trialStageNumber\":3,\"trophyCount\":3,\"state\":\"Cleared\"}]}");
-		Answer("trial_event/get_members_stage_logs", "{\"members\":[{\"id\":2,\"name\":\"Golfer\"}],\"stages\":[]}");
+		Answer("trial_event/get_members_stage_logs", "{\"members\":[{\"id\":2,\"name\":\"Golfer\"}],\"stages\":[{\"characterId\":2,\"trialStageNumber\":1,"
+			+ "\"state\":\"Cleared\",\"playPointRecord\":520,\"clearTimeRecord\":48000}]}");
 		Answer("distribution_serial_code/get", "{\"serialCode\":\"EAGLE-2026\"}");
 		StartAtTheMap("TrialEvent");
 
@@ -191,6 +198,11 @@ public class TrialTests : GameFixture
 		Assert.True(Stage(3).IsClear);
 		Assert.Equal("EAGLE-2026", Label("distributionCodeLabel"));
 		Assert.Contains(Host.Server.Requests, r => r.Path == "/trial_event/get_progress" && r.Json.Contains("\"trialEventCode\":1"));
+
+		// A stage's dialog ranks the members who cleared it.
+		Host.Act("call:Stage1/stageButtonPrefab(Clone).OnClickStageButton");
+		Assert.Equal("Golfer", Label("RankingLabel1/nameLabel"));
+		Assert.Equal("520", Label("RankingLabel1/scoreLabel"));
 	}
 
 	[Fact]
