@@ -36,7 +36,7 @@ namespace Player
 			{ "Event", new[] { "EventHUDRoot", "EventHUD" } },
 			{ "Nightmare", new[] { "NightmareHUD" } },
 			{ "NightmareBreak", new[] { "NightmareHUD" } },
-			{ "ReplayHoleSetSelect", new[] { "ReplayHoleSetSelectHUD(Clone)" } },
+			{ "ReplayHoleSetSelect", new string[0] },
 			{ "ReplayBattleMatching", new[] { "ReplayBattleMatchingHUD" } },
 			{ "ReplayBattleSeason2", new[] { "ReplayBattleMatchingSeason2HUD" } },
 			{ "Option", new[] { "CacheClearButton", "DataClearButton", "ShowAchievementsButton", "WelsazaMenu", "WelsazaLogin" } },
@@ -90,6 +90,7 @@ namespace Player
 			{ "ReplayBattleMatching", new[] { "^<Scenes/ReplayBattleMatching/Avatar", "^Avatar<Scenes/ReplayBattleMatching/Player",
 				"^Avatar<Scenes/ReplayBattleMatching/Enemy", "^Avatar/Player<Scenes/ReplayBattleMatching/Avatar Model",
 				"^Avatar/Enemy<Scenes/ReplayBattleMatching/Avatar Model" } },
+			{ "ReplayHoleSetSelect", new[] { "<Scenes/ReplayHoleSetSelect/ReplayHoleSetSelectHUD(Clone)" } },
 		};
 
 		public GameServer.Server Server { get; private set; }
@@ -297,9 +298,10 @@ namespace Player
 						string[] listedBy = part[1].Split('>');
 						// RESOURCE@X,Y: placed at that local position, as the scene's layout held it.
 						string[] at = listedBy[0].Split('@');
-						var prefab = (GameObject)Resources.Load(at[0]);
+						var prefab = (GameObject)Resources.Load(at[0].Replace("(Clone)", ""));
 						var go = (GameObject)UnityEngine.Object.Instantiate(prefab);
-						go.name = prefab.name;
+						// RESOURCE(Clone): an instance that the scene made at run time keeps Instantiate's name.
+						if (!at[0].EndsWith("(Clone)")) go.name = prefab.name;
 						// An empty PARENT_PATH: the prefab is a root of the scene.
 						if (part[0].Length > 0) go.transform.parent = GameObject.Find(part[0]).transform;
 						if (at.Length > 1) go.transform.localPosition = new Vector3(float.Parse(at[1].Split(',')[0]), float.Parse(at[1].Split(',')[1]), 0f);

@@ -45,7 +45,20 @@ public class ReplayBattleTests : GameFixture, System.IDisposable
 	public void ChoosingAHoleSetPostsCreateReplayBattleAndOpensTheMatching()
 	{
 		Answer("replaybattle/create", "{\"replayBattleId\":77,\"parentBattleId\":55}");
+		// A cup in session: the select shows the player's points towards its last reward in the event's mini panel, an asset bundle.
+		string assets = System.IO.Path.Combine(Data, "assets");
+		System.IO.File.WriteAllText(System.IO.Path.Combine(assets, "MasterData"), Master.Replace("\"MasterDataAsset\",", "\"MasterDataAsset\","
+			+ "\"eventDataList\":[{\"code\":4,\"name\":\"Spring Cup\",\"event_announce_at\":\"2020-01-01 00:00:00\","
+			+ "\"event_start_at\":\"2020-01-01 00:00:00\",\"event_end_at\":\"2099-01-01 00:00:00\",\"event_expire_at\":\"2099-01-01 00:00:00\"}],"
+			+ "\"eventRewardDataList\":[{\"code\":1,\"master_event_code\":4,\"point_type\":1,\"point_value\":10,\"competition_type\":1}],"));
+		Answer("tournament/rankings", "{\"myRecords\":[{\"pointType\":1,\"value\":5}]}");
+		System.IO.Directory.CreateDirectory(System.IO.Path.Combine(assets, "UIs"));
+		System.IO.File.WriteAllText(System.IO.Path.Combine(assets, "UIs", "EventMiniPanel"), "{\"$type\":\"EventMiniPanel\"}");
 		StartAt("ReplayHoleSetSelect");
+
+		Assert.Contains("\"eventCode\":4", Host.Server.Requests.Single(r => r.Path == "/tournament/rankings").Json);
+		Assert.Equal("5", Label("EventMiniPanel(Clone)/EventCurrentPointLabel"));
+		Assert.Equal("10", Label("EventMiniPanel(Clone)/EventCompletePointLabel"));
 
 		Assert.Equal(new[] { "Forest", "Seaside Duo", "Seaside Trio" }, Host.Labels().Where(l => l.Key.EndsWith("holeSetButtonPrefab(Clone)/info"))
 			.Select(l => l.Value).OrderBy(v => v));
