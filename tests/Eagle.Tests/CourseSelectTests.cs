@@ -17,7 +17,7 @@ public class CourseSelectTests : GameFixture
 		"{\"code\":201,\"master_course_code\":2,\"hole_num\":1,\"category\":1,\"name\":\"Forest 1\",\"par\":4,\"distance\":350.0,\"stamina_cost\":2}]," +
 		"\"shotCurveDataList\":[{\"code\":1,\"shotType\":0,\"level\":1,\"name\":\"Straight\"}]," +
 		"\"courseGroundParamDataList\":[{\"code\":1,\"Default_shotPowerTorque_Min\":1,\"Default_shotPowerTorque_Max\":1}]," +
-		"\"itemDataList\":[{\"code\":7001,\"name\":\"Stamina Drink\",\"resultType\":1,\"resultValue\":10},{\"code\":5002,\"itemType\":1,\"name\":\"Tour Cap\",\"attachPoint\":1}]," +
+		"\"itemDataList\":[{\"code\":7001,\"name\":\"Stamina Drink\",\"resultType\":1,\"resultValue\":10},{\"code\":5002,\"name\":\"Tour Cap\"}]," +
 		"\"levelDataList\":[{\"code\":12,\"level\":12,\"experience\":2000},{\"code\":13,\"level\":13,\"experience\":2500},{\"code\":14,\"level\":14,\"experience\":3000}]}";
 
 	private const string Character = "\"id\":2,\"name\":\"Golfer\",\"level\":12,\"experience\":1500,\"maxStorage\":100," +
@@ -181,7 +181,7 @@ public class CourseSelectTests : GameFixture
 		SharedObjectManager.Register(record);
 		var response = new FinishHoleResponse {
 			UnlockedHoleIds = new List<int?>(), RewardGold = 120, RewardGachaPoints = 15, MedalBonuses = new List<MedalBonus>(),
-			NextCharacterHoleInfo = new CharacterHoleInfo(2, 102, null, null), RewardItem = new CharacterItemInfo { Id = 56, MasterItemCode = 5002, Control = 12 },
+			NextCharacterHoleInfo = new CharacterHoleInfo(2, 102, null, null), RewardItem = new CharacterItemInfo { Id = 56, MasterItemCode = 5002 },
 			CharacterInfo = new Solleren.Eagle.Network.CharacterInfo { Id = 2, Level = 13, Experience = 100, MaxStorage = 100, MedalCount = 4,
 				Stamina = 19, MaxStamina = 30, StaminaRestoredAt = "2026-12-10 09:00:00" },
 		};
