@@ -24,7 +24,7 @@ namespace Player
 			{ "PresentBox", new[] { "PresentBoxHUD" } },
 			{ "CourseSelect", new[] { "CourseSelectHUD" } },
 			{ "HoleSelect", new[] { "HoleSelectHUD" } },
-			{ "SinglePlayResult", new[] { "SinglePlayResult", "SinglePlayResultController" } },
+			{ "SinglePlayResult", new[] { "SinglePlayResultController" } },
 			{ "LockerRoom", new[] { "NewLockerHUD" } },
 			{ "VisualLockerRoom", new[] { "VisualLockerHUD" } },
 			{ "Closet", new string[0] },
@@ -36,7 +36,7 @@ namespace Player
 			{ "Event", new[] { "EventHUDRoot", "EventHUD" } },
 			{ "Nightmare", new[] { "NightmareHUD" } },
 			{ "NightmareBreak", new[] { "NightmareHUD" } },
-			{ "ReplayHoleSetSelect", new[] { "ReplayHoleSetSelectHUD(Clone)" } },
+			{ "ReplayHoleSetSelect", new string[0] },
 			{ "ReplayBattleMatching", new[] { "ReplayBattleMatchingHUD" } },
 			{ "ReplayBattleSeason2", new[] { "ReplayBattleMatchingSeason2HUD" } },
 			{ "Option", new[] { "CacheClearButton", "DataClearButton", "ShowAchievementsButton", "WelsazaMenu", "WelsazaLogin" } },
@@ -60,8 +60,12 @@ namespace Player
 				"CourseSelectHUD<Scenes/CourseSelect/Course2", "CourseSelectHUD/Course2<Scenes/CourseSelect/HoleLockButton" } },
 			{ "HoleSelect", new[] { "HoleSelectHUD/normalHoleRoot<Scenes/HoleSelect/HoleIconRoot",
 				"HoleSelectHUD/normalHoleRoot/HoleIconRoot<Scenes/HoleSelect/Hole1", "HoleSelectHUD/normalHoleRoot/HoleIconRoot/Hole1<Scenes/CourseSelect/HoleLockButton",
-				"HoleSelectHUD/normalHoleRoot/HoleIconRoot<Scenes/HoleSelect/Hole2", "HoleSelectHUD/normalHoleRoot/HoleIconRoot/Hole2<Scenes/CourseSelect/HoleLockButton", "HoleSelectHUD<Scenes/HoleSelect/ComboTimeBanner" } },
-			{ "SinglePlayResult", new[] { "SinglePlayResult/menuUIGroup/dialogWithNpcUI<Scenes/SinglePlayResult/CaddieDialogMenu" } },
+				"HoleSelectHUD/normalHoleRoot/HoleIconRoot<Scenes/HoleSelect/Hole2", "HoleSelectHUD/normalHoleRoot/HoleIconRoot/Hole2<Scenes/CourseSelect/HoleLockButton", "HoleSelectHUD<Scenes/HoleSelect/ComboTimeBanner",
+				"HoleSelectHUD/hardHoleRoot<Scenes/HoleSelect/HoleIconRoot", "HoleSelectHUD/hardHoleRoot/HoleIconRoot<Scenes/HoleSelect/Hole1",
+				"HoleSelectHUD/hardHoleRoot/HoleIconRoot/Hole1<Scenes/CourseSelect/HoleLockButton", "HoleSelectHUD/hardHoleRoot/HoleIconRoot<Scenes/HoleSelect/Hole2",
+				"HoleSelectHUD/hardHoleRoot/HoleIconRoot/Hole2<Scenes/CourseSelect/HoleLockButton", "HoleSelectHUD/hardHoleRoot/HoleIconRoot<Scenes/HoleSelect/HardHole1",
+				"HoleSelectHUD/hardHoleRoot/HoleIconRoot/HardHole1<Scenes/CourseSelect/HoleLockButton" } },
+			{ "SinglePlayResult", new[] { "^<Scenes/SinglePlayResult/SinglePlayResult" } },
 			{ "Ranking", new[] { "RankingHUD/camera2D<Scenes/Ranking/RankingTop" } },
 			{ "RankingDetails", new[] { "<Scenes/RankingDetails/RankingDetailsHUD" } },
 			{ "Guild", new[] { "TeamHUD/teamMainPanel/teamInfoPanel<Scenes/Guild/TeamInformationPanel" } },
@@ -69,7 +73,8 @@ namespace Player
 				"TrialHUD/mapDraggablePanel<Scenes/Trial/Stage3>TrialHUD", "TrialHUD/holeDetailDialog<Scenes/Trial/RankingLabel1",
 				"TrialHUD/holeDetailDialog<Scenes/Trial/RankingLabel2" } },
 			{ "TrialEvent", new[] { "<Scenes/TrialEvent/TrialHUD", "TrialHUD/mapDraggablePanel<Scenes/Trial/Stage1>TrialHUD",
-				"TrialHUD/mapDraggablePanel<Scenes/Trial/Stage2>TrialHUD", "TrialHUD/mapDraggablePanel<Scenes/Trial/Stage3>TrialHUD" } },
+				"TrialHUD/mapDraggablePanel<Scenes/Trial/Stage2>TrialHUD", "TrialHUD/mapDraggablePanel<Scenes/Trial/Stage3>TrialHUD",
+				"TrialHUD/holeDetailDialog<Scenes/Trial/RankingLabel1", "TrialHUD/holeDetailDialog<Scenes/Trial/RankingLabel2" } },
 			{ "Title", new[] { "TitleController/versionLabel<Scenes/Title/VersionLabel", "<Scenes/Title/UI Root (2D)" } },
 			{ "LockerRoom", new[] { "NewLockerHUD/mainMenuPanel<Scenes/LockerRoom/HEAD" } },
 			{ "Closet", new[] { "<Scenes/Closet/ClosetHUD" } },
@@ -86,6 +91,7 @@ namespace Player
 				"^Avatar<Scenes/ReplayBattleMatching/Enemy", "^Avatar/Player<Scenes/ReplayBattleMatching/Avatar Model",
 				"^Avatar/Enemy<Scenes/ReplayBattleMatching/Avatar Model" } },
 			{ "CodeInput", new[] { "<Scenes/CodeInput/CodeInputHUD" } },
+			{ "ReplayHoleSetSelect", new[] { "<Scenes/ReplayHoleSetSelect/ReplayHoleSetSelectHUD(Clone)" } },
 		};
 
 		public GameServer.Server Server { get; private set; }
@@ -289,9 +295,10 @@ namespace Player
 						string[] listedBy = part[1].Split('>');
 						// RESOURCE@X,Y: placed at that local position, as the scene's layout held it.
 						string[] at = listedBy[0].Split('@');
-						var prefab = (GameObject)Resources.Load(at[0]);
+						var prefab = (GameObject)Resources.Load(at[0].Replace("(Clone)", ""));
 						var go = (GameObject)UnityEngine.Object.Instantiate(prefab);
-						go.name = prefab.name;
+						// RESOURCE(Clone): an instance that the scene made at run time keeps Instantiate's name.
+						if (!at[0].EndsWith("(Clone)")) go.name = prefab.name;
 						// An empty PARENT_PATH: the prefab is a root of the scene.
 						if (part[0].Length > 0) go.transform.parent = GameObject.Find(part[0]).transform;
 						if (at.Length > 1) go.transform.localPosition = new Vector3(float.Parse(at[1].Split(',')[0]), float.Parse(at[1].Split(',')[1]), 0f);
