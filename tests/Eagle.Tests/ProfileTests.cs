@@ -37,7 +37,7 @@ public class ProfileTests : GameFixture
 		Answer("ranking/top", "{\"medalCountRankings\":[{\"rank\":1,\"entityId\":7,\"name\":\"Rival\",\"value1\":54},{\"rank\":2,\"entityId\":2,\"name\":\"Golfer\",\"value1\":3}],"
 			+ "\"classPointRankings\":[{\"rank\":1,\"entityId\":8,\"name\":\"Iron Queen\",\"value1\":1,\"value2\":980}],\"winCountRankings\":[],\"playPointRankings\":[]}");
 		Answer("characters/get", "{\"characterInfo\":{\"id\":7,\"name\":\"Rival\",\"gender\":1,\"level\":12,\"experience\":1500,\"rank\":1,\"rankPoints\":980,"
-			+ "\"medalCount\":3,\"trophyCount\":1,\"guildId\":501,\"guildMembershipType\":0}}");
+			+ "\"medalCount\":3,\"trophyCount\":1,\"guildId\":777,\"guildMembershipType\":2}}");
 		Answer("equipment/list", "{\"characterEquipmentInfo\":{\"head\":" + slot + ",\"upperBody\":{\"subCharacterItems\":[null,null,null,null],"
 			+ "\"mainCharacterItem\":{\"id\":103,\"masterItemCode\":5103,\"level\":3,\"power\":24}},\"lowerBody\":" + slot + ",\"hands\":" + slot
 			+ ",\"feet\":" + slot + ",\"club\":" + slot + ",\"accessory\":" + slot + "}}");
@@ -45,9 +45,9 @@ public class ProfileTests : GameFixture
 		Answer("trial/get_character_progress", "{\"stages\":[{\"trialStageNumber\":1,\"trophyCount\":2,\"state\":\"Cleared\"}]}");
 		Answer("replaybattle/rank_log", "{\"logs\":[{\"seasonCode\":3,\"seasonName\":\"Autumn Season\",\"seasonTerm\":\"2026/09-11\",\"rank\":1,\"rankPoints\":900}]}");
 		Answer("profile/get_event_logs", "{\"logs\":[{\"eventCode\":1,\"eventName\":\"Spring Cup\",\"eventTerm\":\"2026/03\"}]}");
-		Answer("guild/get", "{\"guildInfo\":{\"id\":501,\"name\":\"Eagle Eyes\"}}");
+		Answer("guild/get", "{\"guildInfo\":{\"id\":777,\"name\":\"Night Owls\"}}");
 		File.WriteAllText(Path.Combine(Data, "assets", "TextData"), "{\"$type\":\"TextDataAsset\",\"textDataList\":"
-			+ "[{\"key\":\"RANKING_TRANSITION_WEEK_CHART_TITLE\",\"value\":\"Best rank this week: {0}\"}]}");
+			+ "[{\"key\":\"RANKING_TRANSITION_WEEK_CHART_TITLE\",\"value\":\"Best rank this week: {0}\"},{\"key\":\"PROFILE_MASTER\",\"value\":\"Master\"}]}");
 		StartAt("Ranking");
 	}
 
@@ -61,19 +61,27 @@ public class ProfileTests : GameFixture
 
 		Assert.Equal(new[] { "/characters/get {\"characterId\":7}", "/equipment/list {\"characterId\":7}",
 			"/holes/character_unlocked {\"characterId\":7}", "/trial/get_character_progress {\"characterId\":7}",
-			"/replaybattle/rank_log {\"characterId\":7}", "/profile/get_event_logs {\"characterId\":7}", "/guild/get {\"guildId\":501}" },
+			"/replaybattle/rank_log {\"characterId\":7}", "/profile/get_event_logs {\"characterId\":7}", "/guild/get {\"guildId\":777}" },
 			Sent().Where(s => !s.StartsWith("/assets")));
 		Assert.Equal("Rival", Label("topPanel/characterNameLabel"));
 		Assert.Equal("12", Label("topPanel/playerLvLabel"));
 		Assert.Equal("1500 / 3000", Label("topPanel/expLabel"));
 		Assert.Equal("Rank A", GameObject.Find("ProfileHUD(Clone)/topPanel/rankSprite").GetComponent<UISprite>().spriteName);
-		Assert.Equal("Eagle Eyes", Label("topPanel/teamNameLabel"));
+		Assert.Equal("Night Owls", Label("topPanel/teamNameLabel"));
+		Assert.Equal("Master", Label("topPanel/teamPositionLabel"));
 		Assert.Equal("Lv3", Label("upperBodySet/Item Card(Clone)/itemLvLabel"));
 		Assert.Equal("Seaside Links", Label("Profile Medal HoleSet Card(Clone)/holeName"));
 		Assert.True(GameObject.Find("Profile Medal HoleSet Card(Clone)/profileMedalHoles[0]/Medal Normal00").activeInHierarchy);
 		Assert.Equal("1", Label("trophyPanel/trophy2Label"));
 		Assert.Equal("Autumn Season", Label("Profile Class BackLog Card(Clone)/seasonNameLabel"));
 		Assert.Equal("Spring Cup", Label("Profile Event BackLog Card(Clone)/eventNameLabel"));
+
+		// The team button opens the character's team, not the player's own (501).
+		Answer("characters/get", "{\"characterInfo\":{\"id\":2,\"name\":\"Golfer\",\"guildId\":501,\"guildMembershipType\":0}}");
+		Host.Server.ClearRequests();
+		Host.Act("call:ProfileHUD(Clone).OnClickTeamDetail");
+		Assert.Equal("Guild", Application.loadedLevelName);
+		Assert.Contains("/guild/members {\"guildId\":777}", Sent());
 	}
 
 	[Fact]

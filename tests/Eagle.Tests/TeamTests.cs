@@ -8,15 +8,16 @@ public class TeamTests : GameFixture
 {
 	private const string Team = "{\"id\":501,\"name\":\"Eagle Eyes\",\"comment\":\"Weekend golfers\",\"memberCount\":2,\"memberMax\":30,\"autoApprove\":true}";
 
-	// The player (2) in team 501 with the given role, its two members and one request to join.
-	private void AnswerTeam(int membershipType, string masterData = "\"playerRankDataList\":[{\"code\":1,\"name\":\"Rank C\"}]")
+	// The player (2) in team 501 with the given role (0 member, 1 sub master, 2 master; none: no team), its two members and one request to join.
+	private void AnswerTeam(int? membershipType, string masterData = "\"playerRankDataList\":[{\"code\":1,\"name\":\"Rank C\"}]")
 	{
 		AnswerLogin("{\"$type\":\"MasterDataAsset\"," + masterData + "}");
-		string me = "{\"id\":2,\"name\":\"Golfer\",\"level\":12,\"rank\":1,\"guildId\":501,\"guildMembershipType\":" + membershipType + ",\"lastAccessedAt\":\"2026-12-10 08:00:00\"}";
+		string me = "{\"id\":2,\"name\":\"Golfer\",\"level\":12,\"rank\":1," + (membershipType == null ? "" : "\"guildId\":501,\"guildMembershipType\":" + membershipType + ",")
+			+ "\"lastAccessedAt\":\"2026-12-10 08:00:00\"}";
 		Answer("login/login", "{\"token\":\"t1\",\"userInfo\":{\"id\":1,\"selectedCharacterId\":2,\"tutorialStep\":1000},\"characterInfo\":" + me + "}");
 		Answer("characters/get", "{\"characterInfo\":" + me + "}");
 		Answer("guild/get", "{\"guildInfo\":" + Team + "}");
-		Answer("guild/members", "{\"guildMembers\":[" + me + ",{\"id\":3,\"name\":\"Birdie Ken\",\"level\":8,\"rank\":1,\"guildId\":501,\"guildMembershipType\":2,\"lastAccessedAt\":\"2026-12-10 08:00:00\"}],\"specialInvitationsCount\":0}");
+		Answer("guild/members", "{\"guildMembers\":[" + me + ",{\"id\":3,\"name\":\"Birdie Ken\",\"level\":8,\"rank\":1,\"guildId\":501,\"guildMembershipType\":1,\"lastAccessedAt\":\"2026-12-10 08:00:00\"}],\"specialInvitationsCount\":0}");
 		Answer("guildmessages/ownlast", "{\"guildId\":501}");
 		Answer("guild_requests/list", "{\"applyList\":[{\"id\":71,\"characterInfo\":{\"id\":4,\"name\":\"Rookie Amy\",\"level\":3,\"rank\":1,\"lastAccessedAt\":\"2026-12-10 08:00:00\"}}],\"inviteList\":[]}");
 	}
@@ -29,7 +30,7 @@ public class TeamTests : GameFixture
 	[Fact]
 	public void TheGuildSceneShowsTheTeamAndItsMembersWithTheirRoles()
 	{
-		AnswerTeam(1);
+		AnswerTeam(2);
 		StartAt("Guild");
 
 		Assert.Equal("Eagle Eyes", Label("TeamInformationPanel/teamNameLabel"));
@@ -44,7 +45,7 @@ public class TeamTests : GameFixture
 	[Fact]
 	public void AMasterEditsTheTeamKicksAMemberAndChangesARole()
 	{
-		AnswerTeam(1);
+		AnswerTeam(2);
 		Answer("guild/edit", "{\"guildInfo\":{\"id\":501,\"name\":\"Eagles\",\"comment\":\"Sundays\",\"memberCount\":2,\"memberMax\":30}}");
 		Answer("guild_member/kick", "{}");
 		Answer("guild_member/change_type", "{}");
@@ -82,9 +83,10 @@ public class TeamTests : GameFixture
 	}
 
 	[Fact]
-	public void FindingTeamsAppliesToAClosedOneCancelsJoinsAnOpenOneAndCreatesOne()
+	public void APlayerWithoutATeamFindsTeamsAppliesToAClosedOneCancelsJoinsAnOpenOneAndCreatesOne()
 	{
-		AnswerTeam(0);
+		AnswerTeam(null);
+		Answer("users/flags", "{\"userFlags\":[]}");
 		string open = "{\"id\":502,\"name\":\"Fairway Club\",\"comment\":\"Open\",\"memberCount\":5,\"memberMax\":30,\"autoApprove\":true}";
 		string closed = "{\"id\":503,\"name\":\"Pin Hunters\",\"comment\":\"Apply\",\"memberCount\":9,\"memberMax\":30,\"autoApprove\":false}";
 		Answer("guild/recommended", "{\"guilds\":[" + open + "," + closed + "]}");
@@ -92,10 +94,12 @@ public class TeamTests : GameFixture
 		Answer("guild/join", "{}");
 		Answer("guild_requests/apply", "{}");
 		Answer("guild/create", "{\"guildInfo\":{\"id\":504,\"name\":\"New Team\"}}");
-		StartAt("Guild");
-		Host.Server.ClearRequests();
+		StartAt("MainMenu");
 
-		Host.Act("call:TeamHUD.OnShowOtherTeams");
+		// The menu's team button opens the other teams.
+		Host.Act("call:MainMenuHUD.LoadGuild");
+		Assert.Contains("/guild/recommended", Sent());
+		Host.Server.ClearRequests();
 		Assert.Equal("Fairway Club", Label("000 - Team List Item/teamNameLabel"));
 		Assert.Equal("Pin Hunters", Label("001 - Team List Item/teamNameLabel"));
 		Host.Find("otherTeamsPanel/teamSearchKeywordLabel").GetComponent<UILabel>().text = "Pin";
@@ -105,8 +109,8 @@ public class TeamTests : GameFixture
 		Answer("guild_requests/cancel", "{}");
 		Host.Act("call:000 - Team List Item.OnJoinTeamClicked");
 		Host.Act("call:otherTeamsPanel/teamDialogWindow.OnDialogOK");
-		Assert.Equal(new[] { "/guild/recommended", "/guild/search", "/guild_requests/apply" }, Sent().Take(3));
-		Assert.Contains("\"guildId\":503", Host.Server.Requests[2].Json);
+		Assert.Equal(new[] { "/guild/search", "/guild_requests/apply" }, Sent().Take(2));
+		Assert.Contains("\"guildId\":503", Host.Server.Requests[1].Json);
 		Assert.Equal("Pin Hunters", Label("000 - Team List Item/teamNameLabel"));
 		Host.Act("call:000 - Team List Item.OnCancelClicked");
 		Yes();
@@ -114,8 +118,8 @@ public class TeamTests : GameFixture
 		Host.Act("call:001 - Team List Item.OnJoinTeamClicked");
 		Host.Act("call:otherTeamsPanel/teamDialogWindow.OnDialogOK");
 		Assert.Equal("Guild", Application.loadedLevelName);
-		Assert.Equal(new[] { "/guild/recommended", "/guild/search", "/guild_requests/apply", "/guild/recommended",
-			"/guild_requests/cancel", "/guild/recommended", "/guild/join" }, Sent().Take(7));
+		Assert.Equal(new[] { "/guild/search", "/guild_requests/apply", "/guild/recommended",
+			"/guild_requests/cancel", "/guild/recommended", "/guild/join" }, Sent().Take(6));
 
 		Host.Server.ClearRequests();
 		Host.Act("call:TeamHUD.OnShowOtherTeams");
@@ -147,7 +151,7 @@ public class TeamTests : GameFixture
 	[Fact]
 	public void AMasterApprovesOneRequestAndRejectsAnother()
 	{
-		AnswerTeam(1);
+		AnswerTeam(2);
 		Answer("guild_requests/approve", "{}");
 		Answer("guild_requests/reject", "{}");
 		StartAt("Guild");

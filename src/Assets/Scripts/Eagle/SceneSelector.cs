@@ -173,16 +173,20 @@ namespace Eagle
 			Load("Composition");
 		}
 
-		/// <summary>チーム。guildId が 0 でなければそのチームを表示する</summary>
+		/// <summary>チーム。guildId が 0 でなければそのチームを表示する。チームに入っていなければ他のチームの一覧から開く</summary>
 		public static void LoadGuild(int guildId = 0)
 		{
 			if (guildId != 0)
 			{
-				SharedObjectManager.Register("GuildId", guildId);
+				SharedObjectManager.Register(GuildInfo.displayGuildIdKey, guildId);
 			}
 			else
 			{
-				SharedObjectManager.Unregister("GuildId");
+				SharedObjectManager.Unregister(GuildInfo.displayGuildIdKey);
+				if (WebAPIManager.GetInstance().CharacterInfo.GuildId == null)
+				{
+					SharedObjectManager.Register(GuildInfo.stateOfStart, true);
+				}
 			}
 			Load("Guild");
 		}
@@ -279,7 +283,7 @@ namespace Eagle
 		/// <summary>チーム画面を他のチームの一覧から開く (TeamHUD が STATE_OF_START を見る)</summary>
 		public static void LoadGuildWithOtherTeam()
 		{
-			SharedObjectManager.Register("STATE_OF_START", true);
+			SharedObjectManager.Register(GuildInfo.stateOfStart, true);
 			Load("Guild");
 		}
 
