@@ -75,7 +75,7 @@ namespace Player
 			{ "Closet", new[] { "<Scenes/Closet/ClosetHUD" } },
 			{ "VisualLockerRoom", new[] { "VisualLockerHUD<Scenes/LockerRoom/HEAD" } },
 			{ "MainMenu", new[] { "^<Scenes/MainMenu/MainMenuController", "^MainMenuController/avatarList/avatarLocatorRoot<Scenes/MainMenu/Avatar Locator 1",
-				"^MainMenuController/avatarList/avatarLocatorRoot<Scenes/MainMenu/Avatar Locator 2" } },
+				"^MainMenuController/avatarList/avatarLocatorRoot<Scenes/MainMenu/Avatar Locator 2", "MainMenuHUD/encountButton<Scenes/MainMenu/EncountButton" } },
 			{ "TeamEvent", new[] { "TeamEventHUD<Scenes/TeamEvent/UI Camera", "TeamEventHUD/UI Camera<Scenes/TeamEvent/TeamEventMemberRanking",
 				"TeamEventHUD<Scenes/TeamEvent/PpReward", "TeamEventHUD<Scenes/TeamEvent/TepReward" } },
 			{ "Nightmare", new[] { "NightmareHUD/topRoot<Scenes/Nightmare/Stage1Button", "NightmareHUD/topRoot<Scenes/Nightmare/Stage2Button" } },
@@ -296,7 +296,9 @@ namespace Player
 						var go = (GameObject)UnityEngine.Object.Instantiate(prefab);
 						go.name = prefab.name;
 						// An empty PARENT_PATH: the prefab is a root of the scene.
-						if (part[0].Length > 0) go.transform.parent = GameObject.Find(part[0]).transform;
+						// A parent that a root hid on waking (a button shown later) is found from that root.
+						if (part[0].Length > 0) go.transform.parent = GameObject.Find(part[0]) != null ? GameObject.Find(part[0]).transform
+							: GameObject.Find(part[0].Split('/')[0]).transform.Find(part[0].Substring(part[0].IndexOf('/') + 1));
 						if (at.Length > 1) go.transform.localPosition = new Vector3(float.Parse(at[1].Split(',')[0]), float.Parse(at[1].Split(',')[1]), 0f);
 						foreach (var own in go.GetComponents<MonoBehaviour>())
 						{

@@ -26,15 +26,16 @@ public class MainMenuTests : GameFixture
 	private static readonly string Equipment = string.Join(",", new[] { "head", "upperBody", "lowerBody", "hands", "feet", "club", "accessory", "hair", "face" }
 		.Select((point, i) => "\"" + point + "\":{\"attachPoint\":" + new[] { 1, 2, 3, 4, 5, 6, 7, 11, 12 }[i] + ",\"subCharacterItems\":[" + string.Join(",", Enumerable.Repeat("null", 10)) + "]}"));
 
-	private void LogIn(bool loginBonus)
+	private void LogIn(bool loginBonus, int tutorialStep = 1000)
 	{
 		AnswerLogin(Master);
-		Answer("login/login", "{\"token\":\"t1\",\"userInfo\":{\"id\":1,\"selectedCharacterId\":2,\"tutorialStep\":1000,\"gold\":12000,\"cp\":50}," +
+		Answer("login/login", "{\"token\":\"t1\",\"userInfo\":{\"id\":1,\"selectedCharacterId\":2,\"tutorialStep\":" + tutorialStep + ",\"gold\":12000,\"cp\":50}," +
 			"\"characterInfo\":{\"id\":2,\"name\":\"Golfer\",\"gender\":1,\"level\":12,\"maxStamina\":30,\"stamina\":30," +
 			"\"staminaRestoredAt\":\"2026-12-10 09:00:00\",\"presentItemCount\":2},\"characterEquipmentInfo\":{\"characterId\":2," + Equipment + "}}");
 		Answer("features/enabled", loginBonus ? "{\"features\":[{\"key\":\"LoginBonus\"}]}" : "{\"features\":[]}");
 		Answer("holes/unlocked", "{\"unlockedHoles\":[{\"characterId\":2,\"masterHoleCode\":101}]}");
 		Answer("login_bonus/get", "{\"itemInfo\":{\"code\":9001,\"amount\":30},\"totalLoginDays\":3}");
+		Answer("users/flags", "{\"userFlags\":[]}");
 		// A new launch of the game: it has not shown today's login bonus nor the notice yet, nor loaded the unlocked holes.
 		SharedObjectManager.Unregister(LoginBonus.SharedKeylastLoginDate);
 		SharedObjectManager.Unregister(MainMenuController.SharedKeyNoticeShown);
@@ -58,6 +59,18 @@ public class MainMenuTests : GameFixture
 		Assert.Single(Object.FindObjectsOfType<MainMenuBalloon>());
 		Assert.Equal(new[] { "/assets/Images/Banners/banner_cup", "/assets/Images/Banners/banner_gacha" },
 			Sent().Where(path => path.StartsWith("/assets/Images/Banners/")));
+	}
+
+	[Fact]
+	public void AtTutorialStep500TheMenuStartsTheCompositionTutorialOnItsButtons()
+	{
+		LogIn(false, 500);
+
+		var fsm = TutorialManager.Instance.Fsm;
+		Assert.Equal("CompositionPlayMakerController(Clone)", fsm.name);
+		Assert.Same(Host.Find("MainMenuHUD/compositionButton"), fsm.FsmVariables.GetFsmGameObject("compositionButton").Value);
+		Assert.Equal("Golfer", fsm.FsmVariables.GetFsmString("CharacterName").Value);
+		Assert.Equal(new[] { "TUTORIAL START" }, fsm.Fsm.SentEvents);
 	}
 
 	[Fact]

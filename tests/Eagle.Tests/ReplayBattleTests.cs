@@ -139,14 +139,16 @@ public class ReplayBattleTests : GameFixture, System.IDisposable
 	}
 
 	[Fact]
-	public void ReservingAChallengerKeepsItForLater()
+	public void AChallengerLeftBeforeTheLoginIsOfferedByTheMenusButtonAndReservingKeepsItForLater()
 	{
-		StartAt("MainMenu");
-		// What CheckEncount keeps when it finds a challenger.
+		Host.LoadScene("Title");
+		// What CheckEncount kept when it found a challenger that the player has not taken before this login.
 		PlayerPrefsManager.SetInt(PlayerPrefsManager.CharacterKey.ChallengerEncountReserve, 78);
 		PlayerPrefsManager.SetString(PlayerPrefsManager.CharacterKey.ChallengerEncountOpponentName, "Rival");
-		ChallengerEncount.Instance.ShowEncountDialog();
-		Engine.RunUntilIdle(600);
+		StartAt("MainMenu");
+
+		Host.Act("click:EncountButton");
+		Assert.Equal("Rival", Label("dialog/challengerLabel"));
 
 		// The first time, the dialog explains the reservation; pressing again reserves.
 		Host.Act("call:dialog.OnReserveButton");

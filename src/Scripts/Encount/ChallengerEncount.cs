@@ -46,10 +46,15 @@ public class ChallengerEncount
 
 	/// <summary>
 	/// 遭遇の判定。対戦の開始時 (SingleBattle, ReplayBattle) に遭遇率を上げて抽選する
+	/// ログイン時 (Login) は前に受けなかった挑戦者を保留中にする (メインメニューの遭遇ボタンから受けられる)
 	/// 判定が終わったら onFinished を呼ぶ
 	/// </summary>
 	public void CheckEncount(EncountCheckType type, Action onFinished = null)
 	{
+		if (type == EncountCheckType.Login)
+		{
+			reserved = HasChallenger;
+		}
 		int rateUp = type == EncountCheckType.SingleBattle ? SINGLE_BATTLE_RATE_UP
 			: type == EncountCheckType.ReplayBattle ? REPLAY_BATTLE_RATE_UP : 0;
 		if (rateUp == 0 || HasChallenger)

@@ -7,6 +7,7 @@ using Solleren.IteratorTasks;
 /// メインメニューの制御
 /// ログイン中のキャラクターをプレゼントボックス、アバター、吹き出しに反映し、
 /// ログインボーナス、お知らせの順に表示する（お知らせはログインしてから一度だけ）
+/// 保留中の挑戦者がいれば遭遇ボタンを出し、チュートリアルの段階があればそれを始める
 /// 解放済みホールの一覧がまだなければ読んでおく
 /// </summary>
 public class MainMenuController : MonoBehaviour {
@@ -29,6 +30,14 @@ public class MainMenuController : MonoBehaviour {
 		avatarList.onRotationStart += hud.Balloons.Hide;
 		avatarList.onRotationFinished += OnRotationFinished;
 		hud.ShowAvatarRotationArrow(avatarList.AvatarCount > 1);
+		hud.ShowEncountButton(ChallengerEncount.Instance.IsReserve());
+		TutorialManager.Instance.SetUpTutorial(() => {
+			TutorialManager.Instance.AttachCover(hud.ui2dCamera.transform);
+			if (TutorialManager.Instance.Fsm != null) {
+				hud.SetFsmVariables();
+			}
+			TutorialManager.Instance.SendEvent("TUTORIAL START");
+		});
 
 		SceneSelector.CloseNowLoading();
 		LoginBonus.ShowLoginBonus(OpenNotice, hud.AddPresentBoxCount);
