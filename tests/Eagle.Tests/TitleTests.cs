@@ -42,4 +42,36 @@ public class TitleTests : GameFixture
 		Assert.Equal(2, Sent().Count(path => path == "/login/login"));
 		Assert.Equal("Title", Application.loadedLevelName);
 	}
+
+	[Fact]
+	public void AFailedDownloadDuringTheLoginOffersToRetryOrToGoBackToTheTitle()
+	{
+		AnswerLogin();
+		string assets = Path.Combine(Data, "assets");
+		File.WriteAllText(Path.Combine(assets, "TextData"), "{\"$type\":\"TextDataAsset\",\"textDataList\":[{\"key\":\"ERROR_TIMEOUT\",\"value\":\"Could not reach the server.\"},"
+			+ "{\"key\":\"ERROR_RETRY\",\"value\":\"Retry\"},{\"key\":\"ERROR_GIVEUP\",\"value\":\"Back to title\"}]}");
+		File.Move(Path.Combine(assets, "AssetVersions"), Path.Combine(Data, "AssetVersions"));
+		File.Move(Path.Combine(assets, "MasterData"), Path.Combine(Data, "MasterData"));
+		Host.LoadScene("Title");
+
+		// The asset versions are missing: the login stops at them, before the texts, with the retry dialog.
+		Assert.Equal(new[] { "/sessions/checkversion", "/assets/AssetVersions" }, Sent());
+		Assert.Contains(Host.Labels(), label => label.Key.EndsWith("Yes No Dialog UI(Clone)/rightWideYesButton"));
+
+		// Retrying logs in again, up to the missing master data.
+		File.Move(Path.Combine(Data, "AssetVersions"), Path.Combine(assets, "AssetVersions"));
+		Host.Server.ClearRequests();
+		Host.Act("call:Yes No Dialog UI(Clone).OnYesClick");
+		Assert.Equal(new[] { "/sessions/checkversion", "/assets/AssetVersions", "/login/login", "/assets/TextData", "/assets/MasterData" }, Sent());
+		Assert.Equal(new[] { "Retry", "Back to title", "Could not reach the server." },
+			new[] { "rightWideYesButton", "leftWideNoButton", "message" }.Select(name => Label("Yes No Dialog UI(Clone)/" + name)));
+
+		// Back on the title, the login runs once more and ends.
+		File.Move(Path.Combine(Data, "MasterData"), Path.Combine(assets, "MasterData"));
+		Host.Server.ClearRequests();
+		Host.Act("call:Yes No Dialog UI(Clone).OnNoClick");
+		Assert.Equal(new[] { "/sessions/checkversion", "/assets/AssetVersions", "/login/login", "/assets/TextData", "/assets/MasterData",
+			"/assets/PlayerParamMaster", "/features/enabled", "/sns/gamelogin" }, Sent().Take(8));
+		Assert.DoesNotContain(Host.Labels(), label => label.Key.Contains("Yes No Dialog UI"));
+	}
 }

@@ -29,7 +29,7 @@ public class MasterDataManager
 	private const string masterName = "MasterData";
 
 	/// <summary>
-	/// マスターデータアセットをアセットサーバーから読み込み直す
+	/// マスターデータアセットをアセットサーバーから読み込み直す (読めなければリトライかタイトルへ戻るかを聞く)
 	/// </summary>
 	public void UpdateMasterData(Action onComplete = null)
 	{
@@ -40,7 +40,9 @@ public class MasterDataManager
 			{
 				if (!string.IsNullOrEmpty(load.ErrorMsg))
 				{
-					throw new Exception(string.Format("[MASTER] {0}", load.ErrorMsg));
+					Debug.LogWarning(string.Format("[MASTER] {0}", load.ErrorMsg));
+					WebAPIManager.GetInstance().WebAPI.RetryOrTitle(() => UpdateMasterData(onComplete));
+					return;
 				}
 
 				SetMasterData(load.GetMainAsset() as ScriptableObject);

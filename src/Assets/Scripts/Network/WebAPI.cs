@@ -78,7 +78,8 @@ public class WebAPI
 
 	/// <summary>
 	/// Runs the task. When it fails on an error of the server, the error is shown and handled by its type;
-	/// when it fails to reach the server and resetSleepTime is set, the player may retry (retry is called) or go back to the title.
+	/// when it fails to reach the server and resetSleepTime is set, or fails otherwise than by the server (a download), the player may
+	/// retry (retry is called) or go back to the title.
 	/// </summary>
 	public void StartTask(Task task, Action retry, bool resetSleepTime)
 	{
@@ -99,25 +100,41 @@ public class WebAPI
 		if (error == null)
 		{
 			Debug.LogException(task.Error);
+			if (retry != null)
+			{
+				yield return AskRetryOrTitle(retry);
+			}
 			yield break;
 		}
 		Debug.LogWarning(string.Format("[API] {0} {1} {2}", error.ErrorType, error.Code, error.Message));
 		if (retryOnFailure && retry != null && error.Code == -1)
 		{
-			var scene = Application.loadedLevelName;
-			var dialog = new RetryOrTitleDialog();
-			dialog.Open(null);
-			while (dialog.IsOpen)
-			{
-				yield return null;
-			}
-			if (Application.loadedLevelName == scene)
-			{
-				retry();
-			}
+			yield return AskRetryOrTitle(retry);
 			yield break;
 		}
 		YesNoDialogPanel.Open(TextManager.GetString("ERROR_DIALOG_TITLE"), error.Message, () => HandleError(error, retry));
+	}
+
+	/// <summary>Asks the player, as when a call fails to reach the server, to retry (retry is called) or to go back to the title.</summary>
+	public void RetryOrTitle(Action retry)
+	{
+		startCoroutine(AskRetryOrTitle(retry));
+	}
+
+	private IEnumerator AskRetryOrTitle(Action retry)
+	{
+		var scene = Application.loadedLevelName;
+		var dialog = new RetryOrTitleDialog();
+		// Back to the title retries nothing, even on the title itself.
+		dialog.Open(() => scene = null);
+		while (dialog.IsOpen)
+		{
+			yield return null;
+		}
+		if (Application.loadedLevelName == scene)
+		{
+			retry();
+		}
 	}
 
 	private void HandleError(RpcException error, Action retry)

@@ -43,12 +43,14 @@ public class TextManager : KeyValueManager {
 	}
 
 	/// <summary>
-	/// アセットサーバーからテキストデータを読み込み、辞書を更新する
+	/// アセットサーバーからテキストデータを読み込み、辞書を更新する (読めなければリトライかタイトルへ戻るかを聞く)
 	/// </summary>
 	public void UpdateTextData(Action onComplete) {
 		AssetLoader.LoadAsync(TEXT_DATA_ASSET_NAME, AssetKind.MasterData, (load) => {
 			if (!string.IsNullOrEmpty(load.ErrorMsg)) {
-				throw new Exception(string.Format("[TEXT MANAGER] {0}", load.ErrorMsg));
+				Debug.LogWarning(string.Format("[TEXT MANAGER] {0}", load.ErrorMsg));
+				WebAPIManager.GetInstance().WebAPI.RetryOrTitle(() => UpdateTextData(onComplete));
+				return;
 			}
 			var asset = load.GetMainAsset() as TextDataAsset;
 			foreach (var data in asset.GetData()) {
