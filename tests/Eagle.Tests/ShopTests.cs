@@ -68,6 +68,12 @@ public class ShopTests : GameFixture
 		Assert.Contains("\"lineupCode\":1", Host.Server.Requests.Single(r => r.Path == "/shop/buy/item").Json);
 		Assert.Equal("40", Label("headerPrefab(Clone)/cpLabel"));
 
+		// The next purchase starts from the four drinks now owned.
+		Click(cards[0], "OnBuyButton");
+		Assert.Equal("4", Label("confirmDialog(Clone)/beforeAmountLabel"));
+		Assert.Equal("5", Label("confirmDialog(Clone)/afterAmountLabel"));
+		Yes<ShopConfirmDialog>();
+
 		Answer("shop/buy/item", "{\"rpcError\":{\"errorType\":\"RETENTION\",\"code\":402,\"message\":\"Not enough CP\"}}");
 		Click(cards[1], "OnBuyButton");
 		Yes<ShopConfirmDialog>();
@@ -76,12 +82,13 @@ public class ShopTests : GameFixture
 	}
 
 	[Fact]
-	public void TheInventoryUsesAndSellsAConsumable()
+	public void TheInventoryOpenedOnTheMenuUsesAndSellsAConsumableAndTheMenuShowsTheNewGold()
 	{
 		AnswerShop();
 		Answer("inventory/use", "{\"characterInfo\":" + Character.Replace("\"stamina\":10", "\"stamina\":20") + "}");
 		Answer("inventory/sell", "{\"price\":50}");
-		OpenShop(ShopHUD.Mode.Inventory);
+		Host.LoadScene("MainMenu");
+		Host.Act("call:MainMenuHUD.LoadItemShop");
 		var card = Object.FindObjectsOfType<InventoryItemCard>().Single(c => c.ItemInfo != null);
 		Assert.Equal("3", Label("inventoryItemCardPrefab(Clone)/amountLabel"));
 
@@ -98,6 +105,9 @@ public class ShopTests : GameFixture
 		Assert.Contains("\"characterItemId\":201", Host.Server.Requests.Single(r => r.Path == "/inventory/sell").Json);
 		Assert.Equal("1", Label("inventoryItemCardPrefab(Clone)/amountLabel"));
 		Assert.Equal("1050", Label("headerPrefab(Clone)/goldLabel"));
+
+		Click(Object.FindObjectOfType<ShopHUD>(), "OnPressReturnButton");
+		Assert.Equal("1050", Label("MainMenuHUD/Header UI(Clone)/goldLabel"));
 	}
 
 	[Fact]

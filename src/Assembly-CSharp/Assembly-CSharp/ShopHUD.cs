@@ -260,6 +260,10 @@ public class ShopHUD : UIBehaviour
 				webApiManager.UserInfo.Gold += t.Result.Price;
 				this.UpdateInventoryItemList(() => RecreateCardList(Mode.Inventory));
 				this.header.OnUpdateGold();
+				if (this.originalHeader != null)
+				{
+					this.originalHeader.OnUpdateGold();
+				}
 			}
 		});
 		webApi.StartTask(task, () => this.OnRequestItemSell(card));
@@ -380,13 +384,13 @@ public class ShopHUD : UIBehaviour
 		{
 			return;
 		}
+		this.itemList = buyItems.FindAll(item => item.IsConsumable());
 		this.cardObjectList.ForEach(cardObj =>
 		{
 			var card = cardObj.GetComponent<ShopItemCard>();
 			var characterItem = itemList.Find(item => item.GetItemData().code == card.data.master_item_code);
 			card.UpdateInfo(characterItem);
 		});
-		this.itemList = buyItems.FindAll(item => item.IsConsumable());
 	}
 
 	#endregion
