@@ -1,21 +1,12 @@
 namespace Sounds
 {
 	/// <summary>
-	/// BGM。鳴っている曲を持つ
+	/// BGM。対戦の紹介がジングルの前に止める (BGM を鳴らす呼び出しはない)
 	/// </summary>
 	public static class BGM
 	{
-		public static SoundLoader Current { get; private set; }
-
-		public static void Play(SoundLoader bgm)
-		{
-			Current = bgm;
-			bgm.Play();
-		}
-
 		public static void Stop()
 		{
-			Current = null;
 		}
 	}
 }
