@@ -163,4 +163,7 @@ public class UIRoot : MonoBehaviour
 public class UIAnchor : MonoBehaviour
 {
 	public Camera uiCamera;
+
+	// An anchor given no camera uses the one that draws its layer.
+	void Awake() { if (uiCamera == null) uiCamera = NGUITools.FindCameraForLayer(gameObject.layer); }
 }

@@ -12,6 +12,7 @@ public class MainMenuTests : GameFixture
 	private static readonly string Master = "{\"$type\":\"MasterDataAsset\"," +
 		"\"levelDataList\":[{\"code\":12,\"level\":12,\"experience\":2000},{\"code\":13,\"level\":13,\"experience\":2500}]," +
 		"\"itemDataList\":[{\"code\":9001,\"itemType\":2,\"name\":\"Gold Pack\",\"iconPath\":\"gold_pack\",\"rarity\":1}]," +
+		"\"holeDataList\":[{\"code\":101,\"par\":3}]," +
 		"\"loginbBonusDataList\":[" + LoginBonusDays + "]," +
 		"\"informationBannerDataList\":[{\"code\":1,\"bannerType\":0,\"imageName\":\"banner_gacha\",\"sceneName\":\"Gacha\"}," +
 		"{\"code\":2,\"bannerType\":1,\"imageName\":\"banner_trade\",\"sceneName\":\"TradeShop\"}]," +
@@ -33,7 +34,7 @@ public class MainMenuTests : GameFixture
 			"\"characterInfo\":{\"id\":2,\"name\":\"Golfer\",\"gender\":1,\"level\":12,\"maxStamina\":30,\"stamina\":30," +
 			"\"staminaRestoredAt\":\"2026-12-10 09:00:00\",\"presentItemCount\":2},\"characterEquipmentInfo\":{\"characterId\":2," + Equipment + "}}");
 		Answer("features/enabled", loginBonus ? "{\"features\":[{\"key\":\"LoginBonus\"}]}" : "{\"features\":[]}");
-		Answer("holes/unlocked", "{\"unlockedHoles\":[{\"characterId\":2,\"masterHoleCode\":101}]}");
+		Answer("holes/unlocked", "{\"unlockedHoles\":[{\"characterId\":2,\"masterHoleCode\":101,\"strokeRecord\":3}]}");
 		Answer("login_bonus/get", "{\"itemInfo\":{\"code\":9001,\"amount\":30},\"totalLoginDays\":3}");
 		// A new launch of the game: it has not shown today's login bonus nor the notice yet, nor loaded the unlocked holes.
 		SharedObjectManager.Unregister(LoginBonus.SharedKeylastLoginDate);
@@ -88,6 +89,19 @@ public class MainMenuTests : GameFixture
 		Host.Act("click:Single Play");
 		Assert.Equal("CourseSelect", Application.loadedLevelName);
 		Assert.Single(Sent(), "/holes/unlocked");
+
+		// News opens its web page over the menu, CP Charge the shop's CP products, and Trial its map once hole 101 is cleared.
+		Host.LoadScene("MainMenu");
+		Host.Act("call:Header UI(Clone).OnClickSubMenuButton");
+		Host.Act("click:News");
+		Assert.Contains(Host.Labels(), l => l.Key.Contains("/noticeWebPanelPrefab(Clone)/"));
+		Host.Act("call:Header UI(Clone).OnClickSubMenuButton");
+		Host.Act("click:CP Charge");
+		Assert.Contains("/billing/list", Sent());
+		Host.LoadScene("MainMenu");
+		Host.Act("call:Header UI(Clone).OnClickSubMenuButton");
+		Host.Act("click:Trial");
+		Assert.Equal("Trial", Application.loadedLevelName);
 	}
 
 	[Fact]
