@@ -15,7 +15,7 @@ namespace Player
 	{
 		// Each scene that SceneSelector loads, with the first commit's root class of that scene, by name.
 		public static readonly Dictionary<string, string[]> SceneRoots = new Dictionary<string, string[]> {
-			{ "Title", new[] { "TitleController" } },
+			{ "Title", new[] { "TitleController", "GoogleLoginButton", "FacebookLoginButton" } },
 			{ "MainMenu", new[] { "MainMenuHUD", "CarouselBanner" } },
 			{ "Error", new[] { "ErrorController" } },
 			{ "GolfCourse", new[] { "GolfCourseController" } },

@@ -213,7 +213,7 @@ public class OptionTests : GameFixture
 	}
 
 	[Fact]
-	public void TheDebugToolsSwitchTheApiEndpointAndShowFpsAndRam()
+	public void TheDebugToolsSwitchTheApiEndpointAndShowFpsRamAndMemoryStatus()
 	{
 		StartAt("MainMenu");
 		// What the title's LoadDebugUi puts up in a debug build (EAGLE_DEBUG).
@@ -229,21 +229,33 @@ public class OptionTests : GameFixture
 
 		Assert.Equal("FPS : 60.00", Label("Anchor - Debug(Clone)/FPSLabel"));
 		Assert.Matches(@"^RAM : \d+\.\d\d MB$", Label("Anchor - Debug(Clone)/RAMLabel"));
+		// A touch held on the status button shows the memory in use.
+		Host.Act("call:DebugStatus.OnPress=true");
+		Assert.StartsWith("TextureMemory: ", Label("DebugStatus/statusLabel"));
 	}
 
 	[Fact]
-	public void TheTitlesGoogleLoginPostsSnsLoginAndReturnsToTheTitle()
+	public void TheTitlesGoogleAndFacebookLoginButtonsPostSnsLogin()
 	{
 		Answer("sns/login", "{\"status\":\"1\"}");
+		System.IO.File.WriteAllText(System.IO.Path.Combine(Data, "assets", "TextData"), "{\"$type\":\"TextDataAsset\",\"textDataList\":[" +
+			"{\"key\":\"GOOGLE_LOGIN_MESSAGE\",\"value\":\"Signed in with Google.\"},{\"key\":\"FACEBOOK_LOGIN_MESSAGE\",\"value\":\"Signed in with Facebook.\"}]}");
+		FB.SignInUserId = "f-user";
 		Host.LoadScene("Title");
-		var button = ((GameObject)Object.Instantiate(Resources.Load("UIs/Title/GoogleLoginButton"))).GetComponent<GoogleLoginButton>();
 		Host.Server.ClearRequests();
 
-		Host.Act("click:" + button.name);
+		Host.Act("click:GoogleLoginButton");
 
 		Assert.Contains(Host.Server.Requests, r => r.Path == "/sns/login" && r.Json.Contains("g-user"));
-		Assert.Equal("GOOGLE_LOGIN_MESSAGE", Label("Yes No Dialog UI(Clone)/message"));
+		Assert.Equal("Signed in with Google.", Label("Yes No Dialog UI(Clone)/message"));
 		Host.Act("call:Yes No Dialog UI(Clone).OnYesClick");
 		Assert.Contains("/login/login", Sent());
+
+		Host.LoadScene("Title");
+		Host.Server.ClearRequests();
+		Host.Act("click:FacebookLoginButton");
+
+		Assert.Contains(Host.Server.Requests, r => r.Path == "/sns/login" && r.Json.Contains("f-user"));
+		Assert.Equal("Signed in with Facebook.", Label("Yes No Dialog UI(Clone)/message"));
 	}
 }
