@@ -288,14 +288,20 @@ namespace UnityEngine
 				// "/" is the prefab's own root, as a reference inside the prefab (a button's message target).
 				if (reader.TokenType == JsonToken.String && (string)reader.Value == "/" && root != null)
 					return t == typeof(GameObject) ? (object)root : root.components.FirstOrDefault(t.IsInstanceOfType);
+				// "/A/B" is the prefab's object at that path, or its component of the field's type: made here when the JSON describes it further on.
+				if (reader.TokenType == JsonToken.String && ((string)reader.Value).StartsWith("/") && root != null) {
+					GameObject at = Descendant(root, ((string)reader.Value).Substring(1));
+					return t == typeof(GameObject) ? (object)at : at.components.FirstOrDefault(t.IsInstanceOfType) ?? at.AddComponentOfType(t);
+				}
 				if (reader.TokenType == JsonToken.String) return Resources.Load((string)reader.Value, t);
 				// An object for a GameObject or component field of a prefab is its child named after the field, carrying that component
 				// filled from the object: "table": {"entries": [{}, {}]} makes the children table, table/entries[0], table/entries[1].
 				if (existing == null && owner != null && (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))) {
-					GameObject child = Filler.NewChild(owner, reader.Path.Substring(reader.Path.LastIndexOf('.') + 1));
+					GameObject child = Descendant(owner, reader.Path.Substring(reader.Path.LastIndexOf('.') + 1));
 					// The child's (other) components, as a prefab's: "camera": {"$components": [{"$type": "UICamera"}]}.
 					JObject json = JObject.Load(reader);
-					Component c = t == typeof(GameObject) ? null : child.AddComponentOfType(t);
+					TakeActive(child, json);
+					Component c = t == typeof(GameObject) ? null : child.components.FirstOrDefault(t.IsInstanceOfType) ?? child.AddComponentOfType(t);
 					GameObject parent = owner;
 					owner = child;
 					try {
@@ -326,15 +332,35 @@ namespace UnityEngine
 		});
 
 		// Components of a prefab's object from JSON, [{"$type": "UILabel", "text": "PAR"}, ...]: a stand-in's by its public members,
-		// the game's as Unity serializes them (an object value making a child of the current owner).
+		// the game's as Unity serializes them (an object value making a child of the current owner). One the object has already
+		// (its field's own, or one a path made) is the one filled.
 		static void AddComponents(GameObject at, JToken list)
 		{
 			foreach (JObject m in (list as JArray) ?? new JArray()) {
 				var p = (JObject)m.DeepClone();
-				Component c = at.AddComponentOfType(FindType((string)p["$type"]));
+				Type type = FindType((string)p["$type"]);
+				Component c = at.components.FirstOrDefault(x => x.GetType() == type) ?? at.AddComponentOfType(type);
 				p.Remove("$type");
 				(c.GetType().Assembly == typeof(Object).Assembly ? standIn : serializer).Populate(p.CreateReader(), c);
 			}
+		}
+
+		// The object at the path below the given one, made (a blank placeholder) where the prefab has none yet.
+		static GameObject Descendant(GameObject at, string path)
+		{
+			foreach (string part in path.Split('/')) {
+				Transform found = at.transform.children.FirstOrDefault(x => x.name == part);
+				at = found != null ? found.gameObject : Filler.NewChild(at, part);
+			}
+			return at;
+		}
+
+		// "$active": false: the object is saved inactive, as a pop-up that waits to be opened.
+		static void TakeActive(GameObject at, JObject json)
+		{
+			JToken active = json["$active"];
+			json.Remove("$active");
+			if (active != null) at.activeSelfValue = (bool)active;
 		}
 
 		internal static bool TryParse(string text, out JObject obj)
@@ -391,12 +417,9 @@ namespace UnityEngine
 				try {
 					serializer.Populate(obj.CreateReader(), c);
 					foreach (JProperty d in (children ?? new JObject()).Properties()) {
-						GameObject at = go;
-						foreach (string part in d.Name.Split('/')) {
-							Transform found = at.transform.children.FirstOrDefault(x => x.name == part);
-							at = found != null ? found.gameObject : Filler.NewChild(at, part);
-						}
+						GameObject at = Descendant(go, d.Name);
 						var json = (JObject)d.Value.DeepClone();
+						TakeActive(at, json);
 						if (json["$type"] == null) continue;
 						// The descendant's other components: "$components": [{"$type": "UIPanel"}, ...], filled the same way.
 						JToken others = json["$components"];
@@ -409,9 +432,11 @@ namespace UnityEngine
 					owner = go;
 					AddComponents(go, more);
 				} finally { owner = outerOwner; root = outerRoot; }
-				Filler.Fill(go);
-				// "$placeholder": false: the prefab is written whole; it holds only the components the JSON names.
+				// "$placeholder": false: the prefab is written whole; it holds only the components the JSON names, and a field it leaves out is None.
 				if (placeholder != null && !(bool)placeholder) go.placeholder = false;
+				// Every other object's game components are filled, wherever the JSON put them.
+				foreach (Transform x in go.transform.Subtree().ToList())
+					if (x.gameObjectValue.placeholder) Filler.Fill(x.gameObjectValue);
 				return go;
 			}
 			if (!typeof(ScriptableObject).IsAssignableFrom(type) && typeof(Object).IsAssignableFrom(type) && type.Assembly == typeof(Object).Assembly) {
