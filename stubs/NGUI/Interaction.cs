@@ -148,6 +148,15 @@ public class UIButtonMessage : MonoBehaviour
 	}
 }
 
+// Turns its target on (or off) when clicked: a scene's button that opens a pop-up.
+public class UIButtonActivate : MonoBehaviour
+{
+	public GameObject target;
+	public bool state = true;
+
+	void OnClick() { if (enabled && target != null) target.SetActive(state); }
+}
+
 public class UIButtonScale : MonoBehaviour
 {
 	public Transform tweenTarget;

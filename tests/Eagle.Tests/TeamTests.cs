@@ -52,6 +52,7 @@ public class TeamTests : GameFixture
 		Assert.Contains(Host.Labels(), l => l.Key.Contains("teamManagementOtherPrefab(Clone)"));
 		Host.Server.ClearRequests();
 
+		Host.Act("click:editButton");
 		Host.Find("teamManagementDialog/teamNameLabel").GetComponent<UILabel>().text = "Eagles";
 		Host.Act("call:teamManagementDialog.Submit");
 		Assert.Equal("Eagles", Label("TeamInformationPanel/teamNameLabel"));
@@ -79,6 +80,9 @@ public class TeamTests : GameFixture
 		Assert.Contains(Host.Labels(), l => l.Key.Contains("teamMemberOtherPrefab(Clone)"));
 		Assert.DoesNotContain(Host.Labels(), l => l.Key.Contains("teamManagementOtherPrefab"));
 		Assert.DoesNotContain("/guild_requests/list", Sent());
+		// Neither the edit button nor the team's pop-ups show.
+		Assert.Null(GameObject.Find("editButton"));
+		Assert.DoesNotContain(Host.Labels(), l => l.Key.Contains("Dialog"));
 	}
 
 	[Fact]
@@ -119,6 +123,10 @@ public class TeamTests : GameFixture
 
 		Host.Server.ClearRequests();
 		Host.Act("call:TeamHUD.OnShowOtherTeams");
+		Assert.True(Host.Find("teamListPanel/verticalScrollBar").activeSelf);
+		Host.Act("call:otherTeamsPanel.OnNewTeam");
+		Host.Act("call:otherTeamsPanel/teamDialogWindow.OnDialogOK");
+		Assert.True(Host.Find("otherTeamsPanel/teamCreatePanel").activeSelf);
 		Host.Find("otherTeamsPanel/teamCreateNameLabel").GetComponent<UILabel>().text = " New Team ";
 		Host.Find("otherTeamsPanel/teamCreateCommentLabel").GetComponent<UILabel>().text = "Hello";
 		Host.Act("call:otherTeamsPanel.OnCreateTeam");
@@ -151,8 +159,10 @@ public class TeamTests : GameFixture
 		Answer("guild_requests/approve", "{}");
 		Answer("guild_requests/reject", "{}");
 		StartAt("Guild");
+		Assert.Equal("1", Label("requestListButton/requestNumLabel"));
+		Assert.DoesNotContain(Host.Labels(), l => l.Key.Contains("requestPrefab"));
+		Host.Act("click:requestListButton");
 		Assert.Equal("Rookie Amy", Label("requestPrefab(Clone)/memberNameLabel"));
-		Assert.Equal("1", Label("requestListPanel/requestNumLabel"));
 		Host.Server.ClearRequests();
 
 		Host.Act("call:requestPrefab(Clone).OnClickAccept");
