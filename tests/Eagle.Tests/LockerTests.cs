@@ -107,7 +107,7 @@ public class LockerTests : GameFixture
 	}
 
 	[Fact]
-	public void TheClosetLocksAnItemAndSellsTheChosenUnlockedOnes()
+	public void TheClosetLocksAnItemAndSellsTheChosenUnlockedOnesAndItsHeaderShowsTheGold()
 	{
 		AnswerLocker();
 		Answer("equipment/switch_lock", "{\"characterItemInfo\":{\"id\":102,\"masterItemCode\":5102,\"amount\":1,\"level\":1,\"locked\":true}}");
@@ -116,6 +116,8 @@ public class LockerTests : GameFixture
 		var panel = Object.FindObjectOfType<ClosetItemSelectPanel>();
 		Assert.Equal(new[] { 104, 103, 102, 101 }, Cards().Select(c => c.ItemInfo.Id));
 		Assert.Equal("[ffffff]4[-]/30", Label("itemCountLabel"));
+		Assert.Equal("1/1", Label("pageLabel"));
+		Assert.Equal("1000", Label("Header UI(Clone)/goldLabel"));
 
 		Click(panel.gameObject, "OnChangeLockMode");
 		Click(Cards().First(c => c.ItemInfo.Id == 102).gameObject, "OnClickSelectableItemCard");
@@ -138,6 +140,7 @@ public class LockerTests : GameFixture
 		Assert.Contains("[101,104]", Host.Server.Requests.Single(r => r.Path == "/equipment/sell").Json);
 		Assert.Equal(new[] { 103, 102 }, Cards().Select(c => c.ItemInfo.Id));
 		Assert.Equal(1300, WebAPIManager.GetInstance().UserInfo.Gold);
+		Assert.Equal("1300", Label("Header UI(Clone)/goldLabel"));
 	}
 
 	[Fact]
