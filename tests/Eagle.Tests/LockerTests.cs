@@ -157,10 +157,14 @@ public class LockerTests : GameFixture
 	}
 
 	[Fact]
-	public void ALongPressOnAnItemCardOpensItsDetail()
+	public void ALongPressOnAnEquippedSlotOrAnItemCardOpensItsDetail()
 	{
 		AnswerLocker();
 		StartAt("LockerRoom");
+		Host.Act("press:topsParts=30");
+		Assert.Equal("Polo Shirt", Label("Item Detail Dialog(Clone)/itemNameLabel"));
+		Host.Act("call:Item Detail Dialog(Clone).OnCloseButton");
+
 		ChooseSlot("NewLockerHUD", "HEAD");
 		var button = Cards().First(c => c.ItemInfo.Id == 101).transform.Find("button").gameObject;
 
