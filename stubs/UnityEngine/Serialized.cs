@@ -299,14 +299,18 @@ namespace UnityEngine
 					return t == typeof(GameObject) ? (object)root : root.components.FirstOrDefault(t.IsInstanceOfType);
 				// "/A/B" is the prefab's object at that path, or its component of the field's type: made here when the JSON describes it further on.
 				if (reader.TokenType == JsonToken.String && ((string)reader.Value).StartsWith("/") && root != null) {
-					GameObject at = Descendant(root, ((string)reader.Value).Substring(1));
+					GameObject at = Descendant(root, ((string)reader.Value).Substring(1), madeByPath);
 					return t == typeof(GameObject) ? (object)at : at.components.FirstOrDefault(t.IsInstanceOfType) ?? at.AddComponentOfType(t);
 				}
 				if (reader.TokenType == JsonToken.String) return Resources.Load((string)reader.Value, t);
 				// An object for a GameObject or component field of a prefab is its child named after the field, carrying that component
 				// filled from the object: "table": {"entries": [{}, {}]} makes the children table, table/entries[0], table/entries[1].
 				if (existing == null && owner != null && (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))) {
-					GameObject child = Descendant(owner, reader.Path.Substring(reader.Path.LastIndexOf('.') + 1));
+					// A child that a path made before is this one; else each object value is a new child (a list's entries share names).
+					string name = reader.Path.Substring(reader.Path.LastIndexOf('.') + 1);
+					Transform made = owner.transform.children.FirstOrDefault(x => x.name == name && madeByPath.Contains(x.gameObjectValue));
+					GameObject child = made != null ? made.gameObjectValue : Filler.NewChild(owner, name);
+					madeByPath.Remove(child);
 					// The child's (other) components, as a prefab's: "camera": {"$components": [{"$type": "UICamera"}]}.
 					JObject json = JObject.Load(reader);
 					TakeActive(child, json);
@@ -353,12 +357,16 @@ namespace UnityEngine
 			}
 		}
 
-		// The object at the path below the given one, made (a blank placeholder) where the prefab has none yet.
-		static GameObject Descendant(GameObject at, string path)
+		// The objects that a path reference made before the JSON described them.
+		static readonly HashSet<GameObject> madeByPath = new HashSet<GameObject>();
+
+		// The object at the path below the given one, made (a blank placeholder) where the prefab has none yet; made lists the new ones.
+		static GameObject Descendant(GameObject at, string path, HashSet<GameObject> made = null)
 		{
 			foreach (string part in path.Split('/')) {
 				Transform found = at.transform.children.FirstOrDefault(x => x.name == part);
 				at = found != null ? found.gameObject : Filler.NewChild(at, part);
+				if (found == null && made != null) made.Add(at);
 			}
 			return at;
 		}
@@ -439,7 +447,11 @@ namespace UnityEngine
 					// The prefab's other components: "$components": [{"$type": "SphereCollider", "radius": 0.02}, ...].
 					owner = go;
 					AddComponents(go, more);
-				} finally { owner = outerOwner; root = outerRoot; }
+				} finally {
+					owner = outerOwner;
+					root = outerRoot;
+					if (root == null) madeByPath.Clear();
+				}
 				// "$placeholder": false: the prefab is written whole; it holds only the components the JSON names, and a field it leaves out is None.
 				if (placeholder != null && !(bool)placeholder) go.placeholder = false;
 				// Every other object's game components are filled, wherever the JSON put them.
