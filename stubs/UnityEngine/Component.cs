@@ -6,6 +6,8 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		internal GameObject gameObjectValue;
+		// Fields its prefab names as null, which filling leaves empty (a reference to the scene that the prefab cannot hold).
+		internal ICollection<string> emptyFields = new string[0];
 
 		public GameObject gameObject { get { return gameObjectValue; } }
 		public Transform transform { get { return gameObjectValue.transform; } }

@@ -56,6 +56,7 @@ namespace UnityEngine
 			while (queue.Count > 0) {
 				Component owner = queue.Dequeue();
 				foreach (FieldInfo f in SerializedFields(owner.GetType())) {
+					if (owner.emptyFields.Contains(f.Name)) continue;
 					// A prefab's UITweener field holds some concrete tween: a TweenScale here.
 					Type ft = f.FieldType == typeof(UITweener) ? typeof(TweenScale) : f.FieldType;
 					if (!ReferenceEquals(f.GetValue(owner), null)) continue;
@@ -230,20 +231,25 @@ namespace UnityEngine
 						f.SetValue(target, copy);
 					} else if (v is Array) {
 						var a = (Array)((Array)v).Clone();
-						for (int i = 0; i < a.Length; i++) {
-							object e = a.GetValue(i);
-							if (e != null && map.TryGetValue(e, out mapped)) a.SetValue(mapped, i);
-						}
+						for (int i = 0; i < a.Length; i++) a.SetValue(Element(a.GetValue(i), map), i);
 						f.SetValue(target, a);
 					} else if (v is IList && v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>)) {
 						var list = (IList)Activator.CreateInstance(v.GetType(), v);
-						for (int i = 0; i < list.Count; i++) {
-							object e = list[i];
-							if (e != null && map.TryGetValue(e, out mapped)) list[i] = mapped;
-						}
+						for (int i = 0; i < list.Count; i++) list[i] = Element(list[i], map);
 						f.SetValue(target, list);
 					}
 				}
+		}
+
+		// An element of an array or list: the copy of an object of the tree, a new [Serializable] one (its references re-pointed), else itself.
+		static object Element(object e, Dictionary<object, object> map)
+		{
+			object mapped;
+			if (e != null && map.TryGetValue(e, out mapped)) return mapped;
+			if (e == null || !Filler.IsPlainSerializable(e.GetType())) return e;
+			object copy = memberwiseClone.Invoke(e, null);
+			Repoint(copy, map);
+			return copy;
 		}
 	}
 
@@ -295,6 +301,7 @@ namespace UnityEngine
 					GameObject child = Filler.NewChild(owner, reader.Path.Substring(reader.Path.LastIndexOf('.') + 1));
 					// The child's (other) components, as a prefab's: "camera": {"$components": [{"$type": "UICamera"}]}.
 					JObject json = JObject.Load(reader);
+					Active(child, json);
 					Component c = t == typeof(GameObject) ? null : child.AddComponentOfType(t);
 					GameObject parent = owner;
 					owner = child;
@@ -337,6 +344,13 @@ namespace UnityEngine
 			}
 		}
 
+		// "$active": false: the object starts inactive, as the game shows it later (a result's lose view, a camera not yet used).
+		static void Active(GameObject go, JObject json)
+		{
+			if (json["$active"] != null) go.activeSelfValue = (bool)json["$active"];
+			json.Remove("$active");
+		}
+
 		internal static bool TryParse(string text, out JObject obj)
 		{
 			obj = null;
@@ -377,6 +391,9 @@ namespace UnityEngine
 			obj.Remove("$type");
 			if (typeof(Component).IsAssignableFrom(type)) {
 				GameObject go = Resources.NewAsset(name);
+				// "$layer": "GolfBall": the prefab's layer, which its filled children take too.
+				if (obj["$layer"] != null) go.layer = LayerMask.NameToLayer((string)obj["$layer"]);
+				obj.Remove("$layer");
 				JToken more = obj["$components"];
 				obj.Remove("$components");
 				JToken placeholder = obj["$placeholder"];
@@ -385,6 +402,8 @@ namespace UnityEngine
 				var children = obj["$children"] as JObject;
 				obj.Remove("$children");
 				Component c = go.AddComponentOfType(type);
+				// "field": null keeps a field of the root empty: a reference to the scene that the prefab cannot hold (the game finds it itself).
+				c.emptyFields = obj.Properties().Where(p => p.Value.Type == JTokenType.Null).Select(p => p.Name).ToList();
 				// A prefab read while another is read (a field of it names this one) leaves the other's owner and root as they were.
 				GameObject outerOwner = owner, outerRoot = root;
 				owner = root = go;
@@ -397,6 +416,7 @@ namespace UnityEngine
 							at = found != null ? found.gameObject : Filler.NewChild(at, part);
 						}
 						var json = (JObject)d.Value.DeepClone();
+						Active(at, json);
 						if (json["$type"] == null) continue;
 						// The descendant's other components: "$components": [{"$type": "UIPanel"}, ...], filled the same way.
 						JToken others = json["$components"];
