@@ -164,7 +164,7 @@ public class GolfPlayTests : GameFixture
 		Assert.Contains(Host.Labels(), label => label.Key.EndsWith("ShotPowerRatio") && label.Value == "[70FDFF]100%[-]");
 		Assert.False(grid.activeSelf);
 
-		var putt = Shoot(45);
+		var putt = Shoot(95);
 		Assert.Equal(GroundType.Green, putt.GroundType);
 		Assert.True(putt.RemainDistance < 1f && putt.ShotDistance > 5f, putt.ShotDistance + " " + putt.RemainDistance);
 
@@ -257,15 +257,16 @@ public class GolfPlayTests : GameFixture
 		return ShootAssisted(Host);
 	}
 
-	// Presses for the power the shot assist suggests (the gauge fills at 0.6 a second, 0.4 with the putter).
+	// Presses for the power the shot assist suggests (the gauge fills at 0.6 a second, 0.4 with the putter), off the green a little
+	// less, as the ball runs on after it lands.
 	internal static ShotRecord ShootAssisted(Player.Host host)
 	{
 		var player = Controller.Player;
 		float rate = player.CurrentClub.IsPutter() ? 0.4f : 0.6f;
-		float power = Mathf.Clamp01(player.AssistedShotPower);
+		float power = Mathf.Clamp01(player.AssistedShotPower) * (player.CurrentClub.IsPutter() ? 1f : 0.85f);
 		if (player.CurrentClub.IsPutter() && player.GolfBall.RemainDistance < 15f)
 		{
-			power /= 0.7f;
+			power /= 0.9f;
 		}
 		return Shoot(host, Mathf.Max(1, Mathf.RoundToInt(power / rate * 60f)));
 	}

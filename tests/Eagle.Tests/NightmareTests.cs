@@ -27,7 +27,7 @@ public class NightmareTests : GameFixture, System.IDisposable
 		"\"nightmareStageDataList\":[{\"code\":1,\"name\":\"Dark Links\",\"stroke_limit\":20},{\"code\":2,\"name\":\"Abyss\",\"stroke_limit\":30}]," +
 		"\"nightmareStageHoleDataList\":[{\"code\":101,\"master_nightmare_stage_code\":1,\"master_course_code\":1,\"hole_number\":1,\"par\":4,\"distance\":380,\"hint_description\":\"Mind the bunker\",\"hole_map_path\":\"HoleMap/N1\"}," +
 		"{\"code\":102,\"master_nightmare_stage_code\":1,\"master_course_code\":1,\"hole_number\":2,\"par\":3,\"distance\":160,\"hint_description\":\"Windy\",\"hole_map_path\":\"HoleMap/N2\"}]," +
-		"\"nightmareRewardDataList\":[{\"code\":1,\"stageCode\":1,\"strokeLower\":0,\"strokeUpper\":7,\"reward\":\"nm_driver\"}]," +
+		"\"nightmareRewardDataList\":[{\"code\":1,\"stageCode\":1,\"strokeLower\":0,\"strokeUpper\":10,\"reward\":\"nm_driver\"}]," +
 		"\"rewardDataList\":[{\"code\":1,\"name\":\"nm_driver\",\"reward_type\":1,\"male_master_item_code\":5001,\"female_master_item_code\":5001,\"amount\":1}]," +
 		"\"itemDataList\":[{\"code\":5001,\"itemType\":1,\"name\":\"Eagle Driver\",\"cost\":8}]}";
 
@@ -79,7 +79,7 @@ public class NightmareTests : GameFixture, System.IDisposable
 		Host.Act("call:Stage1HoleSet.OnRewardDialogButton");
 
 		Assert.Equal(new[] { "/nightmare/get_reward_logs" }, Sent().Where(p => p.StartsWith("/nightmare")));
-		Assert.Equal("7", Label("rewardTitleFirstPrefab(Clone)/scoreUpperLabel"));
+		Assert.Equal("10", Label("rewardTitleFirstPrefab(Clone)/scoreUpperLabel"));
 		Assert.Equal("Eagle Driver", Label("rewardEquipmentCardPrefab(Clone)/nameLabel"));
 	}
 

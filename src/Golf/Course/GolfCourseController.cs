@@ -36,7 +36,7 @@ public class GolfCourseController : MonoBehaviour
 	// ティーからグリーン手前までのフェアウェイの幅、グリーンの大きさ（メートル）
 	private static readonly float fairwayWidth = 60f;
 	private static readonly float greenSize = 40f;
-	private static readonly float cupSize = 0.3f;
+	private static readonly float cupSize = 0.108f;
 	private static readonly float cupDepth = 0.2f;
 	// ショットの結果を見せる時間（秒）
 	private static readonly float shotResultTime = 1f;
