@@ -85,6 +85,7 @@ namespace Player
 			{ "ReplayBattleMatching", new[] { "^<Scenes/ReplayBattleMatching/Avatar", "^Avatar<Scenes/ReplayBattleMatching/Player",
 				"^Avatar<Scenes/ReplayBattleMatching/Enemy", "^Avatar/Player<Scenes/ReplayBattleMatching/Avatar Model",
 				"^Avatar/Enemy<Scenes/ReplayBattleMatching/Avatar Model" } },
+			{ "GolfCourse", new[] { "<Scenes/GolfCourse/WindDisplay" } },
 		};
 
 		public GameServer.Server Server { get; private set; }

@@ -7,11 +7,13 @@ using Xunit;
 [Collection("engine")]
 public class GolfPlayTests : GameFixture
 {
-	// A par 3 and a par 2 of 150 m on course 1, the curves, the ground parameters (no randomness), a club with the PowerUpShot
-	// skill (+50 % power on a missed shot, 3 MP) and a few play points.
+	// A par 3 and a par 2 of 150 m on course 1 and a par 3 with a wind of 8 m/s from the left, the curves, the ground parameters (no
+	// randomness), a club with the PowerUpShot skill (+50 % power on a missed shot, 3 MP) and a few play points.
 	private const string MasterData = "{\"$type\":\"MasterDataAsset\"," +
 		"\"holeDataList\":[{\"code\":101,\"master_course_code\":1,\"hole_num\":1,\"category\":1,\"name\":\"Seaside 1\",\"par\":3,\"distance\":150.0}," +
-		"{\"code\":102,\"master_course_code\":1,\"hole_num\":2,\"category\":1,\"name\":\"Seaside 2\",\"par\":2,\"distance\":150.0}]," +
+		"{\"code\":102,\"master_course_code\":1,\"hole_num\":2,\"category\":1,\"name\":\"Seaside 2\",\"par\":2,\"distance\":150.0}," +
+		"{\"code\":103,\"master_course_code\":1,\"hole_num\":3,\"category\":1,\"name\":\"Seaside 3\",\"par\":3,\"distance\":150.0," +
+		"\"wind_direction_min\":90,\"wind_direction_max\":90,\"wind_force_min\":8,\"wind_force_max\":8}]," +
 		"\"shotCurveDataList\":[{\"code\":1,\"shotType\":0,\"level\":1,\"name\":\"Straight\"},{\"code\":2,\"shotType\":1,\"level\":1,\"angle\":5,\"additive\":1,\"name\":\"Hook\"},{\"code\":3,\"shotType\":2,\"level\":1,\"angle\":5,\"additive\":1,\"name\":\"Slice\"}]," +
 		"\"courseGroundParamDataList\":[{\"code\":1,\"Default_shotPowerTorque_Min\":1,\"Default_shotPowerTorque_Max\":1,\"Tee_shotPowerTorque_Min\":1,\"Tee_shotPowerTorque_Max\":1,\"Fairway_shotPowerTorque_Min\":1,\"Fairway_shotPowerTorque_Max\":1}]," +
 		"\"itemDataList\":[{\"code\":7001,\"name\":\"Power Driver\",\"skillCode\":1}]," +
@@ -25,8 +27,7 @@ public class GolfPlayTests : GameFixture
 	{
 		if (loggedIn)
 		{
-			SharedObjectManager.Register(new CharacterHoleInfo(2, holeCode, null, null));
-			Host.LoadScene("GolfCourse");
+			LoadHole(holeCode);
 			return;
 		}
 		loggedIn = true;
@@ -41,8 +42,16 @@ public class GolfPlayTests : GameFixture
 		Answer("holes/start", "{\"started\":true,\"sessionKey\":\"s1\"}");
 		Answer("holes/finish", "{\"rewardGold\":10,\"rewardExperience\":5,\"rewardGachaPoints\":0,\"characterInfo\":{\"id\":2,\"name\":\"Golfer\"}}");
 		Host.LoadScene("Title");
-		SharedObjectManager.Register(new CharacterHoleInfo(2, holeCode, null, null));
 		Host.Server.ClearRequests();
+		LoadHole(holeCode);
+	}
+
+	// The hole as the hole select confirms it (with its wind), then the golf course.
+	private void LoadHole(int holeCode)
+	{
+		var hole = new CharacterHoleInfo(2, holeCode, null, null);
+		hole.InitWind();
+		SharedObjectManager.Register(hole);
 		Host.LoadScene("GolfCourse");
 	}
 
@@ -99,17 +108,27 @@ public class GolfPlayTests : GameFixture
 	}
 
 	[Fact]
-	public void AShotFromTheTeeFliesLandsAndShowsTheDistanceLeftAndAStrongerOneGoesFarther()
+	public void AShotFromTheTeeFliesWithTheWindShownLandsAndShowsTheDistanceLeftAndAStrongerOneGoesFarther()
 	{
-		StartHole();
+		StartHole(103);
 		var ball = Controller.Player.GolfBall;
 		Assert.Equal(GolfClubEnum.Wood1, Controller.Player.CurrentClub.Club);
+		// the wind display shows the hole's wind; the camera addresses the ball, follows the shot and addresses it again
+		Assert.Equal(" 8 m", Label("WindDisplay/windVeocityLabel"));
+		Assert.True(Host.Find("WindDisplay/windDirectionObject").activeSelf);
+		var cameras = Object.FindObjectOfType<CameraSelector>();
+		Assert.Equal("PlayerAddressCamera", cameras.ActiveCamera.name);
+		var views = new System.Collections.Generic.List<CameraSelector.CameraMode>();
+		cameras.onCameraChanged += views.Add;
 
 		var weak = Shoot(40);
 
+		Assert.Equal(new[] { CameraSelector.CameraMode.BallChase, CameraSelector.CameraMode.PlayerAddress }, views);
 		Assert.Equal(1, weak.StrokeNumber);
 		Assert.Equal(GroundType.Fairway, weak.GroundType);
 		Assert.Equal(weak.ShotDistance, ball.transform.position.magnitude, 1);
+		// the wind from the left carried the ball to the right
+		Assert.True(ball.transform.position.x > 1f, ball.transform.position.ToString());
 		int left = Mathf.RoundToInt(weak.RemainDistance.MeterToYard());
 		Assert.Contains(Host.Labels(), label => label.Value == "[caf5a3]1H目    [fffad1]残り:" + left + "y");
 

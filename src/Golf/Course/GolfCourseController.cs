@@ -53,6 +53,7 @@ public class GolfCourseController : MonoBehaviour
 	private CurveTypeTableUI curveTable;
 	private SkillTableUI skillTable;
 	private HeightGridController heightGrid;
+	private CameraSelector cameraSelector;
 	// トライアルステージ：クリア条件の一覧、時間制限のタイマー、リングの条件のリング
 	private TrialStageObjectiveListUI trialObjectiveList;
 	private CountDownTimer trialTimer;
@@ -101,6 +102,10 @@ public class GolfCourseController : MonoBehaviour
 		GameObject grid = Instantiate(Resources.Load("GolfCourseObjects/HeightGrid")) as GameObject;
 		heightGrid = grid.GetComponent<HeightGridController>();
 		heightGrid.Player = player;
+		// カメラ（"CameraRoot(Clone)"）はモードでカメラを切り替え、高さのグリッドはそれに従う。風の表示はこのカメラの向きに合わせる
+		cameraSelector = (Instantiate(Resources.Load("GolfCourseObjects/CameraRoot")) as GameObject).GetComponent<CameraSelector>();
+		cameraSelector.Player = player;
+		cameraSelector.onCameraChanged += heightGrid.OnCameraChanged;
 
 		GameObject effect = Instantiate(Resources.Load("GolfCourseObjects/GolfCourseResultEffect")) as GameObject;
 		effect.transform.parent = transform;
@@ -237,7 +242,7 @@ public class GolfCourseController : MonoBehaviour
 			return;
 		}
 		spinArrowGuide.Setup(player);
-		heightGrid.OnCameraChanged(ball.IsOnGreen() ? CameraSelector.CameraMode.PlayerPutting : CameraSelector.CameraMode.PlayerAddress);
+		cameraSelector.SendMessage("OnPlayerAddress");
 		shotGauge.Reset(player);
 		skillMpInfo.UpdateInfo(player);
 		skillSelectButton.SetSkill(SkillInfo.Empty, player);
@@ -361,7 +366,7 @@ public class GolfCourseController : MonoBehaviour
 		}
 		GolfEngine.SetShotParam(status.Power, player.ShotCurveType, status.Position);
 		GolfEngine.Shoot(player);
-		heightGrid.OnCameraChanged(CameraSelector.CameraMode.BallChase);
+		cameraSelector.Mode = CameraSelector.CameraMode.BallChase;
 	}
 
 	// 発動スキル：パットのラインを見せる、風向きを打つ方向に戻す
