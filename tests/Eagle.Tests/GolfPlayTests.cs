@@ -38,7 +38,7 @@ public class GolfPlayTests : GameFixture
 			"\"hands\":{\"attachPoint\":4},\"feet\":{\"attachPoint\":5},\"accessory\":{\"attachPoint\":7},\"hair\":{\"attachPoint\":11},\"face\":{\"attachPoint\":12}," +
 			"\"club\":{\"attachPoint\":6,\"mainCharacterItem\":{\"id\":11,\"masterItemCode\":7001,\"amount\":1,\"level\":1,\"skillLevel\":1}}}}");
 		System.IO.File.WriteAllText(System.IO.Path.Combine(Data, "assets", "PlayerParamMaster"), "{\"$type\":\"PlayerParamMasterAsset\",\"powerParamList\":[{\"level\":1}]," +
-			"\"spinParamList\":[{\"level\":1}],\"stabilityParamList\":[{\"level\":1}],\"skillParamList\":[{\"level\":1,\"maxMp\":10,\"restoreMp\":1}]}");
+			"\"spinParamList\":[{\"level\":1,\"spinPowerLimit\":3}],\"stabilityParamList\":[{\"level\":1}],\"skillParamList\":[{\"level\":1,\"maxMp\":10,\"restoreMp\":1}]}");
 		Answer("holes/start", "{\"started\":true,\"sessionKey\":\"s1\"}");
 		Answer("holes/finish", "{\"rewardGold\":10,\"rewardExperience\":5,\"rewardGachaPoints\":0,\"characterInfo\":{\"id\":2,\"name\":\"Golfer\"}}");
 		Host.LoadScene("Title");
@@ -140,7 +140,7 @@ public class GolfPlayTests : GameFixture
 	}
 
 	[Fact]
-	public void TheClubTableListsTheClubSetAndTheChosenClubAndCurveChangeTheShot()
+	public void TheClubTableListsTheClubSetAndTheChosenClubCurveAndSpinChangeTheShot()
 	{
 		StartHole();
 		var wood = Shoot(50);
@@ -167,6 +167,15 @@ public class GolfPlayTests : GameFixture
 		var slice = Shoot(50);
 		Assert.Equal(ShotCurveTypeEnum.Slice, slice.ShotCurveType);
 		Assert.True(Mathf.Abs(Controller.Player.GolfBall.transform.position.x) > 1f);
+
+		// the back spin arrow chosen twice: the landing ball takes a spin of 2 and stops short of the plain shot
+		StartHole();
+		Host.Act("call:Spin Arrow Guide(Clone).SelectArrow=1");
+		Host.Act("call:Spin Arrow Guide(Clone).SelectArrow=1");
+		var spin = Shoot(50);
+		Assert.Equal(new Vector2(0f, -1f), spin.SpinDirection);
+		Assert.Equal(2, spin.SpinPower);
+		Assert.True(spin.ShotDistance < wood.ShotDistance - 2f, wood.ShotDistance + " then " + spin.ShotDistance);
 	}
 
 	[Fact]

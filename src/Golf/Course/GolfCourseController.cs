@@ -28,7 +28,6 @@ public class GolfCourseController : MonoBehaviour
 	private SkillMpInfo skillMpInfo;
 	[SerializeField]
 	private WindParameter windParameter;
-	[SerializeField]
 	private SpinArrowGuide spinArrowGuide;
 	[SerializeField]
 	private LieDisplay lieDisplay;
@@ -74,6 +73,7 @@ public class GolfCourseController : MonoBehaviour
 		curveTable = UIBehaviour.LoadChildUIFromPath(transform, "UIs/GolfCourseHUD/2DParts/Curve Table").GetComponent<CurveTypeTableUI>();
 		skillTable = UIBehaviour.LoadChildUIFromPath(transform, "UIs/GolfCourseHUD/2DParts/Skill Table").GetComponent<SkillTableUI>();
 		skillTable.gameObject.SetActive(false);
+		spinArrowGuide = UIBehaviour.LoadChildUIFromPath(transform, "UIs/GolfCourseHUD/2DParts/Spin Arrow Guide").GetComponent<SpinArrowGuide>();
 	}
 
 	void Start()
