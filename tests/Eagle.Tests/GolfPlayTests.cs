@@ -207,7 +207,7 @@ public class GolfPlayTests : GameFixture
 	}
 
 	[Fact]
-	public void TheEquippedSkillIsListedAndUsingPowerUpShotSpendsMpAndMakesAMissedShotGoFarther()
+	public void TheEquippedSkillIsListedAndUsingPowerUpShotSpendsMpAndMakesAMissedShotGoFartherThenTheMpRecovers()
 	{
 		StartHole();
 		var player = Controller.Player;
@@ -234,8 +234,11 @@ public class GolfPlayTests : GameFixture
 		var powered = Shoot(40, 170f);
 
 		Assert.Equal("Power Up", powered.SkillInfo.Name);
-		Assert.Equal(7, Controller.Player.Mp);
 		Assert.True(powered.ShotDistance > missed.ShotDistance + 10f, missed.ShotDistance + " then " + powered.ShotDistance);
+		// once the ball has stopped, the MP recovers by the skill power's restore (1), which the MP panel counts up
+		Assert.Equal(8, Controller.Player.Mp);
+		Assert.Equal("+1", Label("skillMpInfo/mpPlusLabel"));
+		Assert.Equal("8", Label("skillMpInfo/mpLabel"));
 	}
 
 	[Fact]

@@ -385,15 +385,32 @@ public class GolfCourseController : MonoBehaviour
 	private void OnShotFinished(ShotRecord record)
 	{
 		GolfEngine.CheckPenalty(player.GolfBall);
+		int beforeMp = player.Mp;
+		int recoverMp = player.GolfBall.IsCupIn() ? 0 : RecoverMp(record);
 		shotResultUI.SetShotResult(record);
 		if (trialObjectiveList != null) {
 			trialObjectiveList.UpdateObjective(holeRecord, true);
 		}
-		StartCoroutine(AfterShot());
+		StartCoroutine(AfterShot(beforeMp, recoverMp));
 	}
 
-	// 結果を見せてから、カップインならホール終了、打数の上限なら打ち切り、それ以外はつぎのショット
-	private IEnumerator AfterShot()
+	// ボールが止まるとスキルパワーの回復量だけMPが回復し（最大MPまで）、回復量のプレイポイント（MPをチャージ）がつく
+	private int RecoverMp(ShotRecord record)
+	{
+		int recoverMp = Mathf.Min(PlayerParamMaster.Instance.GetRestoreMp(player.SkillPower), player.MaxMp - player.Mp);
+		if (recoverMp <= 0) {
+			return 0;
+		}
+		player.Mp += recoverMp;
+		PlayPoint point = PlayPoint.GetMpRecoverPlayPoint(recoverMp, player.SkillPower, PlayPointType.Result);
+		if (point != null) {
+			record.PlayPointList.Add(point);
+		}
+		return recoverMp;
+	}
+
+	// 結果を見せてから、カップインならホール終了、打数の上限なら打ち切り、それ以外はMPの回復を見せてつぎのショット
+	private IEnumerator AfterShot(int beforeMp, int recoverMp)
 	{
 		yield return new WaitForSeconds(shotResultTime);
 
@@ -404,6 +421,10 @@ public class GolfCourseController : MonoBehaviour
 			FinishHole();
 		} else {
 			ball.SetShotPosition(ball.transform.position);
+			if (recoverMp > 0) {
+				yield return StartCoroutine(ball.GetComponent<GolfBallEffect>().PlayRecoverMpEffect());
+				yield return StartCoroutine(skillMpInfo.MpRecoverAnimation(beforeMp, recoverMp));
+			}
 			PrepareShot();
 		}
 	}
