@@ -28,11 +28,11 @@ public class TrialTests : GameFixture
 		Answer("equipment/list", "{\"characterEquipmentInfo\":" + Equipment + "}");
 	}
 
-	// Stage 2 on the par-3 hole 101 (150 m) of course 1: 40 PP, a 100-yard shot and no bunker to clear it; cups at 20, 60 and 100 PP,
+	// Stage 2 on the par-3 hole 101 (150 m) of course 1: 40 PP, a 100-yard shot and ring set 1 to clear it; cups at 20, 60 and 100 PP,
 	// the first worth a cap. The curves, ground and play points are those of the golf play tests.
 	private const string PlayMaster = "{\"$type\":\"MasterDataAsset\",\"trialStageDataList\":["
 		+ "{\"code\":1,\"stage_number\":1,\"master_hole_code\":101,\"clear_condition_1\":\"\",\"clear_condition_2\":\"\"},"
-		+ "{\"code\":2,\"stage_number\":2,\"master_hole_code\":101,\"stamina_cost\":3,\"clear_pp\":40,\"clear_condition_1\":\"ShotDistance@100\",\"clear_condition_2\":\"NoBunker@\","
+		+ "{\"code\":2,\"stage_number\":2,\"master_hole_code\":101,\"stamina_cost\":3,\"clear_pp\":40,\"clear_condition_1\":\"ShotDistance@100\",\"clear_condition_2\":\"HoleRing@1\","
 		+ "\"trophy_1_score\":20,\"trophy_2_score\":60,\"trophy_3_score\":100,\"trophy_1_reward\":\"cap\",\"trophy_2_reward\":\"cap\",\"trophy_3_reward\":\"cap\"},"
 		+ "{\"code\":3,\"stage_number\":3,\"master_hole_code\":101,\"clear_condition_1\":\"\",\"clear_condition_2\":\"\"}],"
 		+ "\"holeDataList\":[{\"code\":101,\"master_course_code\":1,\"hole_num\":1,\"category\":1,\"name\":\"Seaside 1\",\"par\":3,\"distance\":150.0}],"
@@ -48,7 +48,7 @@ public class TrialTests : GameFixture
 		AnswerTrial(PlayMaster);
 		System.IO.File.WriteAllText(System.IO.Path.Combine(Data, "assets", "TextData"), "{\"$type\":\"TextDataAsset\",\"textDataList\":["
 			+ "{\"key\":\"TRIAL_STAGE_CLEAR_CONDITION_PLAY_POINT\",\"value\":\"{0} PP\"},{\"key\":\"TRIAL_STAGE_OUTCOME_PLAY_POINT_LABEL\",\"value\":\"{0}\"},"
-			+ "{\"key\":\"TRIAL_STAGE_CLEAR_CONDITION_SHOT_DISTANCE\",\"value\":\"{0}y shot\"},{\"key\":\"TRIAL_STAGE_CLEAR_CONDITION_NO_BUNKER\",\"value\":\"No bunker\"},"
+			+ "{\"key\":\"TRIAL_STAGE_CLEAR_CONDITION_SHOT_DISTANCE\",\"value\":\"{0}y shot\"},{\"key\":\"TRIAL_STAGE_CLEAR_CONDITION_HOLE_RING\",\"value\":\"Through the ring\"},"
 			+ "{\"key\":\"TRIAL_STAGE_TROPHY_CONDITION_UNIT_PLAY_POINT\",\"value\":\"PP\"}]}");
 		Answer("trial/confirm", "{}");
 		Answer("trial/start", "{\"allowed\":true,\"sessionKey\":\"s9\"}");
@@ -67,14 +67,17 @@ public class TrialTests : GameFixture
 
 		Assert.True(Eagle.GameMode.IsTrialStage);
 		Assert.Contains("\"trialStageNumber\":2", Host.Server.Requests.Single(r => r.Path == "/trial/start").Json);
-		Assert.Equal(new[] { "40", "100y" }, new[] { Label("anchors[0]/TrialStageObjective(Clone)/playPointLabel"), Label("anchors[1]/TrialStageObjective(Clone)/targetYardLabel") });
-		Assert.True(Host.Find("anchors[2]/TrialStageObjective(Clone)/bunker").activeSelf);
+		Assert.Equal(new[] { "40", "0/1", "100y" }, new[] { Label("anchors[0]/TrialStageObjective(Clone)/playPointLabel"),
+			Label("anchors[1]/TrialStageObjective(Clone)/ringLabel"), Label("anchors[2]/TrialStageObjective(Clone)/targetYardLabel") });
 
+		// a short tee shot stops before the ring, and the high iron from there flies over it
+		GolfPlayTests.Shoot(Host, 20);
 		GolfPlayTests.ShootAssisted(Host);
 
 		int pp = GameObject.Find("Controller").GetComponent<GolfCourseController>().HoleRecord.GetPlayPoints();
 		Assert.True(pp > 0);
 		Assert.Equal((40 - pp).ToString(), Label("anchors[0]/TrialStageObjective(Clone)/playPointLabel"));
+		Assert.Equal("0/1", Label("anchors[1]/TrialStageObjective(Clone)/ringLabel"));
 	}
 
 	[Fact]
@@ -83,6 +86,9 @@ public class TrialTests : GameFixture
 		Answer("trial/finish", "{\"rewardGold\":120,\"rewardExperience\":0,\"rewardGachaPoints\":7,\"characterInfo\":{\"id\":2,\"name\":\"Golfer\",\"gender\":1,\"guildId\":501}}");
 		PlayStage2();
 		var controller = GameObject.Find("Controller").GetComponent<GolfCourseController>();
+		// the low tee shot passes through the ring
+		GolfPlayTests.ShootAssisted(Host);
+		Assert.Equal("1/1", Label("anchors[1]/TrialStageObjective(Clone)/ringLabel"));
 		for (int i = 0; i < 6 && !controller.HoleRecord.IsFinished(); i++)
 		{
 			GolfPlayTests.ShootAssisted(Host);
@@ -94,7 +100,7 @@ public class TrialTests : GameFixture
 		Assert.Contains("\"sessionKey\":\"s9\"", finish);
 		Assert.Contains("\"result\":true", finish);
 		Assert.Contains("\"playPoint\":" + pp, finish);
-		Assert.Equal(new[] { "40 PP", "No bunker", "100y shot" }, Host.Labels().Where(l => l.Key.EndsWith("termLabel")).Select(l => l.Value));
+		Assert.Equal(new[] { "40 PP", "100y shot", "Through the ring" }, Host.Labels().Where(l => l.Key.EndsWith("termLabel")).Select(l => l.Value));
 		Assert.Equal("120", Label("rewardGoldLabel"));
 		Assert.Equal("7", Label("rewardGachaPointLabel"));
 		Assert.Equal(pp.ToString(), Label("currentRecordScoreLabel"));

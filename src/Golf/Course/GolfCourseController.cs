@@ -174,6 +174,13 @@ public class GolfCourseController : MonoBehaviour
 		bottom.sharedMaterial = cupMaterial;
 		bottom.center = new Vector3(0f, -1f, 0f);
 
+		// トライアルのリングの条件：条件が名前を挙げるリングの組 "HoleRingRoot_N" をホールの中ほどに置く
+		if (GameMode.IsTrialStage && holeInfo.GetTrialStage().HasClearHoleRing) {
+			var rings = Instantiate(Resources.Load("GolfCourseObjects/HoleRingRoot"), new Vector3(0f, 0f, length / 2f), Quaternion.identity) as GameObject;
+			rings.name = holeInfo.GetTrialStage().GetClearHoleRingName();
+			rings.transform.parent = root.transform;
+		}
+
 		return root.AddComponent<GolfCourse>();
 	}
 
