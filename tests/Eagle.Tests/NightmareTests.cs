@@ -186,4 +186,30 @@ public class NightmareTests : GameFixture, System.IDisposable
 		Host.Act("wait:1");
 		Assert.Equal("Nightmare", Application.loadedLevelName);
 	}
+
+	[Fact]
+	public void WhenTheStrokesReachTheStagesLimitTheResultShowsTheLossAndGoesBackWithoutTheFinishOrRewards()
+	{
+		// a limit of 3 strokes for the stage: the first hole alone reaches it
+		System.IO.File.WriteAllText(System.IO.Path.Combine(Data, "assets", "MasterData"), Master.Replace("\"stroke_limit\":20", "\"stroke_limit\":3"));
+		Answer("nightmare/start", "{\"allowed\":true,\"sessionKey\":\"s1\"}");
+		StartAt("Nightmare");
+		Host.Act("click:Stage1Button");
+		Host.Act("call:holeSetRoot.OnStartButton");
+		Host.Act("call:Yes No Dialog UI(Clone).OnYesClick");
+		var controller = GameObject.Find("Controller").GetComponent<GolfCourseController>();
+		for (int i = 0; i < 10 && !controller.HoleRecord.IsFinished(); i++)
+		{
+			GolfPlayTests.ShootAssisted(Host);
+		}
+		Assert.True(controller.HoleRecord.StrokeCount >= 3);
+		Host.Act("wait:300");
+
+		Assert.Equal("LOSE", Label("resultUI/loseRoot"));
+		Host.Act("call:resultUI.OnTouchScreen");
+		Assert.Equal(controller.HoleRecord.StrokeCount.ToString(), Label("Hole 01/strokeLabel"));
+		Host.Act("call:resultUI.OnTouchScreen");
+		Assert.Equal("Nightmare", Application.loadedLevelName);
+		Assert.DoesNotContain("/nightmare/finish", Sent());
+	}
 }

@@ -450,6 +450,9 @@ public class GolfCourseController : MonoBehaviour
 	private void FinishHole()
 	{
 		if (GameMode.IsNightmare) {
+			// ステージの打数の合計が上限に届けば失敗（結果は負けを見せてナイトメアへ戻る）
+			holeInfo.SetNightmareHoleResult(holeRecord);
+			holeInfo.NightmareStageResultData.CheckStageFailed(holeInfo.NightmareStageResultData.TotalStrokeCount);
 			holeInfo.FinishNightmareHole(holeRecord, ShowNightmareResult);
 			return;
 		}
