@@ -92,6 +92,7 @@ namespace Player
 				"^Avatar/Enemy<Scenes/ReplayBattleMatching/Avatar Model" } },
 			{ "CodeInput", new[] { "<Scenes/CodeInput/CodeInputHUD" } },
 			{ "ReplayHoleSetSelect", new[] { "<Scenes/ReplayHoleSetSelect/ReplayHoleSetSelectHUD(Clone)" } },
+			{ "GolfCourse", new[] { "<Scenes/GolfCourse/WindDisplay" } },
 		};
 
 		public GameServer.Server Server { get; private set; }

@@ -56,6 +56,7 @@ namespace UnityEngine
 			while (queue.Count > 0) {
 				Component owner = queue.Dequeue();
 				foreach (FieldInfo f in SerializedFields(owner.GetType())) {
+					if (owner.emptyFields.Contains(f.Name)) continue;
 					// A prefab's UITweener field holds some concrete tween: a TweenScale here.
 					Type ft = f.FieldType == typeof(UITweener) ? typeof(TweenScale) : f.FieldType;
 					if (!ReferenceEquals(f.GetValue(owner), null)) continue;
@@ -419,6 +420,9 @@ namespace UnityEngine
 			obj.Remove("$type");
 			if (typeof(Component).IsAssignableFrom(type)) {
 				GameObject go = Resources.NewAsset(name);
+				// "$layer": "GolfBall": the prefab's layer, which its filled children take too.
+				if (obj["$layer"] != null) go.layer = LayerMask.NameToLayer((string)obj["$layer"]);
+				obj.Remove("$layer");
 				JToken more = obj["$components"];
 				obj.Remove("$components");
 				JToken placeholder = obj["$placeholder"];
@@ -427,6 +431,8 @@ namespace UnityEngine
 				var children = obj["$children"] as JObject;
 				obj.Remove("$children");
 				Component c = go.AddComponentOfType(type);
+				// "field": null keeps a field of the root empty: a reference to the scene that the prefab cannot hold (the game finds it itself).
+				c.emptyFields = obj.Properties().Where(p => p.Value.Type == JTokenType.Null).Select(p => p.Name).ToList();
 				// A prefab read while another is read (a field of it names this one) leaves the other's owner and root as they were.
 				GameObject outerOwner = owner, outerRoot = root;
 				owner = root = go;

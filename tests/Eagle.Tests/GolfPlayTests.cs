@@ -7,11 +7,13 @@ using Xunit;
 [Collection("engine")]
 public class GolfPlayTests : GameFixture
 {
-	// A par 3 and a par 2 of 150 m on course 1, the curves, the ground parameters (no randomness), a club with the PowerUpShot
-	// skill (+50 % power on a missed shot, 3 MP) and a few play points.
+	// A par 3 and a par 2 of 150 m on course 1 and a par 3 with a wind of 8 m/s from the left, the curves, the ground parameters (no
+	// randomness), a club with the PowerUpShot skill (+50 % power on a missed shot, 3 MP) and a few play points.
 	private const string MasterData = "{\"$type\":\"MasterDataAsset\"," +
 		"\"holeDataList\":[{\"code\":101,\"master_course_code\":1,\"hole_num\":1,\"category\":1,\"name\":\"Seaside 1\",\"par\":3,\"distance\":150.0}," +
-		"{\"code\":102,\"master_course_code\":1,\"hole_num\":2,\"category\":1,\"name\":\"Seaside 2\",\"par\":2,\"distance\":150.0}]," +
+		"{\"code\":102,\"master_course_code\":1,\"hole_num\":2,\"category\":1,\"name\":\"Seaside 2\",\"par\":2,\"distance\":150.0}," +
+		"{\"code\":103,\"master_course_code\":1,\"hole_num\":3,\"category\":1,\"name\":\"Seaside 3\",\"par\":3,\"distance\":150.0," +
+		"\"wind_direction_min\":90,\"wind_direction_max\":90,\"wind_force_min\":8,\"wind_force_max\":8}]," +
 		"\"shotCurveDataList\":[{\"code\":1,\"shotType\":0,\"level\":1,\"name\":\"Straight\"},{\"code\":2,\"shotType\":1,\"level\":1,\"angle\":5,\"additive\":1,\"name\":\"Hook\"},{\"code\":3,\"shotType\":2,\"level\":1,\"angle\":5,\"additive\":1,\"name\":\"Slice\"}]," +
 		"\"courseGroundParamDataList\":[{\"code\":1,\"Default_shotPowerTorque_Min\":1,\"Default_shotPowerTorque_Max\":1,\"Tee_shotPowerTorque_Min\":1,\"Tee_shotPowerTorque_Max\":1,\"Fairway_shotPowerTorque_Min\":1,\"Fairway_shotPowerTorque_Max\":1}]," +
 		"\"itemDataList\":[{\"code\":7001,\"name\":\"Power Driver\",\"skillCode\":1}]," +
@@ -25,8 +27,7 @@ public class GolfPlayTests : GameFixture
 	{
 		if (loggedIn)
 		{
-			SharedObjectManager.Register(new CharacterHoleInfo(2, holeCode, null, null));
-			Host.LoadScene("GolfCourse");
+			LoadHole(holeCode);
 			return;
 		}
 		loggedIn = true;
@@ -37,12 +38,20 @@ public class GolfPlayTests : GameFixture
 			"\"hands\":{\"attachPoint\":4},\"feet\":{\"attachPoint\":5},\"accessory\":{\"attachPoint\":7},\"hair\":{\"attachPoint\":11},\"face\":{\"attachPoint\":12}," +
 			"\"club\":{\"attachPoint\":6,\"mainCharacterItem\":{\"id\":11,\"masterItemCode\":7001,\"amount\":1,\"level\":1,\"skillLevel\":1}}}}");
 		System.IO.File.WriteAllText(System.IO.Path.Combine(Data, "assets", "PlayerParamMaster"), "{\"$type\":\"PlayerParamMasterAsset\",\"powerParamList\":[{\"level\":1}]," +
-			"\"spinParamList\":[{\"level\":1}],\"stabilityParamList\":[{\"level\":1}],\"skillParamList\":[{\"level\":1,\"maxMp\":10,\"restoreMp\":1}]}");
+			"\"spinParamList\":[{\"level\":1,\"spinPowerLimit\":3}],\"stabilityParamList\":[{\"level\":1}],\"skillParamList\":[{\"level\":1,\"maxMp\":10,\"restoreMp\":1}]}");
 		Answer("holes/start", "{\"started\":true,\"sessionKey\":\"s1\"}");
 		Answer("holes/finish", "{\"rewardGold\":10,\"rewardExperience\":5,\"rewardGachaPoints\":0,\"characterInfo\":{\"id\":2,\"name\":\"Golfer\"}}");
 		Host.LoadScene("Title");
-		SharedObjectManager.Register(new CharacterHoleInfo(2, holeCode, null, null));
 		Host.Server.ClearRequests();
+		LoadHole(holeCode);
+	}
+
+	// The hole as the hole select confirms it (with its wind), then the golf course.
+	private void LoadHole(int holeCode)
+	{
+		var hole = new CharacterHoleInfo(2, holeCode, null, null);
+		hole.InitWind();
+		SharedObjectManager.Register(hole);
 		Host.LoadScene("GolfCourse");
 	}
 
@@ -99,17 +108,27 @@ public class GolfPlayTests : GameFixture
 	}
 
 	[Fact]
-	public void AShotFromTheTeeFliesLandsAndShowsTheDistanceLeftAndAStrongerOneGoesFarther()
+	public void AShotFromTheTeeFliesWithTheWindShownLandsAndShowsTheDistanceLeftAndAStrongerOneGoesFarther()
 	{
-		StartHole();
+		StartHole(103);
 		var ball = Controller.Player.GolfBall;
 		Assert.Equal(GolfClubEnum.Wood1, Controller.Player.CurrentClub.Club);
+		// the wind display shows the hole's wind; the camera addresses the ball, follows the shot and addresses it again
+		Assert.Equal(" 8 m", Label("WindDisplay/windVeocityLabel"));
+		Assert.True(Host.Find("WindDisplay/windDirectionObject").activeSelf);
+		var cameras = Object.FindObjectOfType<CameraSelector>();
+		Assert.Equal("PlayerAddressCamera", cameras.ActiveCamera.name);
+		var views = new System.Collections.Generic.List<CameraSelector.CameraMode>();
+		cameras.onCameraChanged += views.Add;
 
 		var weak = Shoot(40);
 
+		Assert.Equal(new[] { CameraSelector.CameraMode.BallChase, CameraSelector.CameraMode.PlayerAddress }, views);
 		Assert.Equal(1, weak.StrokeNumber);
 		Assert.Equal(GroundType.Fairway, weak.GroundType);
 		Assert.Equal(weak.ShotDistance, ball.transform.position.magnitude, 1);
+		// the wind from the left carried the ball to the right
+		Assert.True(ball.transform.position.x > 1f, ball.transform.position.ToString());
 		int left = Mathf.RoundToInt(weak.RemainDistance.MeterToYard());
 		Assert.Contains(Host.Labels(), label => label.Value == "[caf5a3]1H目    [fffad1]残り:" + left + "y");
 
@@ -121,7 +140,7 @@ public class GolfPlayTests : GameFixture
 	}
 
 	[Fact]
-	public void TheClubTableListsTheClubSetAndTheChosenClubAndCurveChangeTheShot()
+	public void TheClubTableListsTheClubSetAndTheChosenClubCurveAndSpinChangeTheShot()
 	{
 		StartHole();
 		var wood = Shoot(50);
@@ -148,6 +167,15 @@ public class GolfPlayTests : GameFixture
 		var slice = Shoot(50);
 		Assert.Equal(ShotCurveTypeEnum.Slice, slice.ShotCurveType);
 		Assert.True(Mathf.Abs(Controller.Player.GolfBall.transform.position.x) > 1f);
+
+		// the back spin arrow chosen twice: the landing ball takes a spin of 2 and stops short of the plain shot
+		StartHole();
+		Host.Act("call:Spin Arrow Guide(Clone).SelectArrow=1");
+		Host.Act("call:Spin Arrow Guide(Clone).SelectArrow=1");
+		var spin = Shoot(50);
+		Assert.Equal(new Vector2(0f, -1f), spin.SpinDirection);
+		Assert.Equal(2, spin.SpinPower);
+		Assert.True(spin.ShotDistance < wood.ShotDistance - 2f, wood.ShotDistance + " then " + spin.ShotDistance);
 	}
 
 	[Fact]
@@ -164,7 +192,7 @@ public class GolfPlayTests : GameFixture
 		Assert.Contains(Host.Labels(), label => label.Key.EndsWith("ShotPowerRatio") && label.Value == "[70FDFF]100%[-]");
 		Assert.False(grid.activeSelf);
 
-		var putt = Shoot(45);
+		var putt = Shoot(95);
 		Assert.Equal(GroundType.Green, putt.GroundType);
 		Assert.True(putt.RemainDistance < 1f && putt.ShotDistance > 5f, putt.ShotDistance + " " + putt.RemainDistance);
 
@@ -179,7 +207,7 @@ public class GolfPlayTests : GameFixture
 	}
 
 	[Fact]
-	public void TheEquippedSkillIsListedAndUsingPowerUpShotSpendsMpAndMakesAMissedShotGoFarther()
+	public void TheEquippedSkillIsListedAndUsingPowerUpShotSpendsMpAndMakesAMissedShotGoFartherThenTheMpRecovers()
 	{
 		StartHole();
 		var player = Controller.Player;
@@ -206,8 +234,11 @@ public class GolfPlayTests : GameFixture
 		var powered = Shoot(40, 170f);
 
 		Assert.Equal("Power Up", powered.SkillInfo.Name);
-		Assert.Equal(7, Controller.Player.Mp);
 		Assert.True(powered.ShotDistance > missed.ShotDistance + 10f, missed.ShotDistance + " then " + powered.ShotDistance);
+		// once the ball has stopped, the MP recovers by the skill power's restore (1), which the MP panel counts up
+		Assert.Equal(8, Controller.Player.Mp);
+		Assert.Equal("+1", Label("skillMpInfo/mpPlusLabel"));
+		Assert.Equal("8", Label("skillMpInfo/mpLabel"));
 	}
 
 	[Fact]
@@ -257,15 +288,16 @@ public class GolfPlayTests : GameFixture
 		return ShootAssisted(Host);
 	}
 
-	// Presses for the power the shot assist suggests (the gauge fills at 0.6 a second, 0.4 with the putter).
+	// Presses for the power the shot assist suggests (the gauge fills at 0.6 a second, 0.4 with the putter), off the green a little
+	// less, as the ball runs on after it lands.
 	internal static ShotRecord ShootAssisted(Player.Host host)
 	{
 		var player = Controller.Player;
 		float rate = player.CurrentClub.IsPutter() ? 0.4f : 0.6f;
-		float power = Mathf.Clamp01(player.AssistedShotPower);
+		float power = Mathf.Clamp01(player.AssistedShotPower) * (player.CurrentClub.IsPutter() ? 1f : 0.85f);
 		if (player.CurrentClub.IsPutter() && player.GolfBall.RemainDistance < 15f)
 		{
-			power /= 0.7f;
+			power /= 0.9f;
 		}
 		return Shoot(host, Mathf.Max(1, Mathf.RoundToInt(power / rate * 60f)));
 	}

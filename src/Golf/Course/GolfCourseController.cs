@@ -28,7 +28,6 @@ public class GolfCourseController : MonoBehaviour
 	private SkillMpInfo skillMpInfo;
 	[SerializeField]
 	private WindParameter windParameter;
-	[SerializeField]
 	private SpinArrowGuide spinArrowGuide;
 	[SerializeField]
 	private LieDisplay lieDisplay;
@@ -36,7 +35,7 @@ public class GolfCourseController : MonoBehaviour
 	// ティーからグリーン手前までのフェアウェイの幅、グリーンの大きさ（メートル）
 	private static readonly float fairwayWidth = 60f;
 	private static readonly float greenSize = 40f;
-	private static readonly float cupSize = 0.3f;
+	private static readonly float cupSize = 0.108f;
 	private static readonly float cupDepth = 0.2f;
 	// ショットの結果を見せる時間（秒）
 	private static readonly float shotResultTime = 1f;
@@ -53,6 +52,7 @@ public class GolfCourseController : MonoBehaviour
 	private CurveTypeTableUI curveTable;
 	private SkillTableUI skillTable;
 	private HeightGridController heightGrid;
+	private CameraSelector cameraSelector;
 	// トライアルステージ：クリア条件の一覧、時間制限のタイマー、リングの条件のリング
 	private TrialStageObjectiveListUI trialObjectiveList;
 	private CountDownTimer trialTimer;
@@ -73,6 +73,7 @@ public class GolfCourseController : MonoBehaviour
 		curveTable = UIBehaviour.LoadChildUIFromPath(transform, "UIs/GolfCourseHUD/2DParts/Curve Table").GetComponent<CurveTypeTableUI>();
 		skillTable = UIBehaviour.LoadChildUIFromPath(transform, "UIs/GolfCourseHUD/2DParts/Skill Table").GetComponent<SkillTableUI>();
 		skillTable.gameObject.SetActive(false);
+		spinArrowGuide = UIBehaviour.LoadChildUIFromPath(transform, "UIs/GolfCourseHUD/2DParts/Spin Arrow Guide").GetComponent<SpinArrowGuide>();
 	}
 
 	void Start()
@@ -101,6 +102,10 @@ public class GolfCourseController : MonoBehaviour
 		GameObject grid = Instantiate(Resources.Load("GolfCourseObjects/HeightGrid")) as GameObject;
 		heightGrid = grid.GetComponent<HeightGridController>();
 		heightGrid.Player = player;
+		// カメラ（"CameraRoot(Clone)"）はモードでカメラを切り替え、高さのグリッドはそれに従う。風の表示はこのカメラの向きに合わせる
+		cameraSelector = (Instantiate(Resources.Load("GolfCourseObjects/CameraRoot")) as GameObject).GetComponent<CameraSelector>();
+		cameraSelector.Player = player;
+		cameraSelector.onCameraChanged += heightGrid.OnCameraChanged;
 
 		GameObject effect = Instantiate(Resources.Load("GolfCourseObjects/GolfCourseResultEffect")) as GameObject;
 		effect.transform.parent = transform;
@@ -168,6 +173,13 @@ public class GolfCourseController : MonoBehaviour
 		var bottom = cup.AddComponent<BoxCollider>();
 		bottom.sharedMaterial = cupMaterial;
 		bottom.center = new Vector3(0f, -1f, 0f);
+
+		// トライアルのリングの条件：条件が名前を挙げるリングの組 "HoleRingRoot_N" をホールの中ほどに置く
+		if (GameMode.IsTrialStage && holeInfo.GetTrialStage().HasClearHoleRing) {
+			var rings = Instantiate(Resources.Load("GolfCourseObjects/HoleRingRoot"), new Vector3(0f, 0f, length / 2f), Quaternion.identity) as GameObject;
+			rings.name = holeInfo.GetTrialStage().GetClearHoleRingName();
+			rings.transform.parent = root.transform;
+		}
 
 		return root.AddComponent<GolfCourse>();
 	}
@@ -237,7 +249,7 @@ public class GolfCourseController : MonoBehaviour
 			return;
 		}
 		spinArrowGuide.Setup(player);
-		heightGrid.OnCameraChanged(ball.IsOnGreen() ? CameraSelector.CameraMode.PlayerPutting : CameraSelector.CameraMode.PlayerAddress);
+		cameraSelector.SendMessage("OnPlayerAddress");
 		shotGauge.Reset(player);
 		skillMpInfo.UpdateInfo(player);
 		skillSelectButton.SetSkill(SkillInfo.Empty, player);
@@ -361,7 +373,7 @@ public class GolfCourseController : MonoBehaviour
 		}
 		GolfEngine.SetShotParam(status.Power, player.ShotCurveType, status.Position);
 		GolfEngine.Shoot(player);
-		heightGrid.OnCameraChanged(CameraSelector.CameraMode.BallChase);
+		cameraSelector.Mode = CameraSelector.CameraMode.BallChase;
 	}
 
 	// 発動スキル：パットのラインを見せる、風向きを打つ方向に戻す
@@ -380,15 +392,32 @@ public class GolfCourseController : MonoBehaviour
 	private void OnShotFinished(ShotRecord record)
 	{
 		GolfEngine.CheckPenalty(player.GolfBall);
+		int beforeMp = player.Mp;
+		int recoverMp = player.GolfBall.IsCupIn() ? 0 : RecoverMp(record);
 		shotResultUI.SetShotResult(record);
 		if (trialObjectiveList != null) {
 			trialObjectiveList.UpdateObjective(holeRecord, true);
 		}
-		StartCoroutine(AfterShot());
+		StartCoroutine(AfterShot(beforeMp, recoverMp));
 	}
 
-	// 結果を見せてから、カップインならホール終了、打数の上限なら打ち切り、それ以外はつぎのショット
-	private IEnumerator AfterShot()
+	// ボールが止まるとスキルパワーの回復量だけMPが回復し（最大MPまで）、回復量のプレイポイント（MPをチャージ）がつく
+	private int RecoverMp(ShotRecord record)
+	{
+		int recoverMp = Mathf.Min(PlayerParamMaster.Instance.GetRestoreMp(player.SkillPower), player.MaxMp - player.Mp);
+		if (recoverMp <= 0) {
+			return 0;
+		}
+		player.Mp += recoverMp;
+		PlayPoint point = PlayPoint.GetMpRecoverPlayPoint(recoverMp, player.SkillPower, PlayPointType.Result);
+		if (point != null) {
+			record.PlayPointList.Add(point);
+		}
+		return recoverMp;
+	}
+
+	// 結果を見せてから、カップインならホール終了、打数の上限なら打ち切り、それ以外はMPの回復を見せてつぎのショット
+	private IEnumerator AfterShot(int beforeMp, int recoverMp)
 	{
 		yield return new WaitForSeconds(shotResultTime);
 
@@ -399,6 +428,10 @@ public class GolfCourseController : MonoBehaviour
 			FinishHole();
 		} else {
 			ball.SetShotPosition(ball.transform.position);
+			if (recoverMp > 0) {
+				yield return StartCoroutine(ball.GetComponent<GolfBallEffect>().PlayRecoverMpEffect());
+				yield return StartCoroutine(skillMpInfo.MpRecoverAnimation(beforeMp, recoverMp));
+			}
 			PrepareShot();
 		}
 	}
@@ -417,6 +450,9 @@ public class GolfCourseController : MonoBehaviour
 	private void FinishHole()
 	{
 		if (GameMode.IsNightmare) {
+			// ステージの打数の合計が上限に届けば失敗（結果は負けを見せてナイトメアへ戻る）
+			holeInfo.SetNightmareHoleResult(holeRecord);
+			holeInfo.NightmareStageResultData.CheckStageFailed(holeInfo.NightmareStageResultData.TotalStrokeCount);
 			holeInfo.FinishNightmareHole(holeRecord, ShowNightmareResult);
 			return;
 		}
