@@ -45,8 +45,10 @@ namespace UnityEngine
 			}
 		}
 
+		// One frame; requests in flight are answered before it, so a request takes the same frames however long the server needs.
 		public static void Step()
 		{
+			WWW.WaitInFlight(TimeSpan.FromSeconds(10));
 			if (pendingLevel != null) LoadPendingLevel();
 			Time.Advance();
 			foreach (MonoBehaviour b in behaviours.ToArray())
@@ -68,12 +70,11 @@ namespace UnityEngine
 			if (pendingLevel != null) LoadPendingLevel();
 		}
 
-		// Steps at least one frame, then until idle or maxFrames; requests in flight are waited for between frames. Returns the frames run.
+		// Steps at least one frame, then until idle or maxFrames. Returns the frames run.
 		public static int RunUntilIdle(int maxFrames)
 		{
 			int frames = 0;
 			do {
-				WWW.WaitInFlight(TimeSpan.FromSeconds(10));
 				Step();
 				frames++;
 			} while (frames < maxFrames && !IsIdle);

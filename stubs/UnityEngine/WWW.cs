@@ -56,7 +56,7 @@ namespace UnityEngine
 			}
 		}
 
-		// Engine.RunUntilIdle: lets requests in flight finish before the next frame.
+		// Engine.Step: lets requests in flight finish before the next frame.
 		internal static void WaitInFlight(TimeSpan timeout)
 		{
 			SpinWait.SpinUntil(() => Volatile.Read(ref inFlight) == 0, timeout);

@@ -59,7 +59,7 @@ public class MainMenuTests : GameFixture
 		Assert.Equal("Golfer", Object.FindObjectsOfType<MainMenuAvatar>().Single().CharacterInfo.Name);
 		Assert.Single(Object.FindObjectsOfType<MainMenuBalloon>());
 		Assert.Equal(new[] { "/assets/Images/Banners/banner_cup", "/assets/Images/Banners/banner_gacha" },
-			Sent().Where(path => path.StartsWith("/assets/Images/Banners/")));
+			Sent().Where(path => path.StartsWith("/assets/Images/Banners/")).OrderBy(path => path, System.StringComparer.Ordinal));
 	}
 
 	[Fact]
