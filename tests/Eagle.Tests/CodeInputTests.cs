@@ -9,9 +9,8 @@ public class CodeInputTests : GameFixture
 	private void LogIn(string scene)
 	{
 		AnswerLogin("{\"$type\":\"MasterDataAsset\",\"levelDataList\":[{\"code\":1,\"level\":1},{\"code\":2,\"level\":2,\"experience\":100}]}");
-		File.WriteAllText(Path.Combine(Data, "assets", "TextData"), "{\"$type\":\"TextDataAsset\",\"textDataList\":[{\"key\":\"ERROR_DIALOG_TITLE\",\"value\":\"Error\"}," +
-			"{\"key\":\"CODE_INPUT_TITLE_INVITE\",\"value\":\"Invite Code\"},{\"key\":\"CODE_INPUT_TITLE_SERIAL\",\"value\":\"Serial Code\"}," +
-			"{\"key\":\"CODE_INPUT_TITLE_PASS\",\"value\":\"Watch Word\"},{\"key\":\"CODE_INPUT_SUCCESS\",\"value\":\"Sent to your present box.\"}]}");
+		AnswerTexts("CODE_INPUT_TITLE_INVITE", "Invite Code", "CODE_INPUT_TITLE_SERIAL", "Serial Code",
+			"CODE_INPUT_TITLE_PASS", "Watch Word", "CODE_INPUT_SUCCESS", "Sent to your present box.");
 		Answer("login/login", "{\"token\":\"t1\",\"userInfo\":{\"id\":1,\"selectedCharacterId\":2,\"tutorialStep\":1000}," +
 			"\"characterInfo\":{\"id\":2,\"name\":\"Golfer\",\"level\":1,\"staminaRestoredAt\":\"2099-01-01 00:00:00\",\"presentItemCount\":2}}");
 		Answer("features/enabled", "{\"features\":[{\"key\":\"SerialCodeOfAndroid\"},{\"key\":\"InviteCodeOfAndroid\"}]}");

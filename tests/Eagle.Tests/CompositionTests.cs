@@ -38,6 +38,7 @@ public class CompositionTests : GameFixture
 	private void StartComposition(int gold, int raritySetting = 0)
 	{
 		AnswerLogin(MasterData);
+		AnswerTexts("NOMONEY_DIALOG_MESSAGE", "Not enough gold.");
 		string slot = "{\"subCharacterItems\":[]}";
 		Answer("login/login", "{\"token\":\"t1\",\"userInfo\":{\"id\":1,\"selectedCharacterId\":2,\"tutorialStep\":700,\"gold\":" + gold
 			+ ",\"compositionRaritySetting\":" + raritySetting + "},\"characterInfo\":{\"id\":2,\"name\":\"Golfer\",\"level\":1,"
@@ -92,7 +93,7 @@ public class CompositionTests : GameFixture
 		Host.Act(Normal + "ToBaseSelecting");
 		Host.Act("call:ItemCard301.OnClickSelectableItemCard");
 
-		Assert.Contains(Host.Labels(), l => l.Value == "NOMONEY_DIALOG_MESSAGE");
+		Assert.Contains(Host.Labels(), l => l.Value == "Not enough gold.");
 		Host.Act("call:Yes No Dialog UI(Clone).OnYesClick");
 		Host.Act(Normal + "OnClickCombined");
 		Assert.Empty(Sent("/equipment/combine"));

@@ -26,6 +26,8 @@ public class CourseSelectTests : GameFixture
 	private void AnswerLogin(int stamina, int tutorialStep, int lastCourse = 1)
 	{
 		AnswerLogin(Master);
+		AnswerTexts("RECOVER_STAMINA_NO_ITEM", "You have no stamina drink.", "RECOVER_STAMINA_MESSAGE", "Drink one to restore your stamina?",
+			"SINGLE_PLAY_RESULT_MESSAGE_NEXT_HOLE", "On to the next hole!");
 		Answer("login/login", "{\"token\":\"t1\",\"userInfo\":{\"id\":1,\"selectedCharacterId\":2,\"tutorialStep\":" + tutorialStep + "}," +
 			"\"characterInfo\":{" + Character + ",\"stamina\":" + stamina + "},\"lastEnabledCourse\":" + lastCourse + "}");
 		Answer("holes/unlocked", "{\"unlockedHoles\":[{\"characterId\":2,\"masterHoleCode\":101,\"strokeRecord\":2,\"playPointsRecord\":850}," +
@@ -144,7 +146,7 @@ public class CourseSelectTests : GameFixture
 
 		Assert.DoesNotContain(Host.Server.Requests, r => r.Path == "/holes/confirm");
 		Assert.Equal("HoleSelect", Application.loadedLevelName);
-		Assert.Contains(Host.Labels(), label => label.Value == "RECOVER_STAMINA_NO_ITEM");
+		Assert.Contains(Host.Labels(), label => label.Value == "You have no stamina drink.");
 	}
 
 	[Fact]
@@ -157,7 +159,7 @@ public class CourseSelectTests : GameFixture
 		Host.LoadScene("HoleSelect");
 		Host.Act("call:Hole1.OnClick");
 		Host.Act("call:holeDetailDialog.OnPlayButton");
-		Assert.Contains(Host.Labels(), label => label.Value == "RECOVER_STAMINA_MESSAGE");
+		Assert.Contains(Host.Labels(), label => label.Value == "Drink one to restore your stamina?");
 
 		Host.Act("call:" + Object.FindObjectOfType<YesNoDialogPanel>().name + ".OnYesClick");
 		Assert.Contains("\"characterItemId\":55", Host.Server.Requests.Single(r => r.Path == "/inventory/use").Json);
@@ -220,7 +222,7 @@ public class CourseSelectTests : GameFixture
 		Host.Act("call:SinglePlayResult.OnTouchScreenToNext");
 		// The menu: no more steps, the caddie offers the next hole.
 		Assert.Null(GameObject.Find("touchToNextBannerUI"));
-		Assert.Equal("SINGLE_PLAY_RESULT_MESSAGE_NEXT_HOLE", Label("npcMessageLabel"));
+		Assert.Equal("On to the next hole!", Label("npcMessageLabel"));
 
 		Host.Act("call:dialogWithNpcUI.OnPressRetryButton");
 		Assert.Contains("\"masterHoleCode\":101", Host.Server.Requests.Last(r => r.Path == "/holes/confirm").Json);

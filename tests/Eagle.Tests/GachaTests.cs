@@ -24,6 +24,7 @@ public class GachaTests : GameFixture
 	private void LogIn()
 	{
 		AnswerLogin(Master);
+		AnswerTexts("PRESENT_TYPE_GOLD", "{0} Gold");
 		Answer("login/login", "{\"token\":\"t1\",\"userInfo\":{\"id\":1,\"selectedCharacterId\":2,\"tutorialStep\":700,\"gold\":900,\"cp\":50," +
 			"\"gachaPoints\":300,\"raidGachaTickets\":4,\"boxGachaTickets\":2},\"characterInfo\":{\"id\":2,\"name\":\"Golfer\",\"gender\":1}}");
 		Answer("users/flags", "{\"userFlags\":[]}");
@@ -136,7 +137,7 @@ public class GachaTests : GameFixture
 
 		var titles = Host.Labels().Where(l => l.Key.EndsWith("titleLabel")).Select(l => l.Value).ToArray();
 		Assert.Equal(new[] { "Bonus", "Reward" }, titles);
-		Assert.Equal(new[] { "Tour Cap × 1", "PRESENT_TYPE_GOLD" }, Host.Labels().Where(l => l.Key.EndsWith("itemNameLabel")).Select(l => l.Value));
+		Assert.Equal(new[] { "Tour Cap × 1", "500 Gold" }, Host.Labels().Where(l => l.Key.EndsWith("itemNameLabel")).Select(l => l.Value));
 		Assert.Equal("1/2", Label("pageNumberLabel"));
 
 		var gold = Object.FindObjectsOfType<PresentBoxItemCard>().Single(c => c.PresentInfo.Id == 72);

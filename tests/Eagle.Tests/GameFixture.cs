@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
+using Newtonsoft.Json.Linq;
 using Player;
 using UnityEngine;
 
@@ -34,13 +35,24 @@ public class GameFixture : IDisposable
 		Answer("features/enabled", "{\"features\":[]}");
 		Answer("sessions/gamestart", "{}");
 		Answer("assets/AssetVersions", "{\"$type\":\"AssetVersions\",\"versions\":[]}");
-		Answer("assets/TextData", "{\"$type\":\"TextDataAsset\",\"textDataList\":[{\"key\":\"ERROR_DIALOG_TITLE\",\"value\":\"Error\"}]}");
 		Answer("assets/MasterData", masterData);
 		Answer("assets/PlayerParamMaster", "{\"$type\":\"PlayerParamMasterAsset\",\"powerParamList\":[{\"level\":1}],\"spinParamList\":[{\"level\":1}],\"stabilityParamList\":[{\"level\":1}],\"skillParamList\":[{\"level\":1}]}");
 		foreach (var asset in Directory.GetFiles(Path.Combine(Data, "assets")))
 		{
 			File.Move(asset, Path.ChangeExtension(asset, null));
 		}
+		AnswerTexts();
+	}
+
+	/// <summary>The text data the login downloads (after AnswerLogin): the error dialog's title and the given texts, as key, text, key, text ...</summary>
+	public void AnswerTexts(params string[] keysAndTexts)
+	{
+		var list = new JArray(new JObject { { "key", "ERROR_DIALOG_TITLE" }, { "value", "Error" } });
+		for (int i = 0; i < keysAndTexts.Length; i += 2)
+		{
+			list.Add(new JObject { { "key", keysAndTexts[i] }, { "value", keysAndTexts[i + 1] } });
+		}
+		File.WriteAllText(Path.Combine(Data, "assets", "TextData"), new JObject { { "$type", "TextDataAsset" }, { "textDataList", list } }.ToString());
 	}
 
 	/// <summary>Logs in on the title, as the player does, then opens a scene.</summary>

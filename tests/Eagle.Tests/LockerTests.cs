@@ -31,8 +31,7 @@ public class LockerTests : GameFixture
 		Answer("login/login", "{\"token\":\"t1\",\"userInfo\":{\"id\":1,\"selectedCharacterId\":2,\"tutorialStep\":700,\"gold\":1000,\"ep\":50,\"rareEp\":3}," +
 			"\"characterInfo\":{\"id\":2,\"name\":\"Golfer\",\"gender\":1,\"level\":12,\"equipmentPoints\":20,\"maxStorage\":30,\"stamina\":30,\"maxStamina\":30,\"staminaRestoredAt\":\"2026-12-10 09:00:00\"}," +
 			"\"characterEquipmentInfo\":" + equipment + "}");
-		File.WriteAllText(Path.Combine(Data, "assets", "TextData"), "{\"$type\":\"TextDataAsset\",\"textDataList\":[" +
-			"{\"key\":\"LOCKER_COST_OVER\",\"value\":\"Not enough equipment points\"},{\"key\":\"CLOSET_HINT_SELL\",\"value\":\"Choose items to sell\"}]}");
+		AnswerTexts("LOCKER_COST_OVER", "Not enough equipment points", "CLOSET_HINT_SELL", "Choose items to sell");
 		Answer("inventory/equipment", "{\"characterItems\":[" + Cap + "," + Helmet + "," + Visor + "]}");
 		Answer("inventory/list", "{\"items\":[" + Cap + "," + Helmet + "," + Shirt + "," + Visor + "]}");
 	}

@@ -34,6 +34,7 @@ public class NightmareTests : GameFixture, System.IDisposable
 	public NightmareTests()
 	{
 		AnswerLogin(Master);
+		AnswerTexts("NIGHTMARE_NOT_ENOUGH_KEY_TITLE", "No key");
 		Answer("users/info", "{\"userInfo\":{\"id\":1,\"selectedCharacterId\":2,\"nightmareKey\":3}}");
 		// 4 strokes on hole 1, 3 on hole 2: "4,120;3,90;"
 		Answer("nightmare/get_stage_record", "{\"stageRecord\":{\"characterId\":2,\"masterNightmareStageCode\":1,\"strokeCount\":7,\"holeRecords\":\"NCwxMjA7Myw5MDs=\"}}");
@@ -105,7 +106,7 @@ public class NightmareTests : GameFixture, System.IDisposable
 		Host.Act("click:Stage1Button");
 		Host.Act("call:holeSetRoot.OnStartButton");
 
-		Assert.Equal("NIGHTMARE_NOT_ENOUGH_KEY_TITLE", Label("Yes No Dialog UI(Clone)/title"));
+		Assert.Equal("No key", Label("Yes No Dialog UI(Clone)/title"));
 		Host.Act("call:Yes No Dialog UI(Clone).OnYesClick");
 		Assert.DoesNotContain("/nightmare/start", Sent());
 		Assert.Equal("Nightmare", Application.loadedLevelName);

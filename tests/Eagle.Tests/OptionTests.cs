@@ -10,6 +10,8 @@ public class OptionTests : GameFixture
 	public OptionTests()
 	{
 		AnswerLogin();
+		AnswerTexts("CLEAR_DATA_DIALOG_CONFIRM", "Delete all saved data?", "CLEAR_CACHE_DIALOG_RESULT", "The cache was cleared.",
+			"GOOGLE_ACTIVATE_MESSAGE", "Your account is linked to Google.", "GOOGLE_ACTIVATE_ERROR", "Could not link your account to Google.");
 		GooglePlayGames.PlayGamesPlatform.SignInUserId = "g-user";
 	}
 
@@ -42,7 +44,7 @@ public class OptionTests : GameFixture
 		Host.Act("call:DataClearButton.OnPress=true");
 		Host.Act("wait:60");
 		Host.Act("call:DataClearButton.OnPress=false");
-		Assert.Equal("CLEAR_DATA_DIALOG_CONFIRM", Label("Yes No Dialog UI(Clone)/message"));
+		Assert.Equal("Delete all saved data?", Label("Yes No Dialog UI(Clone)/message"));
 		Host.Server.ClearRequests();
 		Host.Act("call:Yes No Dialog UI(Clone).OnYesClick");
 
@@ -62,7 +64,7 @@ public class OptionTests : GameFixture
 		Host.Act("call:Yes No Dialog UI(Clone).OnYesClick");
 
 		Assert.Contains("/assets/MasterData", Sent());
-		Assert.Contains(Host.Labels(), l => l.Value == "CLEAR_CACHE_DIALOG_RESULT");
+		Assert.Contains(Host.Labels(), l => l.Value == "The cache was cleared.");
 		Assert.Equal("Option", Application.loadedLevelName);
 	}
 
@@ -77,7 +79,7 @@ public class OptionTests : GameFixture
 		Host.Act("click:GoogleActivate");
 
 		Assert.Contains(Host.Server.Requests, r => r.Path == "/sns/activate" && r.Json.Contains("g-user"));
-		Assert.Equal("GOOGLE_ACTIVATE_MESSAGE", Label("Yes No Dialog UI(Clone)/message"));
+		Assert.Equal("Your account is linked to Google.", Label("Yes No Dialog UI(Clone)/message"));
 		Assert.Equal("true", PlayerPrefsManager.GetString(PlayerPrefsManager.AppKey.SnsRedirect));
 
 		Host.Server.ClearRequests();
@@ -90,7 +92,7 @@ public class OptionTests : GameFixture
 		Host.Act("click:GoogleActivate");
 
 		Assert.DoesNotContain("/sns/activate", Sent());
-		Assert.Equal("GOOGLE_ACTIVATE_ERROR", Label("Yes No Dialog UI(Clone)/message"));
+		Assert.Equal("Could not link your account to Google.", Label("Yes No Dialog UI(Clone)/message"));
 	}
 
 	[Fact]
@@ -98,8 +100,7 @@ public class OptionTests : GameFixture
 	{
 		Answer("sns/activate", "{\"status\":\"2\"}");
 		FB.SignInUserId = "f-user";
-		System.IO.File.WriteAllText(System.IO.Path.Combine(Data, "assets", "TextData"), "{\"$type\":\"TextDataAsset\",\"textDataList\":["
-			+ "{\"key\":\"FACEBOOK_ACTIVATE_USED_ID\",\"value\":\"This Facebook account is already linked to another player.\"}]}");
+		AnswerTexts("FACEBOOK_ACTIVATE_USED_ID", "This Facebook account is already linked to another player.");
 		StartAt("Activation");
 
 		Host.Act("click:FacebookLoginActivationButton");
@@ -242,8 +243,7 @@ public class OptionTests : GameFixture
 	public void TheTitlesGoogleAndFacebookLoginButtonsPostSnsLogin()
 	{
 		Answer("sns/login", "{\"status\":\"1\"}");
-		System.IO.File.WriteAllText(System.IO.Path.Combine(Data, "assets", "TextData"), "{\"$type\":\"TextDataAsset\",\"textDataList\":[" +
-			"{\"key\":\"GOOGLE_LOGIN_MESSAGE\",\"value\":\"Signed in with Google.\"},{\"key\":\"FACEBOOK_LOGIN_MESSAGE\",\"value\":\"Signed in with Facebook.\"}]}");
+		AnswerTexts("GOOGLE_LOGIN_MESSAGE", "Signed in with Google.", "FACEBOOK_LOGIN_MESSAGE", "Signed in with Facebook.");
 		FB.SignInUserId = "f-user";
 		Host.LoadScene("Title");
 		Host.Server.ClearRequests();

@@ -46,8 +46,7 @@ public class ProfileTests : GameFixture
 		Answer("replaybattle/rank_log", "{\"logs\":[{\"seasonCode\":3,\"seasonName\":\"Autumn Season\",\"seasonTerm\":\"2026/09-11\",\"rank\":1,\"rankPoints\":900}]}");
 		Answer("profile/get_event_logs", "{\"logs\":[{\"eventCode\":1,\"eventName\":\"Spring Cup\",\"eventTerm\":\"2026/03\"}]}");
 		Answer("guild/get", "{\"guildInfo\":{\"id\":777,\"name\":\"Night Owls\"}}");
-		File.WriteAllText(Path.Combine(Data, "assets", "TextData"), "{\"$type\":\"TextDataAsset\",\"textDataList\":"
-			+ "[{\"key\":\"RANKING_TRANSITION_WEEK_CHART_TITLE\",\"value\":\"Best rank this week: {0}\"},{\"key\":\"PROFILE_MASTER\",\"value\":\"Master\"}]}");
+		AnswerTexts("RANKING_TRANSITION_WEEK_CHART_TITLE", "Best rank this week: {0}", "PROFILE_MASTER", "Master");
 		StartAt("Ranking");
 	}
 

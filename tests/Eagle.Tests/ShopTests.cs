@@ -24,10 +24,9 @@ public class ShopTests : GameFixture
 			"{\"code\":1,\"master_item_code\":5101,\"lineup_type\":1,\"lineup_order\":1,\"ep\":100,\"limit\":2,\"amount\":1,\"name\":\"Pro Cap\"}," +
 			"{\"code\":2,\"master_item_code\":9101,\"lineup_type\":1,\"lineup_order\":2,\"rare_ep\":5,\"amount\":1,\"name\":\"Stamina Drink\"}," +
 			"{\"code\":3,\"master_item_code\":5102,\"lineup_type\":2,\"lineup_order\":1,\"ep\":300,\"rare_ep\":20,\"limit\":1,\"amount\":1,\"name\":\"Iron Helmet\"}]}");
-		File.WriteAllText(Path.Combine(Data, "assets", "TextData"), "{\"$type\":\"TextDataAsset\",\"textDataList\":[" +
-			"{\"key\":\"ERROR_DIALOG_TITLE\",\"value\":\"Error\"},{\"key\":\"CP_SHOP_BUY_FAILED\",\"value\":\"The purchase was not completed.\"}," +
-			"{\"key\":\"CP_SHOP_BUY_AFTER_MESSAGE\",\"value\":\"You bought {0}.\"},{\"key\":\"ITEM_SHOP_USE_STAMINA\",\"value\":\"Stamina restored.\"}," +
-			"{\"key\":\"TRADE_SHOP_REMAINING_LABEL\",\"value\":\"{0} left\"},{\"key\":\"TRADE_SHOP_NOT_ENOUGH_MESSAGE\",\"value\":\"Not enough EP\"}]}");
+		AnswerTexts("CP_SHOP_BUY_FAILED", "The purchase was not completed.", "CP_SHOP_BUY_AFTER_MESSAGE", "You bought {0}.",
+			"ITEM_SHOP_USE_STAMINA", "Stamina restored.", "TRADE_SHOP_REMAINING_LABEL", "{0} left",
+			"TRADE_SHOP_NOT_ENOUGH_MESSAGE", "Not enough EP");
 		Answer("login/login", "{\"token\":\"t1\",\"userInfo\":{" + User + ",\"cp\":50,\"payCp\":30,\"freeCp\":20},\"characterInfo\":" + Character + "}");
 		Answer("inventory/list", "{\"items\":[" + Drink + "]}");
 		Answer("billing/list", "{\"billings\":[{\"productId\":\"cp_100\",\"storeType\":2,\"name\":\"100 CP\",\"description\":\"100 CP pack\",\"storePrice\":90,\"cp\":100,\"available\":true}]}");

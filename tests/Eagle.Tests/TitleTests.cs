@@ -48,8 +48,7 @@ public class TitleTests : GameFixture
 	{
 		AnswerLogin();
 		string assets = Path.Combine(Data, "assets");
-		File.WriteAllText(Path.Combine(assets, "TextData"), "{\"$type\":\"TextDataAsset\",\"textDataList\":[{\"key\":\"ERROR_TIMEOUT\",\"value\":\"Could not reach the server.\"},"
-			+ "{\"key\":\"ERROR_RETRY\",\"value\":\"Retry\"},{\"key\":\"ERROR_GIVEUP\",\"value\":\"Back to title\"}]}");
+		AnswerTexts("ERROR_TIMEOUT", "Could not reach the server.", "ERROR_RETRY", "Retry", "ERROR_GIVEUP", "Back to title");
 		File.Move(Path.Combine(assets, "AssetVersions"), Path.Combine(Data, "AssetVersions"));
 		File.Move(Path.Combine(assets, "MasterData"), Path.Combine(Data, "MasterData"));
 		Host.LoadScene("Title");

@@ -49,10 +49,9 @@ public class TrialTests : GameFixture
 	private void PlayStage2()
 	{
 		AnswerTrial(PlayMaster);
-		System.IO.File.WriteAllText(System.IO.Path.Combine(Data, "assets", "TextData"), "{\"$type\":\"TextDataAsset\",\"textDataList\":["
-			+ "{\"key\":\"TRIAL_STAGE_CLEAR_CONDITION_PLAY_POINT\",\"value\":\"{0} PP\"},{\"key\":\"TRIAL_STAGE_OUTCOME_PLAY_POINT_LABEL\",\"value\":\"{0}\"},"
-			+ "{\"key\":\"TRIAL_STAGE_CLEAR_CONDITION_SHOT_DISTANCE\",\"value\":\"{0}y shot\"},{\"key\":\"TRIAL_STAGE_CLEAR_CONDITION_HOLE_RING\",\"value\":\"Through the ring\"},"
-			+ "{\"key\":\"TRIAL_STAGE_TROPHY_CONDITION_UNIT_PLAY_POINT\",\"value\":\"PP\"}]}");
+		AnswerTexts("TRIAL_STAGE_CLEAR_CONDITION_PLAY_POINT", "{0} PP", "TRIAL_STAGE_OUTCOME_PLAY_POINT_LABEL", "{0}",
+			"TRIAL_STAGE_CLEAR_CONDITION_SHOT_DISTANCE", "{0}y shot", "TRIAL_STAGE_CLEAR_CONDITION_HOLE_RING", "Through the ring",
+			"TRIAL_STAGE_TROPHY_CONDITION_UNIT_PLAY_POINT", "PP");
 		Answer("trial/confirm", "{}");
 		Answer("trial/start", "{\"allowed\":true,\"sessionKey\":\"s9\"}");
 		Answer("trial/get_members_stage_logs", "{\"members\":[{\"id\":2,\"name\":\"Golfer\"},{\"id\":3,\"name\":\"Birdie Ken\"}],\"stages\":["
