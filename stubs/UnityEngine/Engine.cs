@@ -64,6 +64,8 @@ namespace UnityEngine
 			RunCallback("Update");
 			Resume(Coroutine.Wait.Frame);
 			RunInvokes();
+			foreach (GameObject go in objects.ToArray())
+				foreach (Animation a in go.components.OfType<Animation>().ToArray()) a.Step(Time.deltaTime);
 			RunCallback("LateUpdate");
 			Resume(Coroutine.Wait.EndOfFrame);
 			RunDestroys();

@@ -66,6 +66,8 @@ namespace UnityEngine
 				bool now = go.activeInHierarchy;
 				if (go.destroyed || now == pair.Value) continue;
 				foreach (Component c in go.components.ToArray()) {
+					// An animation stops with its object, and plays its clip again when the object comes back.
+					if (!now) (c as Animation)?.Step(0f);
 					var mb = c as MonoBehaviour;
 					if (mb == null || mb.destroyed || go.activeInHierarchy != now) continue;
 					if (now) Engine.Activate(mb); else Engine.Deactivate(mb, true);

@@ -201,6 +201,7 @@ namespace UnityEngine
 				copy.gameObjectValue = go;
 				go.components.Add(copy);
 				map[c] = copy;
+				(copy as Animation)?.Copied();
 				var mb = copy as MonoBehaviour;
 				if (mb != null) {
 					mb.awoken = mb.started = mb.live = false;

@@ -1,4 +1,5 @@
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 [Collection("engine")]
@@ -152,15 +153,20 @@ public class CompositionTests : GameFixture
 		Answer("equipment/enchant", "{\"characterItemInfo\":{\"id\":304,\"masterItemCode\":6104,\"level\":40,\"power\":30,\"enchantedSpin\":22}}");
 		Host.Act(Enchant + "OnClickCombined");
 		Host.Act("call:Yes No Dialog UI(Clone).OnYesClick");
-		Host.Act("call:eventReciever.OnStopIconAnimation");
-		Host.Act("call:eventReciever.OnStopNumberTextAnimation");
+		// The enchant animation stops the icon; a touch skips to its last frame, showing the number at once.
+		Host.Act("wait:250");
+		Assert.Equal("SPIN", Label("enchantAnimationUI(Clone)/paramNameLabel"));
+		Assert.Equal("", Label("enchantAnimationUI(Clone)/paramValueLabel"));
+		Assert.Null(GameObject.Find("touchAndReturnPanel"));
+		Host.Act("click:touchAndSkipPanel");
 
 		Assert.Equal(new[] { "{\"characterId\":2,\"baseCharacterItemId\":304,\"mergeCharacterItemId\":305}" }, Sent("/equipment/enchant"));
 		Assert.Equal("SPIN", Label("enchantAnimationUI(Clone)/paramNameLabel"));
 		Assert.Equal("+22", Label("enchantAnimationUI(Clone)/paramValueLabel"));
 
-		Host.Act("call:eventReciever.OnFinishAnimation");
-		Host.Act(Enchant + "OnTouchAndReturn");
+		// Its end comes by itself; a touch then returns.
+		Host.Act("wait:30");
+		Host.Act("click:touchAndReturnPanel");
 		Assert.Equal("22", Label("parameterPanel/existingParameterLabel"));
 		Assert.Equal(9750, WebAPIManager.GetInstance().UserInfo.Gold);
 	}

@@ -27,7 +27,7 @@ public class CourseSelectTests : GameFixture
 	{
 		AnswerLogin(Master);
 		AnswerTexts("RECOVER_STAMINA_NO_ITEM", "You have no stamina drink.", "RECOVER_STAMINA_MESSAGE", "Drink one to restore your stamina?",
-			"SINGLE_PLAY_RESULT_MESSAGE_NEXT_HOLE", "On to the next hole!");
+			"SINGLE_PLAY_RESULT_MESSAGE_NEXT_HOLE", "On to the next hole!", "HOLE_FINISH_MEDAL_BONUS_ITEM_NUM_FORMAT", "x{0}");
 		Answer("login/login", "{\"token\":\"t1\",\"userInfo\":{\"id\":1,\"selectedCharacterId\":2,\"tutorialStep\":" + tutorialStep + "}," +
 			"\"characterInfo\":{" + Character + ",\"stamina\":" + stamina + "},\"lastEnabledCourse\":" + lastCourse + "}");
 		Answer("holes/unlocked", "{\"unlockedHoles\":[{\"characterId\":2,\"masterHoleCode\":101,\"strokeRecord\":2,\"playPointsRecord\":850}," +
@@ -182,7 +182,8 @@ public class CourseSelectTests : GameFixture
 		SharedObjectManager.Register(holeInfo);
 		SharedObjectManager.Register(record);
 		var response = new FinishHoleResponse {
-			UnlockedHoleIds = new List<int?>(), RewardGold = 120, RewardGachaPoints = 15, MedalBonuses = new List<MedalBonus>(),
+			UnlockedHoleIds = new List<int?>(), RewardGold = 120, RewardGachaPoints = 15,
+			MedalBonuses = new List<MedalBonus> { new MedalBonus(new List<ItemInfo> { new ItemInfo(5002, 2) }) },
 			NextCharacterHoleInfo = new CharacterHoleInfo(2, 102, null, null), RewardItem = new CharacterItemInfo { Id = 56, MasterItemCode = 5002 },
 			CharacterInfo = new Solleren.Eagle.Network.CharacterInfo { Id = 2, Level = 13, Experience = 100, MaxStorage = 100, MedalCount = 4,
 				Stamina = 19, MaxStamina = 30, StaminaRestoredAt = "2026-12-10 09:00:00" },
@@ -194,11 +195,23 @@ public class CourseSelectTests : GameFixture
 		// The medal step alone: the later steps' panels start inactive.
 		Assert.Equal("3", Label("SinglePlayResult/root"));
 		Assert.DoesNotContain(Host.Labels(), label => label.Key.EndsWith("holeNumLabel") || label.Key.EndsWith("lvLabel") || label.Key.EndsWith("npcMessageLabel"));
-		Host.Act("call:SinglePlayResult.MedalLabelUpdate");
-		Host.Act("call:SinglePlayResult.FinishMedalGetAnimation");
+		// The medal step's animation counts the medal up, then lets a touch go on.
+		Host.Act("call:SinglePlayResult.OnTouchScreenToNext");
+		Host.Act("wait:60");
 		Assert.Equal("4", Label("SinglePlayResult/root"));
+		Host.Act("call:SinglePlayResult.OnTouchScreenToNext");
+		Assert.Equal("4", Label("SinglePlayResult/root"));
+		Host.Act("wait:60");
 		var medals = Object.FindObjectOfType<SinglePlayResultMedals>().transform;
 		Assert.Equal(new[] { true, false }, new[] { medals.Find("getEffects[0]").gameObject.activeSelf, medals.Find("getEffects[1]").gameObject.activeSelf });
+
+		// The medal bonus: its item card, and a touch goes on once its animation has run.
+		Host.Act("call:SinglePlayResult.OnTouchScreenToNext");
+		Assert.Equal("Tour Cap", Label("MedalBonus/oneItemCard/name"));
+		Assert.Equal("x2", Label("MedalBonus/oneItemCard/description"));
+		Host.Act("call:SinglePlayResult.OnTouchScreenToNext");
+		Assert.Equal("Tour Cap", Label("MedalBonus/oneItemCard/name"));
+		Host.Act("wait:90");
 
 		Host.Act("call:SinglePlayResult.OnTouchScreenToNext");
 		Assert.DoesNotContain(Host.Labels(), label => label.Key.EndsWith("SinglePlayResult/root"));

@@ -46,7 +46,7 @@ public class ProfileTests : GameFixture
 		Answer("replaybattle/rank_log", "{\"logs\":[{\"seasonCode\":3,\"seasonName\":\"Autumn Season\",\"seasonTerm\":\"2026/09-11\",\"rank\":1,\"rankPoints\":900}]}");
 		Answer("profile/get_event_logs", "{\"logs\":[{\"eventCode\":1,\"eventName\":\"Spring Cup\",\"eventTerm\":\"2026/03\"}]}");
 		Answer("guild/get", "{\"guildInfo\":{\"id\":777,\"name\":\"Night Owls\"}}");
-		AnswerTexts("RANKING_TRANSITION_WEEK_CHART_TITLE", "Best rank this week: {0}", "PROFILE_MASTER", "Master");
+		AnswerTexts("RANKING_TRANSITION_WEEK_CHART_TITLE", "Best rank this week: {0}", "PROFILE_MASTER", "Master", "SEND_JOIN_REQUEST", "Apply");
 		StartAt("Ranking");
 	}
 
@@ -75,12 +75,15 @@ public class ProfileTests : GameFixture
 		Assert.Equal("Autumn Season", Label("Profile Class BackLog Card(Clone)/seasonNameLabel"));
 		Assert.Equal("Spring Cup", Label("Profile Event BackLog Card(Clone)/eventNameLabel"));
 
-		// The team button opens the character's team, not the player's own (501).
-		Answer("characters/get", "{\"characterInfo\":{\"id\":2,\"name\":\"Golfer\",\"guildId\":501,\"guildMembershipType\":0}}");
+		// The team button opens the character's team to a player without one: its members, and Apply.
+		Answer("characters/get", "{\"characterInfo\":{\"id\":2,\"name\":\"Golfer\"}}");
+		Answer("guild/members", "{\"guildMembers\":[{\"id\":7,\"name\":\"Rival\",\"level\":12,\"rank\":1,\"guildId\":777,\"guildMembershipType\":2}]}");
 		Host.Server.ClearRequests();
 		Host.Act("call:ProfileHUD(Clone).OnClickTeamDetail");
 		Assert.Equal("Guild", Application.loadedLevelName);
 		Assert.Contains("/guild/members {\"guildId\":777}", Sent());
+		Assert.Contains(Host.Labels(), l => l.Key.Contains("memberListTable/teamMemberOtherPrefab(Clone)") && l.Value == "Rival");
+		Assert.Equal("Apply", Label("joinButton/joinButtonLabel"));
 	}
 
 	[Fact]

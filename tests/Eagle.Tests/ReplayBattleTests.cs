@@ -178,6 +178,7 @@ public class ReplayBattleTests : GameFixture, System.IDisposable
 		Answer("replaybattle/starthole", "{\"holePlayRecordInfo\":{\"id\":9,\"characterId\":7,\"characterName\":\"Rival\",\"playPoint\":200,"
 			+ "\"windDirection\":0,\"windForce\":0,\"cupPosition\":1,\"shotRecords\":[{\"shotNumber\":4}]}}");
 		Answer("replaybattle/save", "{\"isSuccess\":true,\"characterInfo\":{\"id\":2,\"name\":\"Golfer\",\"gender\":1,\"rank\":1}}");
+		Answer("replaybattle/decide", "{}");
 		StartAt("MainMenu");
 		new Solleren.Eagle.Network.CharacterHoleInfo(2, 101, null, null) { ReplayBattleId = 78, HoleSetCode = 1 }.StartReplayBattle();
 		Engine.RunUntilIdle(600);
@@ -186,6 +187,8 @@ public class ReplayBattleTests : GameFixture, System.IDisposable
 		{
 			Assert.Equal("GolfCourse", Application.loadedLevelName);
 			var controller = GameObject.Find("Controller").GetComponent<GolfCourseController>();
+			// The hole set's stamina is used once, before the first shot.
+			Assert.Single(Host.Server.Requests, r => r.Path == "/replaybattle/decide" && r.Json.Contains("\"replayBattleId\":78"));
 			for (int i = 0; i < 6 && !controller.HoleRecord.IsFinished(); i++)
 			{
 				GolfPlayTests.ShootAssisted(Host);

@@ -36,6 +36,8 @@ public class TeamTests : GameFixture
 		Assert.Equal("Eagle Eyes", Label("TeamInformationPanel/teamNameLabel"));
 		Assert.Equal("Weekend golfers", Label("TeamInformationPanel/teamCommentLabel"));
 		Assert.Equal("2/30", Label("TeamInformationPanel/teamMemberCountLabel"));
+		// Its own team offers no Apply.
+		Assert.Null(GameObject.Find("joinButton"));
 		var members = Object.FindObjectsOfType<TeamMember>().Where(m => m.transform.parent.name == "memberListTable").ToList();
 		Assert.Equal(new[] { "Golfer", "Birdie Ken" }, members.Select(m => m.GetComponentsInChildren<UILabel>()[0].text));
 		Assert.Equal(new[] { TeamMember.MasterSpriteName, TeamMember.SubMasterSpriteName }, members.Select(m => m.GetComponentsInChildren<UISprite>()[1].spriteName));

@@ -128,8 +128,11 @@ public class GolfCourseController : MonoBehaviour
 			if (GameMode.IsReplayBattle && holeInfo.CurrentHoleSetIndex == 0) {
 				holeSetStartInfo = Instantiate(Resources.Load("UIs/HoleSetStartInfo/ReplayBattleHoleSetStartInfo")) as GameObject;
 				holeSetStartInfo.GetComponent<ReplayBattleHoleSetStartInfoUI>().SetHoleSetStartInfo(holeInfo, new List<GolfPlayer> { player });
+				// スタミナはホールセットで一度だけ使う
+				holeInfo.DecideReplayBattleHole(PrepareShot);
+			} else {
+				PrepareShot();
 			}
-			PrepareShot();
 		}
 	}
 

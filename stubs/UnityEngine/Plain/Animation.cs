@@ -1,16 +1,21 @@
-// Stand-in for UnityEngine legacy animation (Unity engine): Animation, AnimationState, AnimationClip, AnimationEvent. Clips are blank (length 0) and nothing is animated; events are kept but never sent.
+// Stand-in for UnityEngine legacy animation (Unity engine): Animation, AnimationState, AnimationClip, AnimationEvent. Nothing is animated:
+// a clip's time runs with the frames and its events are sent as it passes them; a blank clip lasts until its last event.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
+	// A prefab's JSON gives its members (it enumerates its states too).
+	[Newtonsoft.Json.JsonObject]
 	public class Animation : Behaviour, IEnumerable
 	{
-		readonly List<AnimationState> states = new List<AnimationState>();
+		List<AnimationState> states = new List<AnimationState>();
 		AnimationClip defaultClip;
 		AnimationState playing;
-		float playStart;
+		// Active in the last frame: the default clip plays by itself when the object becomes active.
+		bool wasActive;
 
 		// The default clip. The animation content is missing, so an animation without one gets a blank clip, as the content would have held.
 		public AnimationClip clip
@@ -24,7 +29,10 @@ namespace UnityEngine
 				}
 				return defaultClip;
 			}
-			set { defaultClip = value; }
+			set {
+				defaultClip = value;
+				if (value != null) AddClip(value, value.name);
+			}
 		}
 
 		public void AddClip(AnimationClip clip, string newName)
@@ -72,14 +80,37 @@ namespace UnityEngine
 		{
 			playing = this[animation];
 			playing.time = 0f;
-			playStart = Time.realtimeSinceStartup;
 			return true;
 		}
 
 		public void Stop() { playing = null; }
 
-		// Blank clips have no length, so playing ends at once.
-		public bool isPlaying { get { return playing != null && Time.realtimeSinceStartup - playStart < playing.length; } }
+		public bool isPlaying { get { return playing != null; } }
+
+		// One frame of the player loop: the playing clip's time runs on, and each event it reaches is sent to this object.
+		internal void Step(float deltaTime)
+		{
+			bool active = enabledValue && gameObjectValue.activeInHierarchy;
+			if (active && !wasActive && defaultClip != null && playing == null) Play();
+			wasActive = active;
+			if (!active) playing = null;
+			AnimationState s = playing;
+			if (s == null) return;
+			float from = s.time, to = from + deltaTime, end = s.length;
+			s.time = Mathf.Min(to, end);
+			foreach (AnimationEvent e in s.clip.events)
+				if (e.time >= from && (e.time < to || to >= end && e.time <= end) && playing == s && !destroyed)
+					gameObjectValue.SendMessage(e.functionName);
+			if (to >= end && playing == s) playing = null;
+		}
+
+		// An instance of a prefab plays its clips apart from the prefab's.
+		internal void Copied()
+		{
+			states = states.Select(s => new AnimationState(s.name, s.clip)).ToList();
+			playing = null;
+			wasActive = false;
+		}
 
 		public void Sample() { }
 
@@ -107,9 +138,23 @@ namespace UnityEngine
 
 		public AnimationClip() { }
 
-		public float length { get; internal set; }
+		// The art is missing: a clip's length is the prefab's (JSON "length"), else its last event's time.
+		[Newtonsoft.Json.JsonProperty]
+		public float length
+		{
+			get { return Math.Max(givenLength, eventList.Count == 0 ? 0f : eventList.Max(e => e.time)); }
+			internal set { givenLength = value; }
+		}
+		float givenLength;
 
-		public AnimationEvent[] events { get { return eventList.ToArray(); } }
+		public AnimationEvent[] events
+		{
+			get { return eventList.ToArray(); }
+			set {
+				eventList.Clear();
+				eventList.AddRange(value);
+			}
+		}
 
 		public void AddEvent(AnimationEvent evt) { if (evt != null) eventList.Add(evt); }
 	}

@@ -72,7 +72,7 @@ public class TeamInformationPanel : MonoBehaviour {
 	private void SetupPrefabs() {
 		var webAPIManager = WebAPIManager.GetInstance();
 		var membershipType = webAPIManager.CharacterInfo.GuildMembershipType;
-		var isMaster = currentGuildId == webAPIManager.CharacterInfo.GuildId.Value && (int?) GUILD_MEMBERSHIP_TYPE.MASTER == membershipType;
+		var isMaster = currentGuildId == webAPIManager.CharacterInfo.GuildId && (int?) GUILD_MEMBERSHIP_TYPE.MASTER == membershipType;
 		foreach (var target in masterOnlyObjects) {
 			target.SetActive(isMaster);
 		}
@@ -85,7 +85,7 @@ public class TeamInformationPanel : MonoBehaviour {
 
 	private void DisableTeamMemberOnlyObjects() {
 		var webAPIManager = WebAPIManager.GetInstance();
-		var isTeamMember = currentGuildId == webAPIManager.CharacterInfo.GuildId.Value;
+		var isTeamMember = currentGuildId == webAPIManager.CharacterInfo.GuildId;
 		foreach (var target in teamMemberOnlyObjects) {
 			target.SetActive(isTeamMember);
 		}
