@@ -76,10 +76,22 @@ public class ProfileTests : GameFixture
 		Assert.Equal("Spring Cup", Label("Profile Event BackLog Card(Clone)/eventNameLabel"));
 
 		// The team button opens the character's team to a player without one: its members, and Apply.
-		Answer("characters/get", "{\"characterInfo\":{\"id\":2,\"name\":\"Golfer\"}}");
-		Answer("guild/members", "{\"guildMembers\":[{\"id\":7,\"name\":\"Rival\",\"level\":12,\"rank\":1,\"guildId\":777,\"guildMembershipType\":2}]}");
+		Answer("characters/get", "{\"characterInfo\":{\"id\":2,\"name\":\"Golfer\",\"staminaRestoredAt\":\"2026-01-01 00:00:00\"}}");
+		Answer("guild/members", "{\"guildMembers\":[{\"id\":7,\"name\":\"Rival\",\"level\":12,\"rank\":1,\"guildId\":777,\"guildMembershipType\":2,"
+			+ "\"lastAccessedAt\":\"2026-12-10 08:00:00\"}]}");
 		Host.Server.ClearRequests();
-		Host.Act("call:ProfileHUD(Clone).OnClickTeamDetail");
+		var errors = new System.IO.StringWriter();
+		var standardError = System.Console.Error;
+		System.Console.SetError(errors);
+		try
+		{
+			Host.Act("call:ProfileHUD(Clone).OnClickTeamDetail");
+		}
+		finally
+		{
+			System.Console.SetError(standardError);
+		}
+		Assert.DoesNotContain("Exception", errors.ToString());
 		Assert.Equal("Guild", Application.loadedLevelName);
 		Assert.Contains("/guild/members {\"guildId\":777}", Sent());
 		Assert.Contains(Host.Labels(), l => l.Key.Contains("memberListTable/teamMemberOtherPrefab(Clone)") && l.Value == "Rival");

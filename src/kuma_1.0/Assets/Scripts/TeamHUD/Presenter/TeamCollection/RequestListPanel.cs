@@ -55,7 +55,7 @@ public class RequestListPanel : MonoBehaviour
     public void SetupRequestPanel()
     {
         var webAPIManager = WebAPIManager.GetInstance();
-        if( CurrentGuildId != webAPIManager.CharacterInfo.GuildId.Value ||
+        if( CurrentGuildId != webAPIManager.CharacterInfo.GuildId ||
             ( webAPIManager.CharacterInfo.GuildMembershipType != 2 &&
               webAPIManager.CharacterInfo.GuildMembershipType != 1 ) ) {
             return;
