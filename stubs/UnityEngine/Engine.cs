@@ -21,6 +21,8 @@ namespace UnityEngine
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
+		// The animations of the scene's objects (not of assets), which the player loop runs.
+		internal static readonly List<Animation> animations = new List<Animation>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<KeyValuePair<MonoBehaviour, KeyValuePair<string, double>>> invokes = new List<KeyValuePair<MonoBehaviour, KeyValuePair<string, double>>>();
 		static readonly List<KeyValuePair<Object, double>> destroys = new List<KeyValuePair<Object, double>>();
@@ -64,8 +66,8 @@ namespace UnityEngine
 			RunCallback("Update");
 			Resume(Coroutine.Wait.Frame);
 			RunInvokes();
-			foreach (GameObject go in objects.ToArray())
-				foreach (Animation a in go.components.OfType<Animation>().ToArray()) a.Step(Time.deltaTime);
+			foreach (Animation a in animations.ToArray())
+				if (!a.destroyed) a.Step(Time.deltaTime);
 			RunCallback("LateUpdate");
 			Resume(Coroutine.Wait.EndOfFrame);
 			RunDestroys();
@@ -92,6 +94,7 @@ namespace UnityEngine
 			foreach (GameObject go in RootObjects()) DestroyNow(go);
 			objects.Clear();
 			behaviours.Clear();
+			animations.Clear();
 			coroutines.Clear();
 			invokes.Clear();
 			destroys.Clear();
@@ -280,6 +283,7 @@ namespace UnityEngine
 		{
 			objects.RemoveAll(g => g.destroyed);
 			behaviours.RemoveAll(b => b.destroyed);
+			animations.RemoveAll(a => a.destroyed);
 			invokes.RemoveAll(i => i.Key.destroyed);
 		}
 

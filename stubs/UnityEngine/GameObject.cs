@@ -87,6 +87,7 @@ namespace UnityEngine
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.gameObjectValue = this;
 			components.Add(c);
+			if (c is Animation && !isAsset) Engine.animations.Add((Animation)c);
 			var mb = c as MonoBehaviour;
 			if (mb != null && !isAsset) {
 				Engine.behaviours.Add(mb);

@@ -104,12 +104,13 @@ namespace UnityEngine
 			if (to >= end && playing == s) playing = null;
 		}
 
-		// An instance of a prefab plays its clips apart from the prefab's.
+		// An instance of a prefab plays its clips apart from the prefab's, in the player loop.
 		internal void Copied()
 		{
 			states = states.Select(s => new AnimationState(s.name, s.clip)).ToList();
 			playing = null;
 			wasActive = false;
+			Engine.animations.Add(this);
 		}
 
 		public void Sample() { }
