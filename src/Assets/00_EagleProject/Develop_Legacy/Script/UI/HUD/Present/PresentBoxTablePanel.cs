@@ -73,7 +73,7 @@ public class PresentBoxTablePanel : MonoBehaviour
         webApi.StartTask(task, () =>
         {
             // リトライ時の動作
-            UpdatePresentBoxItem();
+            UpdatePresentBoxItem(onComplete);
         }, true);
     }
 
