@@ -52,13 +52,16 @@ namespace Solleren.Eagle.Network
 				cost += this.MainCharacterItem.GetItemData().cost;
 			}
 
-			this.SubCharacterItems.ForEach(item =>
+			if (this.SubCharacterItems != null)
 			{
-				if (item != null)
+				this.SubCharacterItems.ForEach(item =>
 				{
-					cost += item.GetItemData().cost;
-				}
-			});
+					if (item != null)
+					{
+						cost += item.GetItemData().cost;
+					}
+				});
+			}
 
 			return cost;
 		}
@@ -104,7 +107,7 @@ namespace Solleren.Eagle.Network
 				"\"characterId\":" + this.CharacterId,
 				"\"attachPoint\":" + this.AttachPoint,
 				"\"mainCharacterItem\":" + (this.MainCharacterItem != null ? this.MainCharacterItem.ToString() : "null"),
-				"\"subCharacterItems\":[" + string.Join(",", (this.SubCharacterItems.Select(i => i == null ? "null" : i.ToString()).ToArray())) + "]",
+				"\"subCharacterItems\":" + (this.SubCharacterItems != null ? "[" + string.Join(",", (this.SubCharacterItems.Select(i => i == null ? "null" : i.ToString()).ToArray())) + "]" : "null"),
 				"\"visualCharacterItem\":" + (this.VisualCharacterItem != null ? this.VisualCharacterItem.ToString() : "null"),
 	        };
 
