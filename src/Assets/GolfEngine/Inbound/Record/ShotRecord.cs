@@ -226,13 +226,13 @@ public class ShotRecord {
             return string.Empty;
         }
 
-        var track = string.Format("{0},", this.PathData.TimeToLanding);
+        var track = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0},", this.PathData.TimeToLanding);
 
         for(int i=0; i<this.PathData.PointList.Count; i++)
         {
             float t = this.PathData.PointList[i].time;
             var p = this.PathData.PointList[i].point;
-            track += string.Format("{0},{1},{2},{3}", t, p.x, p.y, p.z);
+            track += string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0},{1},{2},{3}", t, p.x, p.y, p.z);
             if(i != this.PathData.PointList.Count-1)
             {
                 track += ",";
