@@ -59,6 +59,7 @@ public class GachaResultList : MonoBehaviour
 		}
 		
 		// 最後まで表示されたらコールバックを呼ぶ
+		iconSet.onLastItemIconAnimationFinished -= OnAnimationFinished;
 		iconSet.onLastItemIconAnimationFinished += OnAnimationFinished;
 		
 		// アニメーションを再生
@@ -86,7 +87,7 @@ public class GachaResultList : MonoBehaviour
 		if ( onAnimationFinished != null )
 		{
 			onAnimationFinished.Invoke(); // 呼ぶ
-			iconSet.onLastItemIconAnimationFinished -= OnAnimationFinished;
 		}
+		iconSet.onLastItemIconAnimationFinished -= OnAnimationFinished;
 	}
 }
