@@ -74,6 +74,23 @@ public class CourseSelectTests : GameFixture
 	}
 
 	[Fact]
+	public void ATeamEventAnnouncedBeforeItStartsMarksOnlyTheCourseItStartsOn()
+	{
+		// It starts in ten and a half days (Japan time) on course 2, then moves to 1 and 3, a day each.
+		string start = System.DateTime.UtcNow.AddHours(9).AddDays(10.5).ToString("yyyy-MM-dd HH:mm:ss");
+		LogIn(20);
+		System.IO.File.WriteAllText(System.IO.Path.Combine(Data, "assets", "MasterData"), Master.Replace("\"MasterDataAsset\",", "\"MasterDataAsset\","
+			+ "\"teamEventDataList\":[{\"code\":1,\"announceAt\":\"2026-01-01 00:00:00\",\"startAt\":\"" + start + "\",\"endAt\":\"2099-01-01 00:00:00\","
+			+ "\"expireAt\":\"2099-02-01 00:00:00\",\"areaList\":\"2/1/3\",\"areaRotation\":24}],"));
+		Host.LoadScene("Title");
+		SharedObjectManager.Register(CourseButton.sharedKeySelectCourse, 1);
+
+		Host.LoadScene("HoleSelect");
+
+		Assert.False(Object.FindObjectOfType<HoleSelectHUD>().transform.Find("teamEventIcon").gameObject.activeSelf);
+	}
+
+	[Fact]
 	public void AHoleShowsItsMedalsAndDetailAndPlayConfirmsItAndOpensTheGolfCourse()
 	{
 		LogIn(20);

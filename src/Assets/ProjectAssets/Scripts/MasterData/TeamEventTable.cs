@@ -103,7 +103,7 @@ public class TEAM_EVENT_DATA : DATA
     public int CurrentTargetCourseCode {
         get {
             IEnumerable<int> courses = from code in this.areaList.Split('/') select int.Parse(code);
-            int index = (int)((this.now - this.EventStartAt).TotalHours / this.areaRotation) % courses.Count();
+            int index = (int)(Math.Max(0.0, (this.now - this.EventStartAt).TotalHours) / this.areaRotation) % courses.Count();
             return courses.ElementAt(index);
         }
     }
