@@ -121,6 +121,9 @@ public class TrialStageScenarioTable : TableBase<TrialStageScenarioTable, TRIAL_
         data = GetDefaultScenario(eventCode, DefaultKeyFailedTime);
         if ( state.Contains( DefaultKeyFailedTime ) && data != null ) return data.failedScenario;
 
+        data = GetDefaultScenario(eventCode, DefaultKeyFailedBattle);
+        if ( state.Contains( DefaultKeyFailedBattle ) && data != null ) return data.failedScenario;
+
         data = GetDefaultScenario(eventCode, DefaultKeyFailedFairwayKeep);
         if (state.Contains(DefaultKeyFailedFairwayKeep) && data != null) return data.failedScenario;
 
