@@ -6,7 +6,7 @@ public class TradeShopItemCard : MonoBehaviour {
 
 	public bool Tradeable {
 		get {
-			return this.Data.limit > this.tradeLogCount;
+			return this.Data.limit == 0 || this.Data.limit > this.tradeLogCount;
 		}
 	}
 
