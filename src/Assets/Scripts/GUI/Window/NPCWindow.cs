@@ -250,6 +250,7 @@ public class NPCWindow : MonoBehaviour {
 			AssetLoader.LoadAsync(string.Format("Images/{0}", name), AssetKind.Images, delegate(LoadObject load){
 				GameObject main = load.GetMainAsset() as GameObject;
 				if(!string.IsNullOrEmpty(load.ErrorMsg) || main == null){
+					atlasLoading = false;
 					throw new System.Exception("[ASSET BUNDLE] Load AssetBundle failed. " + load.AssetPath);
 				}
 
@@ -370,6 +371,7 @@ public class NPCWindow : MonoBehaviour {
 				AssetLoader.LoadAsync(string.Format("Images/{0}", value), AssetKind.Images, delegate(LoadObject load){
 					Texture main = load.GetMainAsset() as Texture;
 					if(!string.IsNullOrEmpty(load.ErrorMsg) || main == null){
+						imageLoading = false;
 						throw new System.Exception("[ASSET BUNDLE] Load AssetBundle failed. " + load.AssetPath);
 					}
 					
