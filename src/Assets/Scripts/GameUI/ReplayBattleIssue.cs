@@ -66,7 +66,7 @@ public class ReplayBattleIssue : MonoBehaviour
 
     private string GetScoreString(int score)
     {
-        string format = string.Format("[c][{0}]+#[/c];[c][{1}]-#[/c];[c][{2}]0[/c]", positiveRateColor, negativeRateColor, normalRateColor);
+        string format = string.Format("[c]['{0}']+#[/c];[c]['{1}']-#[/c];[c]['{2}']0[/c]", positiveRateColor, negativeRateColor, normalRateColor);
         return score.ToString(format);
     }    
 
