@@ -73,6 +73,17 @@ public class ReplayBattleTests : GameFixture, System.IDisposable
 	}
 
 	[Fact]
+	public void AClassThatNoHoleSetIsForShowsNoHoleSetsOnTheSelect()
+	{
+		// Every hole set is for classes 2 to 10; the player is in class 1.
+		System.IO.File.WriteAllText(System.IO.Path.Combine(Data, "assets", "MasterData"), Master.Replace("\"rank_min\":0", "\"rank_min\":2"));
+		StartAt("ReplayHoleSetSelect");
+
+		Assert.DoesNotContain(Host.Labels(), l => l.Key.Contains("holeSetButtonPrefab(Clone)"));
+		Assert.Equal("Rank C", Object.FindObjectOfType<ReplayHoleSetSelectHUD>().transform.Find("classIconSprite").GetComponent<UISprite>().spriteName);
+	}
+
+	[Fact]
 	public void TheMatchingShowsTheOpponentChangesHimAndStartsTheBattle()
 	{
 		Answer("replaybattle/create", "{\"replayBattleId\":77,\"parentBattleId\":55}");

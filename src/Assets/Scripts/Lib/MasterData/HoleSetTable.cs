@@ -128,6 +128,7 @@ public class HoleSetTable : TableBase<HoleSetTable, HOLE_SET_DATA>
 		int selectBaseIndex = i0 * intervalCount + dayIndex;
 
 		List<int> all = GetPlayableHoleSetCodes(rank);
+		if (all.Count == 0) return new List<int>();
 		int selectStartIndex = (selectBaseIndex * selectCount % all.Count);  // index 上限あり
 		List<int> ret = new List<int>();
 		for (int i = 0; i < selectCount; i++) {
