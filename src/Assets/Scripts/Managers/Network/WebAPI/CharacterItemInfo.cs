@@ -455,6 +455,10 @@ namespace Solleren.Eagle.Network
         {
             ATTACH_POINT point = (ATTACH_POINT)GetItemData().attachPoint;
             CharacterEquipmentInfo equipInfo = WebAPIManager.GetInstance().CharacterEquipmentInfo;
+            if (equipInfo.GetAttachPointInfo(point) == null)
+            {
+                return false;
+            }
             foreach (CharacterItemInfo subSlotItem in equipInfo.GetAttachPointInfo(point).SubCharacterItems)
             {
                 if (subSlotItem == null)
@@ -486,6 +490,10 @@ namespace Solleren.Eagle.Network
             ATTACH_POINT point = (ATTACH_POINT)GetItemData().attachPoint;
             CharacterEquipmentInfo equipInfo = WebAPIManager.GetInstance().CharacterEquipmentInfo;
             int index = 0;
+            if (equipInfo.GetAttachPointInfo(point) == null)
+            {
+                return -1;
+            }
             foreach (CharacterItemInfo subSlotItem in equipInfo.GetAttachPointInfo(point).SubCharacterItems)
             {
                 if (subSlotItem == null)
