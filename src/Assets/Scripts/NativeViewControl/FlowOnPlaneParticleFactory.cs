@@ -48,7 +48,9 @@ public class FlowOnPlaneParticleFactory : MonoBehaviour {
         var go = Instantiate(particlePrefab) as GameObject;
         go.transform.parent = transform;
 
-        return go.GetComponent<Flow>();
+        var flow = go.GetComponent<Flow>();
+        flow.enabled = enableParticles;
+        return flow;
     }
 
     void CreateParticles() {
