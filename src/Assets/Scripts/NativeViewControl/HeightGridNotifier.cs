@@ -16,6 +16,9 @@ public class HeightGridNotifier : MonoBehaviour {
     }
 
     void OnEnable () {
+        if (deformer == null) {
+            deformer = GetComponent<MeshHeightDeformer>();
+        }
         if (deformer != null) {
             deformer.SendMessage("Deform");
         }
