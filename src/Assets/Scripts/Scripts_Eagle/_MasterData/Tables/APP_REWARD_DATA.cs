@@ -20,7 +20,11 @@ public class APP_REWARD_DATA : DATA {
 
   public string AppStoreUrl {
       get {
+#if UNITY_IPHONE
+          return app_store_url_ios;
+#else
           return app_store_url_android;
+#endif
       }
   }
 
