@@ -107,7 +107,8 @@ public class COURSE_EFFECT_DATA : DATA {
   }
 
   public CourseWindEffect GetCourseWindEffect() {
-    GameObject obj = GameObject.Instantiate(Resources.Load(this.windEffectPath)) as GameObject;
+    UnityEngine.Object prefab = string.IsNullOrEmpty(this.windEffectPath) ? null : Resources.Load(this.windEffectPath);
+    GameObject obj = prefab == null ? null : GameObject.Instantiate(prefab) as GameObject;
     if (obj == null) {
       return null;
     }
