@@ -45,7 +45,7 @@ public class CourseEffectTable : TableBase<CourseEffectTable, COURSE_EFFECT_DATA
     d.waterBunker = reader.Get("water_bunker");
     d.waterHazard = reader.Get("water_hazard");
     d.groundMagnitude = reader.Read_float("ground_magnitude");
-    d.leafMagnitude = reader.Read_float("water_magnitude");
+    d.leafMagnitude = reader.Read_float("leaf_magnitude");
     d.waterMagnitude = reader.Read_float("water_magnitude");
     d.windEffectPath = reader.Get("wind_effect_path");
 
