@@ -144,7 +144,7 @@ namespace Solleren.Eagle.Network
 				"\"windForce\":" + WindForce.ToString(),
 				"\"cupPosition\":" + CupPosition.ToString(),
 				"\"playPoint\":" + PlayPoint.ToString(),
-				"\"shotRecords\":[" + string.Join(",", (ShotRecords.Select(i => { return (i != null ? i.ToString() : "null"); })).ToArray()) + "]",
+				"\"shotRecords\":[" + string.Join(",", ((ShotRecords ?? Enumerable.Empty<ShotRecordInfo>()).Select(i => { return (i != null ? i.ToString() : "null"); })).ToArray()) + "]",
 			};
 			return "{" + string.Join(",", str) + "}";
 		}
