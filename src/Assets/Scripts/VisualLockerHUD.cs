@@ -97,7 +97,7 @@ public class VisualLockerHUD : Eagle.UI.UIBehaviour
             case eLOCKERSTATE.Top:
                 break;
             case eLOCKERSTATE.MainSelecting:
-                float width = selectableItemListPanel.baseClipRegion.x;
+                float width = selectableItemListPanel.baseClipRegion.z;
                 float pos = selectableItemListPanel.clipOffset.x + selectableItemListPanel.baseClipRegion.x;
                 var newpage = 1 + (int)((pos - width / 2) / width);
                 if (nowPage != newpage) {
