@@ -83,8 +83,8 @@ public class HoleTable : TableBase<HoleTable, HOLE_DATA> {
 		{
 			if (data.Value.master_course_code == courseCode)
 			{
-				if (result == null
-					|| (result.hole_num < data.Value.hole_num && data.Value.IsHard() == isHard))
+				if (data.Value.IsHard() == isHard
+					&& (result == null || result.hole_num < data.Value.hole_num))
 					result = data.Value;
 			}
 		}
