@@ -31,7 +31,7 @@ public class GoogleActivate : MonoBehaviour
 				deviceUniqueId = string.Format("g{0}", SystemInfo.deviceUniqueIdentifier);
 
 				var snsActivateAsyncTask = webAPI.Interface.SnsActivateAsync(deviceUniqueId, snsId).OnComplete(status => { 
-					snsActivationStatus = status.Result.Status;
+					snsActivationStatus = (status.Result != null) ? status.Result.Status : null;
 					if (status.IsCompleted){
 						dict.defaultAchievements("參加隊伍");
 						dict.defaultAchievements("鍊金");
