@@ -70,6 +70,28 @@ public class NightmareTests : GameFixture, System.IDisposable
 	}
 
 	[Fact]
+	public void AStageLeftUnfinishedOpensFirstAndBackOnTheStageListTheStagesOpenTheirHoles()
+	{
+		// The header the stage list goes back with shows the character's level and stamina.
+		System.IO.File.WriteAllText(System.IO.Path.Combine(Data, "assets", "MasterData"),
+			Master.Replace("\"MasterDataAsset\",", "\"MasterDataAsset\",\"levelDataList\":[{\"code\":1,\"level\":1,\"experience\":100}],"));
+		Answer("login/login", "{\"token\":\"t1\",\"userInfo\":{\"id\":1,\"selectedCharacterId\":2,\"tutorialStep\":700},"
+			+ "\"characterInfo\":{\"id\":2,\"name\":\"Golfer\",\"level\":1,\"staminaRestoredAt\":\"2026-01-01 00:00:00\"}}");
+		Host.LoadScene("Title");
+		// What the course keeps of a stage left on its second hole, after 4 strokes on the first.
+		NightmareResumeData.SaveSessionKey("s1");
+		PlayerPrefsManager.SetString(PlayerPrefsManager.CharacterKey.NightmareResumeRecord,
+			"{\"stageCode\":1,\"holeNumber\":2,\"holeRecords\":[{\"strokeCount\":4,\"playPoints\":120}]}");
+		Host.LoadScene("Nightmare");
+		Assert.Equal("4", Label("Hole 01/strokeLabel"));
+
+		Host.Act("call:Header UI(Clone).OnPressReturnButton");
+		Host.Act("click:Stage1Button");
+
+		Assert.Equal("4", Label("Hole 01/parLabel"));
+	}
+
+	[Fact]
 	public void TheRewardDialogListsTheStagesRewards()
 	{
 		Answer("nightmare/get_reward_logs", "{\"rewardCodes\":[1]}");

@@ -119,6 +119,8 @@ public class NightmareHUD: UIBehaviour
     /// </summary>
     private void ResumeNightmareStage()
     {
+        LoadUi2dObjects();
+        SetupStageButtons();
         topRoot.SetActive(false);
         holeSetRoot.SetActive(true);
         int resumeStageCode = NightmareResumeData.GetStageRecordData().stageCode;
