@@ -165,7 +165,9 @@ public class InformationBanner : MonoBehaviour {
     bannerPanel.ResetPosition();
     UpdateInformation();
 
-    ResetTweenPosition();
+    if (bannerDataList.Count > 1) {
+      ResetTweenPosition();
+    }
   }
   #endregion Drag
 
