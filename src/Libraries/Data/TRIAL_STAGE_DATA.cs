@@ -528,7 +528,7 @@ public class TRIAL_STAGE_DATA : DATA
 	/// </summary>
 	/// <param name="cupPosition">Cup position.（奥…0,1,2）（手前…6,7,8）</param>
 	public string GetRandomReplayBattleFileName(int cupPosition) {
-		int variationNumber = UnityEngine.Random.Range(1, GetReplayBattleVariationMax());
+		int variationNumber = UnityEngine.Random.Range(1, GetReplayBattleVariationMax() + 1);
 		return GetReplayBattleFileName(cupPosition, variationNumber);
 	}
 	
