@@ -86,6 +86,8 @@ public class HoleSetButton : UIBehaviour
         WebAPI webAPI = webAPIManager.WebAPI;
         Solleren.IteratorTasks.Task task = webAPI.Interface.StartReplayBattleHoleAsync(webAPIManager.UserInfo.SelectedCharacterId, battleId, masterHoleCode).OnComplete((System.Action<Solleren.IteratorTasks.Task<StartReplayBattleHoleResponse>>) (t =>
         {
+            if (!t.IsCompleted)
+                return;
             webAPIManager.CharacterInfo.UseStamina(this.holeSetData.stamina_cost);
             HolePlayRecordInfo playRecordInfo = t.Result.HolePlayRecordInfo;
             this.holeInfo.ReplayBattleId = battleId;

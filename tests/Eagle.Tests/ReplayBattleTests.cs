@@ -84,6 +84,22 @@ public class ReplayBattleTests : GameFixture, System.IDisposable
 	}
 
 	[Fact]
+	public void PlayingAHoleSetAloneUsesNoStaminaWhenItsStartFails()
+	{
+		// No opponent for the hole set: the player may play it alone; the start answers an error.
+		Answer("replaybattle/create", "{\"replayBattleId\":77}");
+		Answer("replaybattle/starthole", "{\"rpcError\":{\"errorType\":\"BATTLE\",\"code\":40,\"message\":\"closed\"}}");
+		StartAt("ReplayHoleSetSelect");
+		Host.Act("click:holeSetButtonPrefab(Clone)");
+
+		Host.Act("call:Play Data Entry Panel.OnOneselfClick");
+
+		Assert.Contains("/replaybattle/starthole", Sent());
+		Assert.Equal(30, WebAPIManager.GetInstance().CharacterInfo.ExpectedStamina);
+		Assert.Equal("ReplayHoleSetSelect", Application.loadedLevelName);
+	}
+
+	[Fact]
 	public void TheMatchingShowsTheOpponentChangesHimAndStartsTheBattle()
 	{
 		Answer("replaybattle/create", "{\"replayBattleId\":77,\"parentBattleId\":55}");
