@@ -5,6 +5,13 @@ public class AnimationFinishEventDelegator : MonoBehaviour
 	private void Awake()
 	{
 		AnimationClip clip = this.animation.clip;
+		foreach (AnimationEvent existing in clip.events)
+		{
+			if (existing.functionName == "OnAnimationFinished")
+			{
+				return;
+			}
+		}
 		AnimationEvent animationEvent = new AnimationEvent();
 		animationEvent.functionName = "OnAnimationFinished";
 		animationEvent.time = clip.length;
