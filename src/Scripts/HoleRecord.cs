@@ -116,7 +116,7 @@ public class HoleRecord
         record.RemainDistance = latestRecord.RemainDistance;
         record.GroundType = latestRecord.GroundType;
         record.PathData = new RecordedShot();
-        record.PathData.AddPoint(latestRecord.PathData.GetFirst());
+        record.PathData.AddPoint(latestRecord.PathData.GetLast());
         this.shotRecords.Add(record);
     }
 
