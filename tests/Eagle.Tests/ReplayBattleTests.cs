@@ -199,6 +199,40 @@ public class ReplayBattleTests : GameFixture, System.IDisposable
 	}
 
 	[Fact]
+	public void OnADeviceWhoseNumbersTakeADecimalCommaTheSavedPlayRecordIsStillJson()
+	{
+		Answer("replaybattle/starthole", "{\"holePlayRecordInfo\":{\"id\":9,\"characterId\":7,\"characterName\":\"Rival\",\"playPoint\":200,"
+			+ "\"windDirection\":0,\"windForce\":2.5,\"cupPosition\":1,\"shotRecords\":[{\"shotNumber\":4}]}}");
+		Answer("replaybattle/save", "{\"isSuccess\":true}");
+		Answer("replaybattle/decide", "{}");
+		StartAt("MainMenu");
+		var culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+		try
+		{
+			// Hole set 2 is hole 101 alone.
+			new Solleren.Eagle.Network.CharacterHoleInfo(2, 101, null, null) { ReplayBattleId = 78, HoleSetCode = 2 }.StartReplayBattle();
+			Engine.RunUntilIdle(600);
+			var controller = GameObject.Find("Controller").GetComponent<GolfCourseController>();
+			for (int i = 0; i < 6 && !controller.HoleRecord.IsFinished(); i++)
+			{
+				GolfPlayTests.ShootAssisted(Host);
+			}
+			Host.Act("wait:300");
+		}
+		finally
+		{
+			System.Globalization.CultureInfo.CurrentCulture = culture;
+		}
+
+		var save = Newtonsoft.Json.Linq.JObject.Parse(Host.Server.Requests.Single(r => r.Path == "/replaybattle/save").Json);
+		var record = Newtonsoft.Json.Linq.JObject.Parse((string)save["playRecord"]);
+		Assert.Equal(2.5, (double)record["windForce"]);
+		// The path's times and points keep their decimal point apart from the commas between them.
+		Assert.Contains(record["shotRecords"], shot => (double)shot["shotPower"] > 0 && ((string)shot["pathData"]).Contains("."));
+	}
+
+	[Fact]
 	public void TheResultShowsBothTotalsThePrizeAndTheClassChange()
 	{
 		// The battle on hole set 1 (hole 101 twice) against Rival, who holes out in 4 (+1) for 200 PP on each.

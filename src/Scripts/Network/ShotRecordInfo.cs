@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 using UnityEngine;
 using LitJson;
 namespace Solleren.Eagle.Network
@@ -54,14 +55,14 @@ namespace Solleren.Eagle.Network
 
 			string[] tracks = source.Skip(1).Take(source.Length -1).ToArray();		// 先頭をスキップして先頭から全tracks分コピーしてarrayにセット
 			for(int i=0; i<tracks.Length; i+=4) {
-				float x = float.Parse(tracks[i+1]);
-				float y = float.Parse(tracks[i+2]);
-				float z = float.Parse(tracks[i+3]);
-				float expectedTime = float.Parse(tracks[i]);
+				float x = float.Parse(tracks[i+1], CultureInfo.InvariantCulture);
+				float y = float.Parse(tracks[i+2], CultureInfo.InvariantCulture);
+				float z = float.Parse(tracks[i+3], CultureInfo.InvariantCulture);
+				float expectedTime = float.Parse(tracks[i], CultureInfo.InvariantCulture);
 				result.AddPoint(expectedTime, new Vector3(x, y, z));
 			}
 
-			result.TimeToLanding = float.Parse (source[0]);
+			result.TimeToLanding = float.Parse (source[0], CultureInfo.InvariantCulture);
 
 			return result;
 		}
@@ -165,18 +166,18 @@ namespace Solleren.Eagle.Network
 			string[] items = {
 				"\"holePlayRecordId\":" + this.HolePlayRecordId ,
 				"\"shotNumber\":" + this.ShotNumber ,
-				"\"shotDirection\":" + this.ShotDirection ,
+				"\"shotDirection\":" + this.ShotDirection.ToString(CultureInfo.InvariantCulture) ,
 				"\"clubType\":" + this.ClubType ,
 				"\"curveType\":" + this.CurveType ,
 				"\"curveLevel\":" + this.CurveLevel ,
 				"\"skill\":" + (this.Skill == null ? "null" : this.Skill.ToString()) ,
 				"\"skillLevel\":" + (this.SkillLevel == null ? "null" : this.SkillLevel.ToString()) ,
-				"\"shotPower\":" + this.ShotPower ,
-				"\"shotImpact\":" + this.ShotImpact ,
-				"\"shotImpactRate\":" + this.ShotImpactRate ,
+				"\"shotPower\":" + this.ShotPower.ToString(CultureInfo.InvariantCulture) ,
+				"\"shotImpact\":" + this.ShotImpact.ToString(CultureInfo.InvariantCulture) ,
+				"\"shotImpactRate\":" + this.ShotImpactRate.ToString(CultureInfo.InvariantCulture) ,
 				"\"spinPower\":" + this.SpinPower ,
-				"\"spinDirectionX\":" + this.SpinDirectionX ,
-				"\"spinDirectionY\":" + this.SpinDirectionY ,
+				"\"spinDirectionX\":" + this.SpinDirectionX.ToString(CultureInfo.InvariantCulture) ,
+				"\"spinDirectionY\":" + this.SpinDirectionY.ToString(CultureInfo.InvariantCulture) ,
 				"\"pathData\":\"" + this.PathData + "\"",
 				"\"lieType\":" + this.LieType ,
 				"\"playPoint\":\"" + this.PlayPoint + "\"",
