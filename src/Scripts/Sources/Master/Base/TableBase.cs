@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using System.IO;
+using System.Globalization;
 
 public class FieldReader
 {
@@ -72,7 +73,7 @@ public class FieldReader
 	{
 		string line = Get(key);
 		if (line.Length == 0) return 0.0f;
-		return float.Parse(line);
+		return float.Parse(line, CultureInfo.InvariantCulture);
 	}
 	public bool Read_intbool(string key)
 	{
@@ -363,7 +364,7 @@ public class TableBase<T,R> where T: class where R: DATA
 	protected float Read_float(string line)
 	{
 		if (line.Length == 0) return 0.0f;
-		return float.Parse(line);
+		return float.Parse(line, CultureInfo.InvariantCulture);
 	}
 	protected bool Read_intbool(string line)
 	{
