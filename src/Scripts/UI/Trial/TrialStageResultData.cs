@@ -112,7 +112,7 @@ public class TrialStageResultData
         stageData = characterHoleInfo.GetTrialStage();
         this.strokeCount = holeRecord.StrokeCount;
         this.playPoint = holeRecord.GetPlayPoints();
-        this.clearTime = timer.CurrentTimeMilliseconds;
+        this.clearTime = timer != null ? timer.CurrentTimeMilliseconds : 0;
         this.conditionResults = new List<ClearConditionData>();
         this.stageLogInfo =  characterHoleInfo.TrialStageLogInfo;
         this.isTrialEvent = characterHoleInfo.IsTrialEvent;
