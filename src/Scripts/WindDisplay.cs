@@ -77,7 +77,7 @@ public class WindDisplay : MonoBehaviour {
 				this.windDirectionObject.gameObject.SetActive(true);
 
                 // 角度計算 (windParameter.Angle + 90.0f - Camera角度)
-				float anglePon = windParameter.Angle % 360f + 90f - cameraSet.ActiveCamera.transform.eulerAngles.y;
+				float anglePon = windParameter.Angle % 360f + 90f - (cameraSet.ActiveCamera ? cameraSet.ActiveCamera.transform.eulerAngles.y : 0f);
 	
                 this.windDirectionObject.rotation =
                     Quaternion.AngleAxis(anglePon, new Vector3(0f, 1f, 0f))
@@ -87,7 +87,8 @@ public class WindDisplay : MonoBehaviour {
 
 			this.oldAngle = this.windParameter.Angle;
 			this.oldVelocity = this.windParameter.Velocity;
-            this.oldCameraSetAngle = this.cameraSet.ActiveCamera.transform.eulerAngles.y;
+            if(this.cameraSet.ActiveCamera)
+                this.oldCameraSetAngle = this.cameraSet.ActiveCamera.transform.eulerAngles.y;
 		}
 			
 		if(this.meshRenderer && this.meshRenderer.materials.Count() > 0)
