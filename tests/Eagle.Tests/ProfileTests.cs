@@ -99,6 +99,21 @@ public class ProfileTests : GameFixture
 	}
 
 	[Fact]
+	public void AProfileOfACharacterWithoutATeamOpensWithNoTeam()
+	{
+		StartAtRanking();
+		Answer("characters/get", "{\"characterInfo\":{\"id\":7,\"name\":\"Rival\",\"gender\":1,\"level\":12,\"rank\":1}}");
+		Host.Server.ClearRequests();
+
+		Host.Act("call:medalCountTable/rankEntries[0].OpenProfile");
+
+		Assert.DoesNotContain(Sent(), s => s.StartsWith("/guild/get"));
+		Assert.Equal("Rival", Label("topPanel/characterNameLabel"));
+		Assert.Equal("", Label("topPanel/teamNameLabel"));
+		Assert.Equal("Autumn Season", Label("Profile Class BackLog Card(Clone)/seasonNameLabel"));
+	}
+
+	[Fact]
 	public void TheClassDetailPostsListRankingHistoryAndChartsTheWeek()
 	{
 		StartAtRanking("{\"key\":\"ReplayBattleSeason2\"}");

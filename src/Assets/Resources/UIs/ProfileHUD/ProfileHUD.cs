@@ -126,8 +126,11 @@ public class ProfileHUD : Eagle.UI.UIBehaviour
 
 		trophyPanel.SetInfo(characterInfo.TrophyCount, trialMemberStageInfo.stageNumber, trialHoleCount, trialStageLogs);
 
-		guildId = guildInfo.Id;
-		topPanel.SetGuildInfo(guildInfo, characterInfo.GuildMembershipType ?? 0);
+		if (guildInfo != null)
+		{
+			guildId = guildInfo.Id;
+			topPanel.SetGuildInfo(guildInfo, characterInfo.GuildMembershipType ?? 0);
+		}
 
 		this.characterInfo = characterInfo;
 		

@@ -158,6 +158,13 @@ public static class ProfileHUDManager
     
     private static void GetGuildInfo()
     {
+        if (!characterInfo.GuildId.HasValue)
+        {
+            guildInfo = null;
+            CreateHUD(isMyself);
+            return;
+        }
+
         WebAPI webAPI = WebAPIManager.GetInstance().WebAPI;
 
         Task task = webAPI.Interface.GetGuildInfoAsync(characterInfo.GuildId.Value)
