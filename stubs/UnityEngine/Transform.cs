@@ -55,6 +55,8 @@ namespace UnityEngine
 			return parentValue == null ? local : parentValue.TransformPoint(local);
 		}
 
+		public Vector3 TransformVector(Vector3 v) { return TransformPoint(v) - TransformPoint(Vector3.zero); }
+
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
 			Vector3 local = (parentValue == null ? p : parentValue.InverseTransformPoint(p)) - localPos;

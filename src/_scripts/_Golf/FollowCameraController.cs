@@ -25,7 +25,7 @@ public class FollowCameraController : MonoBehaviour {
 	void Follow()
 	{	
 		// ５０球ほど手前に移動
-		Vector3 target = lookAtObject.transform.position + base.transform.TransformPoint( -direction.normalized*distance );
+		Vector3 target = lookAtObject.transform.position + base.transform.TransformVector( -direction.normalized*distance );
 		
 		// カメラ位置とターゲットの差
 		Vector3 dif = targetCamera.transform.position - target;
