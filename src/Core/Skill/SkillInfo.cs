@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using Solleren.Eagle.Network;
 
 public class SkillInfo {
@@ -33,7 +34,7 @@ public class SkillInfo {
 		public float GetParam2AsFloat()
 		{
 			float tmp = 0.0f;
-			if (!float.TryParse (this.parameter2, out tmp)) {
+			if (!float.TryParse (this.parameter2, NumberStyles.Float, CultureInfo.InvariantCulture, out tmp)) {
 				Debug.LogWarning (string.Format ("Skill Code:{0} Kind:{1} Level{2} param2 parse failed.", Code, Kind, Level));
 			}
 			return tmp;
@@ -48,7 +49,7 @@ public class SkillInfo {
 				return 0.0f;
 			}
 			float tmp = 0.0f;
-			if (!float.TryParse (s[index], out tmp)) {
+			if (!float.TryParse (s[index], NumberStyles.Float, CultureInfo.InvariantCulture, out tmp)) {
 				Debug.LogWarning (string.Format ("Skill Code:{0} Kind:{1} Level{2} param2 Index{3} parse failed.", 
 					Code, Kind, Level, index));
 			}

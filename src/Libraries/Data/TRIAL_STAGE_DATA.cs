@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 using Solleren.Eagle.Network;
 using Solleren.IteratorTasks;
 
@@ -170,9 +171,9 @@ public class TRIAL_STAGE_DATA : DATA
 			return;
 		}
 		initial_position = new Vector3(
-			float.Parse(coordinates[0]),
-			float.Parse(coordinates[1]),
-			float.Parse(coordinates[2]));
+			float.Parse(coordinates[0], CultureInfo.InvariantCulture),
+			float.Parse(coordinates[1], CultureInfo.InvariantCulture),
+			float.Parse(coordinates[2], CultureInfo.InvariantCulture));
 	}
 	
 	/// <summary>
@@ -188,7 +189,8 @@ public class TRIAL_STAGE_DATA : DATA
 			return;
 		}
 		float x, y;
-		if (!float.TryParse(coordinates[0], out x) || !float.TryParse(coordinates[1], out y)) {
+		if (!float.TryParse(coordinates[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
+			|| !float.TryParse(coordinates[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y)) {
 			return;
 		}
 		map_start_pin_position = new Vector2(x, y);
