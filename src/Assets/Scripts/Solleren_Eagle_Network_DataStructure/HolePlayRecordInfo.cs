@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 using LitJson;
 
 namespace Solleren.Eagle.Network
@@ -140,8 +141,8 @@ namespace Solleren.Eagle.Network
 				"\"accessory3MasterItemCode\":" + (Accessory3MasterItemCode != null ? Accessory3MasterItemCode.ToString() : "null"),
 				"\"hairMasterItemCode\":" + (HairMasterItemCode != null ? HairMasterItemCode.ToString() : "null"),
 				"\"faceMasterItemCode\":" + (FaceMasterItemCode != null ? FaceMasterItemCode.ToString() : "null"),
-				"\"windDirection\":" + WindDirection.ToString(),
-				"\"windForce\":" + WindForce.ToString(),
+				"\"windDirection\":" + WindDirection.ToString(CultureInfo.InvariantCulture),
+				"\"windForce\":" + WindForce.ToString(CultureInfo.InvariantCulture),
 				"\"cupPosition\":" + CupPosition.ToString(),
 				"\"playPoint\":" + PlayPoint.ToString(),
 				"\"shotRecords\":[" + string.Join(",", ((ShotRecords ?? Enumerable.Empty<ShotRecordInfo>()).Select(i => { return (i != null ? i.ToString() : "null"); })).ToArray()) + "]",
