@@ -195,6 +195,8 @@ public class ReplayBattleMatchingSeason2HUD : Eagle.UI.UIBehaviour
 		WebAPIManager webAPIManager = WebAPIManager.GetInstance();
 		var task = webAPIManager.WebAPI.Interface.StartReplayBattleHoleAsync(characterId, battleId, masterHoleCode).OnComplete(t =>
 		{
+			if (!t.IsCompleted)
+				return;
 			webAPIManager.CharacterInfo.UseStamina(holeSetData.stamina_cost);
 			HolePlayRecordInfo playRecordInfo = t.Result.HolePlayRecordInfo;
 			holeInfo.ReplayBattleId = battleId;

@@ -35,7 +35,7 @@ public class GoogleLoginButton : MonoBehaviour
 					#pragma warning disable 0219, 0649
 					var snsLoginAsyncTask = webAPI.Interface.SnsLoginAsync(deviceUniqueId, snsId).OnComplete(status => { 
 						
-						snsLoginStatus = status.Result.Status;
+						snsLoginStatus = (status.Result != null) ? status.Result.Status : null;
 							
 						if(snsLoginStatus == "1"){
 								string tempInt = SystemInfo.deviceUniqueIdentifier;
