@@ -33,7 +33,7 @@ public class HoleSetButton : UIBehaviour
         }
         else
         {
-            this.SendMessageUpwards("SetActiveTouchScreen", (object) true);
+            this.SendMessageUpwards("SetActiveTouchScreen", true);
             this.CreateReplayBattle();
         }
     }
@@ -42,7 +42,7 @@ public class HoleSetButton : UIBehaviour
     {
         this.holeSetData = data;
         this.info.text = data.set_name;
-        this.staminaLabel.text = string.Format("{0}", (object) data.stamina_cost);
+        this.staminaLabel.text = string.Format("{0}", data.stamina_cost);
         this.holeSetLabel.text = string.Join("\n", data.GetHoleLabelList().ToArray());
         this.holeSetNumberLabel.text = no.ToString();
     }
@@ -51,7 +51,7 @@ public class HoleSetButton : UIBehaviour
     {
         WebAPIManager instance = WebAPIManager.GetInstance();
         WebAPI webAPI = instance.WebAPI;
-        Solleren.IteratorTasks.Task task = webAPI.Interface.CreateReplayBattleAsync(instance.UserInfo.SelectedCharacterId, this.holeSetData.code).OnComplete((System.Action<Solleren.IteratorTasks.Task<CreateReplayBattleResponse>>) (t =>
+        Solleren.IteratorTasks.Task task = webAPI.Interface.CreateReplayBattleAsync(instance.UserInfo.SelectedCharacterId, this.holeSetData.code).OnComplete(t =>
         {
             if (!t.IsCompleted)
                 return;
@@ -61,30 +61,30 @@ public class HoleSetButton : UIBehaviour
                 this.holeInfo.ReplayBattleId = t.Result.ReplayBattleId;
                 this.holeInfo.ParentBattleId = t.Result.ParentBattleId.Value;
                 this.holeInfo.HoleSetCode = this.holeSetData.code;
-                Eagle.SharedObjectManager.Register((object) this.holeInfo);
-                this.SendMessageUpwards("SetActiveTouchScreen", (object) false);
+                Eagle.SharedObjectManager.Register(this.holeInfo);
+                this.SendMessageUpwards("SetActiveTouchScreen", false);
                 Eagle.SceneSelector.LoadReplayBattleMatching(1);
             }
             else
                 this.ShowConfirmDialog(t.Result.ReplayBattleId, this.holeSetData.master_hole_code[0]);
-        }));
-        webAPI.StartTask(task, new System.Action(this.CreateReplayBattle), true);
+        });
+        webAPI.StartTask(task, this.CreateReplayBattle, true);
     }
 
     private void ShowConfirmDialog(int battleId, int masterHoleCode)
     {
         UnityEngine.Transform transform = this.LoadChildUI(this.parentCamera.transform, "UIs/ReplayHoleSetSelectHUD/2DParts/Confirm Dialog Anchor").transform;
         HoleSetSelectConfirmDialog component = transform.FindChild("Play Data Entry Panel").GetComponent<HoleSetSelectConfirmDialog>();
-        component.onCancel += (System.Action) (() => this.SendMessageUpwards("SetActiveTouchScreen", (object) false));
-        component.onRematching += (System.Action) (() => this.CreateReplayBattle());
-        component.onOneself += (System.Action) (() => this.StartSingleBattle(battleId, masterHoleCode));
+        component.onCancel += () => this.SendMessageUpwards("SetActiveTouchScreen", false);
+        component.onRematching += () => this.CreateReplayBattle();
+        component.onOneself += () => this.StartSingleBattle(battleId, masterHoleCode);
     }
 
     private void StartSingleBattle(int battleId, int masterHoleCode)
     {
         WebAPIManager webAPIManager = WebAPIManager.GetInstance();
         WebAPI webAPI = webAPIManager.WebAPI;
-        Solleren.IteratorTasks.Task task = webAPI.Interface.StartReplayBattleHoleAsync(webAPIManager.UserInfo.SelectedCharacterId, battleId, masterHoleCode).OnComplete((System.Action<Solleren.IteratorTasks.Task<StartReplayBattleHoleResponse>>) (t =>
+        Solleren.IteratorTasks.Task task = webAPI.Interface.StartReplayBattleHoleAsync(webAPIManager.UserInfo.SelectedCharacterId, battleId, masterHoleCode).OnComplete(t =>
         {
             if (!t.IsCompleted)
                 return;
@@ -98,9 +98,9 @@ public class HoleSetButton : UIBehaviour
             this.holeInfo.GreenType = playRecordInfo.CupPosition;
             this.holeInfo.WindAngle = (float) playRecordInfo.WindDirection;
             this.holeInfo.WindVelocity = (float) playRecordInfo.WindForce;
-            this.SendMessageUpwards("SetActiveTouchScreen", (object) false);
+            this.SendMessageUpwards("SetActiveTouchScreen", false);
             Eagle.SceneSelector.LoadReplayBattleGolfCourse(this.holeInfo);
-        }));
-        webAPI.StartTask(task, (System.Action) (() => this.StartSingleBattle(battleId, masterHoleCode)), true);
+        });
+        webAPI.StartTask(task, () => this.StartSingleBattle(battleId, masterHoleCode), true);
     }
 }

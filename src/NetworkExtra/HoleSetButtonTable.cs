@@ -42,7 +42,7 @@ public class HoleSetButtonTable : UIBehaviour
         List<int> unlockedCourseCodes = CharacterHoleInfo.GetUnlockedCourseCodes();
         foreach (GameObject areaButtonPrefab in this.areaButtonPrefabs)
         {
-            GameObject go = UnityEngine.Object.Instantiate((UnityEngine.Object) areaButtonPrefab) as GameObject;
+            GameObject go = UnityEngine.Object.Instantiate(areaButtonPrefab) as GameObject;
             go.transform.parent = this.transform;
             go.transform.localScale = areaButtonPrefab.transform.localScale;
             go.transform.localPosition = areaButtonPrefab.transform.localPosition;
@@ -61,7 +61,7 @@ public class HoleSetButtonTable : UIBehaviour
         foreach (int code in currentHoleSetCodes)
         {
             HOLE_SET_DATA holeSet = holeSetTable.Get(code);
-            GameObject go = UnityEngine.Object.Instantiate((UnityEngine.Object) this.holeSetButtonPrefab) as GameObject;
+            GameObject go = UnityEngine.Object.Instantiate(this.holeSetButtonPrefab) as GameObject;
             go.transform.parent = this.transform;
             go.transform.localScale = this.holeSetButtonPrefab.transform.localScale;
             go.transform.localPosition = this.holeSetButtonPrefab.transform.localPosition;

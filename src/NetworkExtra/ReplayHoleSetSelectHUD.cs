@@ -49,8 +49,8 @@ public class ReplayHoleSetSelectHUD : UIBehaviour
     {
         this.areaNameBanner.SetActive(false);
         this.Load2DUIObjects();
-        this.classRewardWindow.onOpen += new System.Action(this.OnOpenClassRewardWindow);
-        this.classRewardWindow.onClose += new System.Action(this.OnCloseClassRewardWindow);
+        this.classRewardWindow.onOpen += this.OnOpenClassRewardWindow;
+        this.classRewardWindow.onClose += this.OnCloseClassRewardWindow;
     }
 
     private void Start()

@@ -27,7 +27,7 @@ public class RewardDetailRoot : MonoBehaviour
         PLAYER_RANK_DATA rankData = PlayerRankTable.GetRankData(rank);
         List<REWARD_DATA> rewardData = rankData.GetRewardData();
         this.gameObject.SetActive(true);
-        this.title.text = string.Format(TextManager.GetString("CLASS_REWARD_WINDOW_TITLE"), (object) rankData.name);
+        this.title.text = string.Format(TextManager.GetString("CLASS_REWARD_WINDOW_TITLE"), rankData.name);
         rewardData.ForEach((System.Action<REWARD_DATA>)(item => this.AddReward(item)));
         this.rewardTable.repositionNow = true;
     }
