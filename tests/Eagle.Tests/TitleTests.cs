@@ -73,4 +73,32 @@ public class TitleTests : GameFixture
 			"/assets/PlayerParamMaster", "/features/enabled", "/sns/gamelogin" }, Sent().Take(8));
 		Assert.DoesNotContain(Host.Labels(), label => label.Key.Contains("Yes No Dialog UI"));
 	}
+
+	[Fact]
+	public void AFailedSnsLoginOrAGoogleAccountWithoutACharacterYetLeavesTheLoginDone()
+	{
+		AnswerLogin();
+		Answer("sns/gamelogin", "{\"rpcError\":{\"errorType\":\"RETENTION\",\"code\":500,\"message\":\"SNS down\"}}");
+		var errors = new StringWriter();
+		var standardError = System.Console.Error;
+		System.Console.SetError(errors);
+		try
+		{
+			Host.LoadScene("Title");
+			Assert.Equal("/sns/gamelogin", Sent().Last());
+
+			// The device's account is linked to Google, and the user has not made a character yet.
+			Answer("sns/gamelogin", "{\"loginId\":\"g12345\"}");
+			Answer("login/login", "{\"token\":\"t2\",\"userInfo\":{\"id\":1,\"tutorialStep\":0}}");
+			Host.Server.ClearRequests();
+			Host.LoadScene("Title");
+		}
+		finally
+		{
+			System.Console.SetError(standardError);
+		}
+		Assert.DoesNotContain("Exception", errors.ToString());
+		Assert.Contains(Host.Server.Requests, r => r.Path == "/login/login" && r.Json.Contains("_12345"));
+		Assert.Equal("t2", WebAPIManager.GetInstance().WebAPI.Interface.SessionToken);
+	}
 }
