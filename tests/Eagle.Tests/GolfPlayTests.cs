@@ -13,7 +13,8 @@ public class GolfPlayTests : GameFixture
 		"\"holeDataList\":[{\"code\":101,\"master_course_code\":1,\"hole_num\":1,\"category\":1,\"name\":\"Seaside 1\",\"par\":3,\"distance\":150.0}," +
 		"{\"code\":102,\"master_course_code\":1,\"hole_num\":2,\"category\":1,\"name\":\"Seaside 2\",\"par\":2,\"distance\":150.0}," +
 		"{\"code\":103,\"master_course_code\":1,\"hole_num\":3,\"category\":1,\"name\":\"Seaside 3\",\"par\":3,\"distance\":150.0," +
-		"\"wind_direction_min\":90,\"wind_direction_max\":90,\"wind_force_min\":8,\"wind_force_max\":8}]," +
+		"\"wind_direction_min\":90,\"wind_direction_max\":90,\"wind_force_min\":8,\"wind_force_max\":8}," +
+		"{\"code\":104,\"master_course_code\":1,\"hole_num\":4,\"category\":1,\"name\":\"Seaside 4\",\"par\":3,\"distance\":30.0}]," +
 		"\"shotCurveDataList\":[{\"code\":1,\"shotType\":0,\"level\":1,\"name\":\"Straight\"},{\"code\":2,\"shotType\":1,\"level\":1,\"angle\":5,\"additive\":1,\"name\":\"Hook\"},{\"code\":3,\"shotType\":2,\"level\":1,\"angle\":5,\"additive\":1,\"name\":\"Slice\"}]," +
 		"\"courseGroundParamDataList\":[{\"code\":1,\"Default_shotPowerTorque_Min\":1,\"Default_shotPowerTorque_Max\":1,\"Tee_shotPowerTorque_Min\":1,\"Tee_shotPowerTorque_Max\":1,\"Fairway_shotPowerTorque_Min\":1,\"Fairway_shotPowerTorque_Max\":1}]," +
 		"\"itemDataList\":[{\"code\":7001,\"name\":\"Power Driver\",\"skillCode\":1}]," +
@@ -281,6 +282,18 @@ public class GolfPlayTests : GameFixture
 		Engine.RunUntilIdle(600);
 		var finish = Host.Server.Requests.Single(r => r.Path == "/holes/finish");
 		Assert.Contains("\"strokeCount\":8", finish.Json);
+	}
+
+	[Fact]
+	public void AShotThatFliesOffTheCourseAndFallsEndsOutOfBoundsWithAPenalty()
+	{
+		StartHole(104);
+		var fell = Shoot(100);
+
+		Assert.NotNull(fell);
+		Assert.Equal(GroundType.OutOfBound, fell.GroundType);
+		Assert.Equal(2, Controller.HoleRecord.StrokeCount);
+		Assert.Equal(0f, Controller.Player.GolfBall.transform.position.z, 1);
 	}
 
 	private ShotRecord ShootAssisted()

@@ -92,6 +92,10 @@ public class BallBehaviour : MonoBehaviour
       FellThrough = true;
       GroundType = GroundType.OutOfBound;
       rigidbody.Sleep();
+      if (IsShotActive) {
+        FinishShot();
+        rigidbody.isKinematic = true;
+      }
     }
 
     previousPosition = rigidbody.position;
