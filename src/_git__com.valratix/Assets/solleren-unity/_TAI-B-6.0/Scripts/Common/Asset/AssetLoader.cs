@@ -66,6 +66,8 @@ public class AssetLoader : MonoBehaviour
 	public void CancelLoadAsync()
 	{
 		StopAllCoroutines();
+		foreach (var www in requests)
+			www.Dispose();
 		isDone = true;
 		Destroy(gameObject);
 	}
@@ -90,6 +92,10 @@ public class AssetLoader : MonoBehaviour
 				loadObjects.Add(new LoadObject(paths[i], null, label + ": not an asset bundle"));
 			else
 				loadObjects.Add(new LoadObject(paths[i], www.assetBundle.mainAsset, null));
+			// 取り出したアセットは残して、バンドルは解放する（同じバンドルを次に読めるように）
+			if (string.IsNullOrEmpty(www.error) && www.assetBundle != null)
+				www.assetBundle.Unload(false);
+			www.Dispose();
 		}
 		isDone = true;
 		Destroy(gameObject);
