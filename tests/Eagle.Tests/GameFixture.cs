@@ -75,6 +75,23 @@ public class GameFixture : IDisposable
 		return Host.Labels().First(label => label.Key.EndsWith(pathEnd)).Value;
 	}
 
+	/// <summary>What the game wrote to the standard error (its logged exceptions) while act ran.</summary>
+	protected static string ErrorsDuring(Action act)
+	{
+		var errors = new StringWriter();
+		var standardError = Console.Error;
+		Console.SetError(errors);
+		try
+		{
+			act();
+		}
+		finally
+		{
+			Console.SetError(standardError);
+		}
+		return errors.ToString();
+	}
+
 	public void Run(IEnumerator routine)
 	{
 		new GameObject("runner").AddComponent<Runner>().StartCoroutine(routine);

@@ -80,18 +80,7 @@ public class ProfileTests : GameFixture
 		Answer("guild/members", "{\"guildMembers\":[{\"id\":7,\"name\":\"Rival\",\"level\":12,\"rank\":1,\"guildId\":777,\"guildMembershipType\":2,"
 			+ "\"lastAccessedAt\":\"2026-12-10 08:00:00\"}]}");
 		Host.Server.ClearRequests();
-		var errors = new System.IO.StringWriter();
-		var standardError = System.Console.Error;
-		System.Console.SetError(errors);
-		try
-		{
-			Host.Act("call:ProfileHUD(Clone).OnClickTeamDetail");
-		}
-		finally
-		{
-			System.Console.SetError(standardError);
-		}
-		Assert.DoesNotContain("Exception", errors.ToString());
+		Assert.DoesNotContain("Exception", ErrorsDuring(() => Host.Act("call:ProfileHUD(Clone).OnClickTeamDetail")));
 		Assert.Equal("Guild", Application.loadedLevelName);
 		Assert.Contains("/guild/members {\"guildId\":777}", Sent());
 		Assert.Contains(Host.Labels(), l => l.Key.Contains("memberListTable/teamMemberOtherPrefab(Clone)") && l.Value == "Rival");

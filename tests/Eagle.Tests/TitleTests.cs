@@ -79,10 +79,7 @@ public class TitleTests : GameFixture
 	{
 		AnswerLogin();
 		Answer("sns/gamelogin", "{\"rpcError\":{\"errorType\":\"RETENTION\",\"code\":500,\"message\":\"SNS down\"}}");
-		var errors = new StringWriter();
-		var standardError = System.Console.Error;
-		System.Console.SetError(errors);
-		try
+		string errors = ErrorsDuring(() =>
 		{
 			Host.LoadScene("Title");
 			Assert.Equal("/sns/gamelogin", Sent().Last());
@@ -92,12 +89,8 @@ public class TitleTests : GameFixture
 			Answer("login/login", "{\"token\":\"t2\",\"userInfo\":{\"id\":1,\"tutorialStep\":0}}");
 			Host.Server.ClearRequests();
 			Host.LoadScene("Title");
-		}
-		finally
-		{
-			System.Console.SetError(standardError);
-		}
-		Assert.DoesNotContain("Exception", errors.ToString());
+		});
+		Assert.DoesNotContain("Exception", errors);
 		Assert.Contains(Host.Server.Requests, r => r.Path == "/login/login" && r.Json.Contains("_12345"));
 		Assert.Equal("t2", WebAPIManager.GetInstance().WebAPI.Interface.SessionToken);
 	}
